@@ -1,0 +1,6 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Obbelia.GraphicsElement
+{
+}

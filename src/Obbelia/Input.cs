@@ -1,0 +1,7 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input.Touch;
+using Microsoft.Xna.Framework.Graphics;
+
+
+namespace Obbelia {
+}

@@ -1,0 +1,16 @@
+namespace TelteRen.Level.MainLevels {
+    /// <summary>
+    /// Map for campaign level 20. The pieces are joined into one string, so the line breaks do not
+    /// reach the parser.
+    /// </summary>
+    public class AScenario_level20 : AScenario_base {
+        protected override string onLevelSource() {
+            return
+                "#..$............#"
+               +".#.....##....#.."
+               +"#.#...#..#....#."
+               +"..#..#.....#.#.#"
+               +"##...#......#..#";
+        }
+    }
+}

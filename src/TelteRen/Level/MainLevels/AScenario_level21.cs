@@ -1,0 +1,15 @@
+namespace TelteRen.Level.MainLevels {
+    /// <summary>
+    /// Map for campaign level 21. The pieces are joined into one string before parsing.
+    /// </summary>
+    public class AScenario_level21 : AScenario_base {
+        protected override string onLevelSource() {
+            return
+                "###.#$.###..#..#"
+               +".#...#....#...#"
+               +"#.#...#....#...#"
+               +"##.#..#..##...##"
+               +"......####...##";
+        }
+    }
+}

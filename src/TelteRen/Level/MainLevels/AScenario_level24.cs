@@ -1,0 +1,14 @@
+namespace TelteRen.Level.MainLevels {
+    /// <summary>
+    /// Map for campaign level 24. The pieces are joined into one string before parsing.
+    /// </summary>
+    public class AScenario_level24 : AScenario_base {
+        protected override string onLevelSource() {
+            return
+                ".#..#..#.##....#"
+               +"#.$.......#..#.#"
+               +".#..#...#....#.."
+               +".#...#.##.#.#...";
+        }
+    }
+}

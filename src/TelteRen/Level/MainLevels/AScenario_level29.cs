@@ -1,0 +1,17 @@
+namespace TelteRen.Level.MainLevels {
+    /// <summary>
+    /// Map for campaign level 29. The pieces are joined into one string before parsing.
+    /// </summary>
+    public class AScenario_level29 : AScenario_base {
+        protected override string onLevelSource() {
+            return
+                "#...#"
+               +"##$##"
+               +".....#"
+               +"#####"
+               +"#...#"
+               +"#...."
+               +"#...#";
+        }
+    }
+}

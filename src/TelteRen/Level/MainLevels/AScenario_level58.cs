@@ -1,0 +1,16 @@
+namespace TelteRen.Level.MainLevels {
+    /// <summary>
+    /// Map for campaign level 58. The pieces are joined into one string before parsing.
+    /// </summary>
+    public class AScenario_level58 : AScenario_base {
+        protected override string onLevelSource() {
+            return
+                "#.#"
+               +"#.#"
+               +"..#"
+               +"#$#"
+               +"#.#"
+               +"#..";
+        }
+    }
+}

@@ -1,0 +1,115 @@
+using TelteRen.Applications.Store;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Obbelia;
+using Obbelia.GUI;
+using Obbelia.SystemProgram;
+using System;
+namespace TelteRen.UI
+{
+	/// <summary>
+	/// Store tile for one product; it re-reads enabled state, description and price twice a second.
+	/// </summary>
+	public class AWidgetPurchase : AControlButton
+	{
+		public delegate void eventBuy(AProduct product);
+		private const int cWidth = 320;
+		private const int cHeight = 128;
+		private const int cImgWidth = 320;
+		private const int cImgHeight = 128;
+		private const int cTextWidth = 180;
+		/// <summary>
+		/// Refresh interval in milliseconds.
+		/// </summary>
+		private const int cTimeUpdate = 500;
+		private readonly AProduct mProduct;
+		private string mCasheDescription;
+		private string mCasheRate;
+		private Vector2 mScaleDescription = Vector2.Zero;
+		private Vector2 mScaleRate = Vector2.Zero;
+		private TimeSpan mTimeUpdate = TimeSpan.Zero;
+		public event AWidgetPurchase.eventBuy signal_buy;
+		public AWidgetPurchase(AFrame parent, AProduct product) : base(parent, 0, 0, 320, 128)
+		{
+			this.mSoundClick = AFrameworkSettings.sound_buttonText;
+			this.mProduct = product;
+			this.updateProduct();
+		}
+		/// <summary>
+		/// Pulls product state each time so availability changes show without rebuilding the tile.
+		/// </summary>
+		private void updateProduct()
+		{
+			this.enabled = this.mProduct.onIsEnabled();
+			this.mCasheDescription = this.mProduct.onDescription();
+			this.mCasheRate = this.mProduct.onRate();
+			this.mScaleDescription = this.scaleText(this.mCasheDescription);
+			this.mScaleRate = this.scaleText(this.mCasheRate);
+		}
+		/// <summary>
+		/// Shrinks text wider than 180 pixels down to half size at most; height is fixed at 0.8.
+		/// </summary>
+		private Vector2 scaleText(string text)
+		{
+			Vector2 vector = AFonts.small.MeasureString(text);
+			// E.g. text 300 wide gives 0.6; text under 180 wide stays at 1.
+			return new Vector2(MathHelper.Clamp(180f / vector.X, 0.5f, 1f), 0.8f);
+		}
+		protected override void onRender(ASpriteBatch spriteBatch)
+		{
+			float alpha = base.alpha;
+			float num = 1f;
+			if (this.m_pushDown)
+			{
+				num = 1.01f;
+			}
+			Color color = Color.White * alpha;
+			Color color2 = AGameColor.purchaseDescription * alpha;
+			Color color3 = AGameColor.purchaseRate * alpha;
+			Color color4 = AGameColor.purchaseShadow * alpha;
+			// Disabled tiles use fixed grey tones instead of the themed colours.
+			if (!this.m_enabled)
+			{
+				color = new Color(240, 240, 240) * alpha;
+				color2 = new Color(100, 100, 100) * alpha;
+				color3 = new Color(100, 100, 100) * alpha;
+				color4 = new Color(50, 50, 50) * alpha;
+			}
+			Vector2 screenCenter = base.screenCenter;
+			spriteBatch.Draw(spriteBatch.getSprite(70u), screenCenter, default(Rectangle?), color, 0f, new Vector2(160f, 64f), num, SpriteEffects.None, 0.6f);
+			this.mProduct.onRender(spriteBatch, screenCenter + new Vector2(-103f * num, -2f), color, 0f, num, 0.5f);
+			Vector2 vector = screenCenter + new Vector2(-40f, -45f) * num;
+			spriteBatch.DrawString(AFonts.small, this.mCasheDescription, vector + new Vector2(1f), color4, 0f, Vector2.Zero, this.mScaleDescription * num * 1.01f, SpriteEffects.None, 0.1f);
+			spriteBatch.DrawString(AFonts.small, this.mCasheDescription, vector, color2, 0f, Vector2.Zero, this.mScaleDescription * num, SpriteEffects.None, 0f);
+			vector = screenCenter + new Vector2(-40f, -25f) * num;
+			spriteBatch.DrawString(AFonts.small, this.mCasheRate, vector + new Vector2(1f), color4, 0f, Vector2.Zero, this.mScaleRate * num * 1.01f, SpriteEffects.None, 0.1f);
+			spriteBatch.DrawString(AFonts.small, this.mCasheRate, vector, color3, 0f, Vector2.Zero, this.mScaleRate * num, SpriteEffects.None, 0f);
+			// An extra marker sprite overlays only disabled tiles.
+			if (!this.m_enabled)
+			{
+				spriteBatch.Draw(spriteBatch.getSprite(40), screenCenter + new Vector2(-35f, 22f) * num, default(Rectangle?), Color.White * alpha, 0f, new Vector2(32f), num * 0.6f, SpriteEffects.None, 0.1f);
+			}
+		}
+		/// <summary>
+		/// Passes the product to listeners; this class starts no purchase itself.
+		/// </summary>
+		protected override void onClick()
+		{
+			if (this.signal_buy != null)
+			{
+				this.signal_buy(this.mProduct);
+			}
+		}
+		public override void onUpdate(TimeSpan gameTime)
+		{
+			base.onUpdate(gameTime);
+			this.mTimeUpdate += gameTime;
+			// Strictly more than 500 ms, then the timer restarts from zero, dropping any overrun.
+			if (this.mTimeUpdate.TotalMilliseconds > 500.0)
+			{
+				this.updateProduct();
+				this.mTimeUpdate = TimeSpan.Zero;
+			}
+		}
+	}
+}
