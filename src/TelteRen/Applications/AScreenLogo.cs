@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Input;
 using Obbelia;
 using Obbelia.SystemProgram;
 using Obbelia.SystemProgram.Devices;
-using Obbelia.SystemProgram.Utility;
 
 namespace TelteRen.Applications
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Obbelia.Helper;
-using Obbelia.SystemLIB;
 using Obbelia.SystemProgram;
 
 namespace TelteRen.Transition

@@ -3,10 +3,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 
 using TelteRen.Balance;
 using Obbelia;
@@ -16,7 +13,6 @@ using Obbelia.SystemProgram;
 using Obbelia.SystemProgram.Devices;
 
 using TelteRen.UI;
-using Resources;
 using TelteRen.Applications.Store;
 
 namespace TelteRen.Applications.Menu

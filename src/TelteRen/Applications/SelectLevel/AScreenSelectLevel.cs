@@ -3,10 +3,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using System.Collections.Generic;
 
 using tweener;
@@ -17,11 +14,9 @@ using Obbelia.GraphicsElement;
 using Obbelia.SystemProgram;
 using Obbelia.SystemProgram.Devices;
 
-using TelteRen.Applications.Table;
 using TelteRen.Level;
 using TelteRen.UI;
 using TelteRen.Applications.Store;
-using Resources;
 
 namespace TelteRen.Applications.SelectLevel
 {

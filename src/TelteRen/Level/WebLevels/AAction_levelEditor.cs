@@ -1,7 +1,6 @@
 using System;
 using TelteRen.GameTree.Action;
 using TelteRen.GameTree.GameObject;
-using TelteRen.GameTree.MapTriger;
 using Microsoft.Xna.Framework;
 using Obbelia;
 using Obbelia.GUI;

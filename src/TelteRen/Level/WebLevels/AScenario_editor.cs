@@ -2,7 +2,6 @@ using TelteRen.GameTree.Score;
 using Obbelia;
 using Obbelia.SystemProgram;
 using Obbelia.SystemProgram.Devices;
-using TelteRen.View.GUI;
 
 namespace TelteRen.Level.WebLevels {
     /// <summary>

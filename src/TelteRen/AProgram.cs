@@ -1,0 +1,54 @@
+using System;
+using Microsoft.Xna.Framework;
+using Obbelia.SystemProgram;
+using Obbelia.SystemProgram.Devices;
+using TelteRen.Applications;
+
+namespace TelteRen
+{
+    /// <summary>
+    /// The program's start: a phone-sized window with the screen manager, the logo first.
+    /// </summary>
+    public class AProgram : Game
+    {
+        private readonly GraphicsDeviceManager mGraphics;
+        private AScreenManager mManager;
+
+        public AProgram()
+        {
+            mGraphics = new GraphicsDeviceManager( this );
+            mGraphics.PreferredBackBufferWidth = 480;
+            mGraphics.PreferredBackBufferHeight = 800;
+            Content.RootDirectory = "Content";
+            IsMouseVisible = true;
+        }
+
+        public AScreenManager screenManager
+        {
+            get { return mManager; }
+        }
+
+        protected override void Initialize()
+        {
+            mManager = new AScreenManager( this, new ADevices( new AStorage() ) );
+            Components.Add( mManager );
+            AApp.instance.screenManager = mManager;
+            base.Initialize();
+
+            var logo = new AScreenLogo();
+            logo.signal_exitScreen += slot_logoExit;
+            mManager.addScreen( logo );
+        }
+
+        private void slot_logoExit()
+        {
+        }
+
+        [STAThread]
+        public static void Main()
+        {
+            using( var program = new AProgram() )
+                program.Run();
+        }
+    }
+}
