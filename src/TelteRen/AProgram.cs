@@ -44,6 +44,13 @@ namespace TelteRen
         {
         }
 
+        /// <summary>
+        /// The hook every scenario calls once its board is built; the program adds nothing to it.
+        /// </summary>
+        public static void makeLevel( Level.AScenario.IController controller )
+        {
+        }
+
         [STAThread]
         public static void Main()
         {

@@ -245,6 +245,216 @@ namespace Obbelia.GraphicsElement
 		}
 
 	}
+	/// <summary>
+	/// Value from 0 to 1 that show moves up and hide moves down, shaped by the easing function.
+	/// Speed is the duration in ms. It starts hidden at 0. Hide plays the easing backwards, so a
+	/// show or hide that interrupts the other goes on from the current value. A speed or easing
+	/// passed to show or hide is kept for later calls.
+	/// </summary>
+	public class AAnimationShowTween
+	{
+		protected enum ETypeState : int {
+			hide,
+			showing,
+			show,
+			hiding
+		}
+		private float m_speed;
+		private float m_diff;
+		private ETypeState m_state;
+		private tweeningFunction m_function;
+
+		public AAnimationShowTween (float speed, tweeningFunction function)
+		{
+			m_speed = speed;
+			m_function = function;
+		}
+
+		public void update(TimeSpan gameTime) {
+			// A speed of 0 or less finishes on the next update.
+			float step = 1f;
+			if (m_speed > 0f) {
+				step = (float)gameTime.TotalMilliseconds / m_speed;
+			}
+			switch (m_state) {
+				case ETypeState.showing:
+					m_diff += step;
+					if (m_diff >= 1f) {
+						m_diff = 1f;
+						m_state = ETypeState.show;
+					}
+				break;
+				case ETypeState.hiding:
+					m_diff -= step;
+					if (m_diff <= 0f) {
+						m_diff = 0f;
+						m_state = ETypeState.hide;
+					}
+				break;
+			}
+		}
+		/// <summary>
+		/// Does nothing while shown or showing, so it may be called every frame.
+		/// </summary>
+		public void show() {
+			if (m_state == ETypeState.hide || m_state == ETypeState.hiding) {
+				m_state = ETypeState.showing;
+			}
+		}
+		public void show(float speed) {
+			m_speed = speed;
+			show();
+		}
+		/// <summary>
+		/// Does nothing while hidden or hiding, so it may be called every frame.
+		/// </summary>
+		public void hide() {
+			if (m_state == ETypeState.show || m_state == ETypeState.showing) {
+				m_state = ETypeState.hiding;
+			}
+		}
+		public void hide(float speed) {
+			m_speed = speed;
+			hide();
+		}
+		public void hide(float speed, tweeningFunction function) {
+			m_speed = speed;
+			m_function = function;
+			hide();
+		}
+		/// <summary>
+		/// Jumps to hidden at 0 without animating.
+		/// </summary>
+		public void setHide() {
+			m_diff = 0f;
+			m_state = ETypeState.hide;
+		}
+		public bool isShow() {
+			return m_state == ETypeState.show;
+		}
+		public bool isShowing() {
+			return m_state == ETypeState.showing;
+		}
+		public bool isHide() {
+			return m_state == ETypeState.hide;
+		}
+		public bool isHiding() {
+			return m_state == ETypeState.hiding;
+		}
+		public static implicit operator float(AAnimationShowTween p) {
+			return p.m_function(p.m_diff, 0f, 1f, 1f);
+		}
+	}
+	/// <summary>
+	/// After start, loops (1 - cos)/2 between 0 and 1, one period every speed ms. Starts stopped at
+	/// 0. Starting again while running keeps the phase, so the value does not jump.
+	/// </summary>
+	public class AAnimationLoopSin
+	{
+		protected enum ETypeState : int {
+			stop,
+			loop
+		}
+		private double mSpeed;
+		private double mDiff;
+		private const double cLength = Math.PI * 2.0;
+		private ETypeState mState;
+
+		public AAnimationLoopSin (float speed)
+		{
+			mSpeed = cLength / speed;
+		}
+
+		public void update(TimeSpan gameTime) {
+			switch (mState) {
+				case ETypeState.loop:
+					mDiff = (mDiff + mSpeed * gameTime.TotalMilliseconds) % cLength;
+					break;
+			}
+		}
+		public void start() {
+			mState = ETypeState.loop;
+		}
+		public void start(float speed) {
+			mSpeed = cLength / speed;
+			mState = ETypeState.loop;
+		}
+		public static implicit operator float(AAnimationLoopSin p) {
+			return (float)((1.0 - Math.Cos(p.mDiff)) * 0.5);
+		}
+	}
+	/// <summary>
+	/// Sine from -1 to 1, one period every speed ms, starting and ending at 0. start loops it;
+	/// startOnce runs until the current period ends (a whole one when stopped) and then stops at 0.
+	/// Starts stopped. Starting again while running keeps the phase.
+	/// </summary>
+	public class AAnimationLoopSin2
+	{
+		protected enum ETypeState : int {
+			stop,
+			loop,
+			once
+		}
+		private double mSpeed;
+		private double mDiff;
+		private const double cLength = Math.PI * 2.0;
+		private ETypeState mState;
+
+		public AAnimationLoopSin2 (double speed)
+		{
+			mSpeed = cLength / speed;
+		}
+
+		public void update(TimeSpan gameTime) {
+			switch (mState) {
+				case ETypeState.loop:
+					mDiff = (mDiff + mSpeed * gameTime.TotalMilliseconds) % cLength;
+					break;
+				case ETypeState.once:
+					mDiff += mSpeed * gameTime.TotalMilliseconds;
+					if (mDiff >= cLength) {
+						mDiff = 0;
+						mState = ETypeState.stop;
+					}
+					break;
+			}
+		}
+		public void start() {
+			mState = ETypeState.loop;
+		}
+		public void start(double speed) {
+			mSpeed = cLength / speed;
+			mState = ETypeState.loop;
+		}
+		public void startOnce() {
+			mState = ETypeState.once;
+		}
+		public static implicit operator float(AAnimationLoopSin2 p) {
+			return (float)Math.Sin(p.mDiff);
+		}
+	}
+	/// <summary>
+	/// AAnimationLoop shaped by an easing function: 0→1→0 forever, each leg speed ms, the way back
+	/// playing the easing in reverse.
+	/// </summary>
+	public class AAnimationLoopTween
+	{
+		private readonly AAnimationLoop m_loop;
+		private readonly tweeningFunction m_function;
+
+		public AAnimationLoopTween (float speed, tweeningFunction function)
+		{
+			m_loop = new AAnimationLoop(speed);
+			m_function = function;
+		}
+
+		public void update(TimeSpan gameTime) {
+			m_loop.update(gameTime);
+		}
+		public static implicit operator float(AAnimationLoopTween p) {
+			return p.m_function((float)p.m_loop, 0f, 1f, 1f);
+		}
+	}
 	
 
 }

@@ -33,7 +33,7 @@ namespace Obbelia.SystemProgram
 
 		protected override void LoadContent()
 		{
-			mSpriteBatch = new ASpriteBatch(GraphicsDevice, Path.Combine(AppContext.BaseDirectory, Game.Content.RootDirectory, "Sprites"));
+			mSpriteBatch = new ASpriteBatch(GraphicsDevice, System.IO.Path.Combine(AppContext.BaseDirectory, Game.Content.RootDirectory, "Sprites"));
 			ASpriteBatch.resize(GraphicsDevice.Viewport.Width, GraphicsDevice.Viewport.Height);
 			AFonts.loadContent(Game.Content);
 			devices.loadContent(Game.Content);

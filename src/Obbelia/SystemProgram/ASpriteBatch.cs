@@ -27,7 +27,7 @@ namespace Obbelia.SystemProgram
 		/// <summary>
 		/// One atlas cell on screen, in pixels.
 		/// </summary>
-		public static float size { get { return sprite.sizeAtlas * scale; } }
+		public static int size { get { return (int)(sprite.sizeAtlas * scale); } }
 
 		private static Dictionary<uint, string> mNames;
 		private readonly Dictionary<uint, Texture2D> mSprites = new Dictionary<uint, Texture2D>();
@@ -116,7 +116,7 @@ namespace Obbelia.SystemProgram
 			{
 				string name = spriteName(id);
 				if (name == null) throw new ArgumentException("unknown sprite " + id);
-				texture = Texture2D.FromFile(GraphicsDevice, Path.Combine(mFolder, name + ".png"));
+				texture = Texture2D.FromFile(GraphicsDevice, System.IO.Path.Combine(mFolder, name + ".png"));
 			}
 			mSprites[id] = texture;
 			return texture;

@@ -17,7 +17,7 @@ namespace Obbelia.SystemProgram.Devices
 		private const string cSettings = "settings";
 
 		public AStorage()
-			: this(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "TelteRen"))
+			: this(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "TelteRen"))
 		{
 		}
 
@@ -51,6 +51,17 @@ namespace Obbelia.SystemProgram.Devices
 			mChanged.Add(cSettings);
 		}
 
+		public string readString(string key, string defaultValue)
+		{
+			return settings.readString(key, defaultValue);
+		}
+
+		public void writeString(string key, string value)
+		{
+			settings.writeString(key, value);
+			mChanged.Add(cSettings);
+		}
+
 		/// <summary>
 		/// The stream saved under name, or null when there is none.
 		/// </summary>
@@ -58,7 +69,7 @@ namespace Obbelia.SystemProgram.Devices
 		{
 			IStream stream;
 			if (mStreams.TryGetValue(name, out stream)) return stream;
-			string path = Path.Combine(mFolder, name + ".dat");
+			string path = System.IO.Path.Combine(mFolder, name + ".dat");
 			if (!File.Exists(path)) return null;
 			using (var reader = new BinaryReader(File.OpenRead(path)))
 			{
@@ -83,7 +94,7 @@ namespace Obbelia.SystemProgram.Devices
 			Directory.CreateDirectory(mFolder);
 			foreach (string name in mChanged)
 			{
-				string path = Path.Combine(mFolder, name + ".dat");
+				string path = System.IO.Path.Combine(mFolder, name + ".dat");
 				using (var writer = new BinaryWriter(File.Create(path + ".tmp")))
 					write(writer, mStreams[name]);
 				File.Move(path + ".tmp", path, true);

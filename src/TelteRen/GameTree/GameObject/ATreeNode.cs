@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework.Input;
 using Obbelia;
 using Obbelia.GraphicsElement;
 using Obbelia.SystemProgram;
+using Devices = Obbelia.SystemProgram.Devices;
 using TelteRen.GameTree.Maps;
 
 namespace TelteRen.GameTree.GameObject

@@ -124,8 +124,8 @@ namespace TelteRen.Level.MainLevels {
         }
 
         /// <summary>
-        /// The single-letter keys sit in a stream that all campaign levels share, as AMainContainer
-        /// saves them all into one stream.
+        /// The single-letter keys sit in this level's own section, named after its type, inside
+        /// the stream AMainContainer saves.
         /// </summary>
         protected override bool onSaveData(IStream stream) {
             stream.writeInteger("w", mCountWins);

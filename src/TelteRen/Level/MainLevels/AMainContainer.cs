@@ -80,8 +80,8 @@ namespace TelteRen.Level.MainLevels {
         }
 
         /// <summary>
-        /// All levels write into the same stream, not into child streams. Their values are read
-        /// back in the same order the list is built.
+        /// Each level writes into a child section of the same stream, named after its type, and
+        /// reads back from it.
         /// </summary>
         protected override bool onSaveData(IStream stream) {
             bool retValue = base.onSaveData(stream);

@@ -1,16 +1,18 @@
-namespace TelteRen.Level.MainLevels {
-    /// <summary>
-    /// Map for campaign level 19. The pieces are joined into one string, so the line breaks do not
-    /// reach the parser.
-    /// </summary>
-    public class AScenario_level19 : AScenario_base {
-        protected override string onLevelSource() {
-            return
-                "#..#$.....#...#."
-               +".#.#...#.....##."
-               +"#......#.#.#..##"
-               +"#...#.##.##..##."
-               +".##.#..#.......#";
-        }
-    }
+using Obbelia;
+using Obbelia.SystemProgram.Devices;
+
+namespace TelteRen.Level.MainLevels
+{
+  public class AScenario_level19 : AScenario_base
+	{
+		/// <summary>
+		/// The layout of this level comes from this string alone.
+		/// </summary>
+		protected override string onLevelSource()
+		{ return ".#..##.......##.#.#..#...#..#..#......#.$.#.##..#....#..##..#"; }
+
+		public AScenario_level19()
+		{
+		}
+	}
 }

@@ -1,18 +1,15 @@
-namespace TelteRen.Level.MainLevels {
-    /// <summary>
-    /// Map for campaign level 40. The pieces are joined into one string, so the line breaks do not
-    /// reach the parser.
-    /// </summary>
-    public class AScenario_level40 : AScenario_base {
-        protected override string onLevelSource() {
-            return
-                "#.#.#.#"
-               +"#.#.#.#"
-               +".#.#..."
-               +"#.#...."
-               +".$..."
-               +"#.#.#.."
-               +".#.#.#.";
-        }
+using Obbelia;
+using Obbelia.SystemProgram.Devices;
+
+namespace TelteRen.Level.MainLevels
+{
+  public class AScenario_level40 : AScenario_base
+  {
+    protected override string onLevelSource()
+    { return "...##.##....#..$#.#..#..#.#..#....#.#.#...#.#$..#....##.##...И"; }
+
+    public AScenario_level40()
+    {
     }
+  }
 }

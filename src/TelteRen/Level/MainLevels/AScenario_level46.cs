@@ -1,18 +1,18 @@
-namespace TelteRen.Level.MainLevels {
+using Obbelia;
+using Obbelia.SystemProgram.Devices;
+
+namespace TelteRen.Level.MainLevels
+{
+  public class AScenario_level46 : AScenario_base
+  {
     /// <summary>
-    /// Map for campaign level 46. The pieces are joined into one string, so the line breaks do not
-    /// reach the parser.
+    /// The layout of this level comes from this string alone.
     /// </summary>
-    public class AScenario_level46 : AScenario_base {
-        protected override string onLevelSource() {
-            return
-                ".#....#"
-               +"#.#...."
-               +"......#"
-               +"#$#...."
-               +"...#.#."
-               +"......#"
-               +"#....#.";
-        }
+    protected override string onLevelSource()
+    { return ".#..##.......##.#.#..#...#..#.........#.$.#.##..#.......##..#"; }
+
+    public AScenario_level46()
+    {
     }
+  }
 }

@@ -1,17 +1,18 @@
-namespace TelteRen.Level.MainLevels {
+using Obbelia;
+using Obbelia.SystemProgram.Devices;
+
+namespace TelteRen.Level.MainLevels
+{
+  public class AScenario_level60 : AScenario_base
+  {
     /// <summary>
-    /// Map for campaign level 60. The pieces are joined into one string before parsing.
+    /// The layout of this level comes from this string alone.
     /// </summary>
-    public class AScenario_level60 : AScenario_base {
-        protected override string onLevelSource() {
-            return
-                "#####"
-               +".#..#"
-               +"#...."
-               +"..$.."
-               +"#...."
-               +".#..#"
-               +"#####";
-        }
+    protected override string onLevelSource()
+    { return "##.##.#..#.#..#..#..#..#....##$.##...#..#..#..#..#.#..#.#.#.#"; }
+
+    public AScenario_level60()
+    {
     }
+  }
 }

@@ -1,0 +1,4 @@
+namespace Obbelia.SystemProgram
+{
+	public delegate void eventVoid();
+}

@@ -1,0 +1,4 @@
+namespace TelteRen.Applications.Store
+{
+    public delegate void eventStore(ABuyer buyer);
+}
