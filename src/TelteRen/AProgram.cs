@@ -13,6 +13,7 @@ namespace TelteRen
     {
         private readonly GraphicsDeviceManager mGraphics;
         private AScreenManager mManager;
+        private AApplication mApplication;
 
         public AProgram()
         {
@@ -30,7 +31,7 @@ namespace TelteRen
 
         protected override void Initialize()
         {
-            mManager = new AScreenManager( this, new ADevices( new AStorage() ) );
+            mManager = new AScreenManager( this, new ADevices( this, new AStorage() ) );
             Components.Add( mManager );
             AApp.instance.screenManager = mManager;
             base.Initialize();
@@ -40,8 +41,14 @@ namespace TelteRen
             mManager.addScreen( logo );
         }
 
+        /// <summary>
+        /// After the logo: the game with its saved progress, starting at the menu.
+        /// </summary>
         private void slot_logoExit()
         {
+            mApplication = new AApplication( mManager );
+            mApplication.restore();
+            mApplication.run();
         }
 
         /// <summary>

@@ -51,23 +51,16 @@ namespace Obbelia.SystemProgram
 		}
 
 		/// <summary>
-		/// Puts the screen on top and gives it the focus; a screen already held is raised and
-		/// included again.
+		/// Puts the screen on top, shows it from the start and gives it the focus; a screen already
+		/// held is raised and shown again, so a level screen added again plays its new level.
 		/// </summary>
 		public void addScreen(AScreen screen)
 		{
 			screen.initialized(this);
 			AScreen last = top;
-			if (mScreens.Remove(screen))
-			{
-				mScreens.Add(screen);
-				screen.reinclusion();
-			}
-			else
-			{
-				mScreens.Add(screen);
-				screen.add();
-			}
+			mScreens.Remove(screen);
+			mScreens.Add(screen);
+			screen.add();
 			if (last == screen) return;
 			if (last != null && last.isActive()) last.focusDeactivation(screen);
 			screen.focusActivation(last);

@@ -1,18 +1,18 @@
 namespace Obbelia.SystemProgram
 {
 	/// <summary>
-	/// An object that saves itself into a child section of a stream, named after its type, and
-	/// restores itself from the child of that name (or from the stream itself when the stream is
-	/// already its section, as AFactoryStream hands it over).
+	/// An object that saves itself into a section named after its type: into the stream itself
+	/// when that has no name yet (a section made for it), else into a new child of it. It
+	/// restores from the stream when that is its section, else from its first child of its type.
 	/// </summary>
 	public abstract class IMemberData
 	{
 		public bool saveData(IStream stream)
 		{
 			if (stream == null) return false;
-			IStream child = stream.creationChild();
-			child.creation(this);
-			return onSaveData(child);
+			IStream section = stream.isEmpty() ? stream : stream.creationChild();
+			section.creation(this);
+			return onSaveData(section);
 		}
 
 		public bool restoreData(IStream stream)

@@ -14,6 +14,7 @@ using Obbelia.SystemProgram.Devices;
 
 using TelteRen.UI;
 using TelteRen.Applications.Store;
+using TelteRen.Resources;
 
 namespace TelteRen.Applications.Menu
 {

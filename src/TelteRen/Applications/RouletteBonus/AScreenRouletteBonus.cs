@@ -16,6 +16,7 @@ using Obbelia.SystemProgram.Devices;
 using TelteRen.Level;
 using TelteRen.UI;
 using TelteRen.Applications.Store;
+using TelteRen.Resources;
 
 namespace TelteRen.Applications.RouletteBonus
 {

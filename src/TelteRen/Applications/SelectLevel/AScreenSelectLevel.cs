@@ -17,6 +17,7 @@ using Obbelia.SystemProgram.Devices;
 using TelteRen.Level;
 using TelteRen.UI;
 using TelteRen.Applications.Store;
+using TelteRen.Resources;
 
 namespace TelteRen.Applications.SelectLevel
 {
