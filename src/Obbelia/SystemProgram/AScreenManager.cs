@@ -16,6 +16,10 @@ namespace Obbelia.SystemProgram
 		private readonly List<AScreen> mScreens = new List<AScreen>();
 		private readonly List<AScreen> mFrames = new List<AScreen>();
 		private ASpriteBatch mSpriteBatch;
+		/// <summary>
+		/// The game's clock, ADateTime.current, moves on with the frames.
+		/// </summary>
+		private readonly ADateTime mDateTime = new ADateTime();
 
 		public readonly ADevices devices;
 		public readonly AInputDevice input = new AInputDevice();
@@ -122,6 +126,7 @@ namespace Obbelia.SystemProgram
 		/// </summary>
 		public void update(TimeSpan elapsed)
 		{
+			mDateTime.add(elapsed);
 			devices.update(elapsed);
 			AScreen front = mFrames.Count > 0 ? mFrames[mFrames.Count - 1] : top;
 			if (front != null && front.isActive()) front.onHandleInput(input);

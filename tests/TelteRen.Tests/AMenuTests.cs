@@ -1,0 +1,59 @@
+using Obbelia.SystemProgram;
+using TelteRen.Applications.Menu;
+using TelteRen.Applications.Store;
+using TelteRen.Applications.WebLevel;
+using TelteRen.Balance;
+using TelteRen.GameTree;
+using Xunit;
+
+namespace TelteRen.Tests
+{
+    [Collection( "window" )]
+    public class AMenuTests
+    {
+        private readonly AUser mUser;
+
+        public AMenuTests( AWindow window )
+        {
+            mUser = new AUser( window );
+            AUser.call( mUser.application, "slot_menu" );
+            mUser.wait();
+        }
+
+        [Fact]
+        public void theMenuLeadsToPlayWebLevelsAndOptions()
+        {
+            var menu = mUser.screen<AScreenMenu>( "mScreenMenu" );
+            Assert.Same( menu, mUser.top );
+
+            mUser.click( menu, "mButPlayMain" );
+            Assert.IsType<AScreenMain>( mUser.top );
+
+            AUser.call( mUser.application, "slot_menu" );
+            mUser.wait();
+            mUser.click( menu, "mButPlayWeb" );
+            Assert.IsType<AScreenWebLevel>( mUser.top );
+
+            AUser.call( mUser.application, "slot_menu" );
+            mUser.wait();
+            mUser.click( menu, "mButOptions" );
+            Assert.IsType<AScreenOptions>( mUser.top );
+        }
+
+        [Fact]
+        public void freeCoinsPayWhenAnAdIsAvailable()
+        {
+            var menu = mUser.screen<AScreenMenu>( "mScreenMenu" );
+            var data = AUser.get<ADataState>( mUser.application, "mDataState" );
+            var ads = AUser.get<AAdsFreeCoins>( menu, "mButAds" );
+            // the button comes once the coins are low, a minute after the menu was made
+            data.removeCoins( data.totalCoins - ABalance.ads_activeCoins );
+            int coins = data.totalCoins;
+            mUser.wait( 63000 );
+            Assert.True( ads.isActive() );
+
+            mUser.click( ads );
+            Assert.True( data.totalCoins > coins );
+        }
+    }
+}
