@@ -11,7 +11,7 @@
 // parameters and "guid", the device's guid). The answer is a flat JSON object of strings with
 // "status" "OK" or "ERROR" (and "error"). Lists put each level under "0".."count-1" as
 // '|'-separated fields:
-//   glb, snb.2: id|likes|dislikes|myRate|totalPlays|myPlays|myStars|map  (glb: the global levels,
+//   glb, snb.2: id|likes|-dislikes|myRate|totalPlays|myPlays|myStars|map  (glb: the global levels,
 //               snb.2: the levels players added)
 //   lve:        id|creatorId|map  (the caller's own maps)
 //   add (map) -> lid;  edt (lid, map), del (lid): only the caller's own maps
@@ -78,7 +78,7 @@ namespace GameServer {
 			}
 			State state = new State();
 			// Two boards of the campaign (levels 1 and 3) as the global list.
-			state.levels.Add(new Level { id = 1001, global = true, like = 3, dislike = 1, plays = 12,
+			state.levels.Add(new Level { id = 1001, global = true, like = 3, dislike = -1, plays = 12,
 				map = "#######.####..##.####.#.######$.######.#.###..##.###.########" });
 			state.levels.Add(new Level { id = 1002, global = true, like = 1, dislike = 0, plays = 4,
 				map = "#######...###..#.###..#..###..#..###..#..##.#$..##..#.###..##" });
@@ -245,12 +245,13 @@ namespace GameServer {
 			if (level == null) return error("no such level");
 			if (!int.TryParse(text, out value)) return error("bad vote");
 			value = Math.Sign(value);
-			// A new vote replaces the caller's earlier one.
+			// A new vote replaces the caller's earlier one. Dislikes are the sum of the -1 votes, a
+			// negative number, which the game shows negated.
 			int old = get(level.votes, guid);
 			if (old > 0) level.like--;
-			if (old < 0) level.dislike--;
+			if (old < 0) level.dislike++;
 			if (value > 0) level.like++;
-			if (value < 0) level.dislike++;
+			if (value < 0) level.dislike--;
 			level.votes[guid] = value;
 			save();
 			Dictionary<string, string> answer = ok();

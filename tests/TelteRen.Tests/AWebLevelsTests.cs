@@ -97,8 +97,9 @@ namespace TelteRen.Tests
             var level = mLevels.webGlobal.level( 0 );
             int number = level.numberLevel(), dislikes = level.totalDislike(), plays = level.totalCountPlay();
 
+            // dislikes count down from 0, as the game shows them negated
             level.voteRate( -1 );
-            Assert.Equal( dislikes + 1, level.totalDislike() );
+            Assert.Equal( dislikes - 1, level.totalDislike() );
             var score = new AScore();
             score.appendStars( 2 );
             score.wins();
@@ -109,7 +110,7 @@ namespace TelteRen.Tests
 
             reload( mLevels.webGlobal );
             level = find( mLevels.webGlobal, number );
-            Assert.Equal( dislikes + 1, level.totalDislike() );
+            Assert.Equal( dislikes - 1, level.totalDislike() );
             Assert.Equal( -1, level.rate() );
             Assert.Equal( plays + 1, level.totalCountPlay() );
             Assert.Equal( 2, level.totalStars() );

@@ -126,7 +126,7 @@ namespace TelteRen.Level.WebLevels {
         }
 
         /// <summary>
-        /// A positive vote adds to the saved like total. A negative vote adds its size to the saved
+        /// A positive vote adds to the saved like total. A negative vote is added to the saved
         /// dislike total. Zero brings back the saved totals. For example, with 10 likes, voting 1
         /// twice still shows 11.
         /// </summary>
@@ -137,7 +137,7 @@ namespace TelteRen.Level.WebLevels {
                 mTotalDislike = mSaveDislike;
             } else if (vote < 0) {
                 mTotalLike = mSaveLike;
-                mTotalDislike = mSaveDislike - vote;
+                mTotalDislike = mSaveDislike + vote;
             } else {
                 mTotalLike = mSaveLike;
                 mTotalDislike = mSaveDislike;
