@@ -118,14 +118,14 @@ namespace TelteRen.Level.WebLevels {
         }
 
         /// <summary>
-        /// mLevels[0] throws when the list is empty, so this needs at least one level.
+        /// Opens the first level again; an empty list (not loaded yet) has none to open.
         /// </summary>
         public void resetGame() {
             foreach (ILevel level in mLevels) {
                 level.resetGame();
             }
 
-            mLevels[0].openLevel();
+            if (mLevels.Count > 0) mLevels[0].openLevel();
         }
 
         /// <summary>
