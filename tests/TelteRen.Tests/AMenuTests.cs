@@ -16,6 +16,8 @@ namespace TelteRen.Tests
         public AMenuTests( AWindow window )
         {
             mUser = new AUser( window );
+            // a fresh game: Play goes straight into level 1
+            AUser.call( mUser.application, "slot_resetGame" );
             AUser.call( mUser.application, "slot_menu" );
             mUser.wait();
         }
