@@ -15,6 +15,7 @@ namespace TelteRen.Tests
     public class AGameServer : IDisposable
     {
         private readonly Process mProcess;
+        private readonly string mUrlBefore = Environment.GetEnvironmentVariable( "TELTEREN_SERVER_URL" );
         public readonly string url;
 
         public AGameServer()
@@ -61,6 +62,8 @@ namespace TelteRen.Tests
         {
             if( !mProcess.HasExited ) mProcess.Kill();
             mProcess.Dispose();
+            // a class's own stand-in leaves the address of the one before it in force
+            Environment.SetEnvironmentVariable( "TELTEREN_SERVER_URL", mUrlBefore );
         }
     }
 }

@@ -100,9 +100,12 @@ namespace TelteRen.Tests
                 frames( 1, Point.Zero );
         }
 
+        /// <summary>
+        /// A tap as a finger makes it: held about 160 ms, then lifted.
+        /// </summary>
         public void click( Point point )
         {
-            frames( 1, point, true );
+            frames( 10, point, true );
             frames( 1, point );
             wait();
         }

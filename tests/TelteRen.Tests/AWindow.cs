@@ -42,8 +42,13 @@ namespace TelteRen.Tests
         }
     }
 
+    /// <summary>
+    /// The application is made once for the collection, at the first AUser, and it reads the game
+    /// server's address then: the server's stand-in runs for the whole collection so that its
+    /// address is in force before that.
+    /// </summary>
     [CollectionDefinition( "window", DisableParallelization = true )]
-    public class AWindowCollection : ICollectionFixture<AWindow>
+    public class AWindowCollection : ICollectionFixture<AGameServer>, ICollectionFixture<AWindow>
     {
     }
 }
