@@ -77,7 +77,7 @@ namespace Obbelia.SystemProgram
 			Begin(SpriteSortMode.BackToFront, BlendState.AlphaBlend);
 		}
 
-		public static string spriteName(uint id)
+		private static string spriteName(uint id)
 		{
 			if (mNames == null)
 			{
