@@ -6,6 +6,7 @@ using Obbelia.GUI;
 using TelteRen.Applications.Menu;
 using TelteRen.Applications.WebLevel;
 using TelteRen.GameTree;
+using TelteRen.GameTree.GameObject;
 using TelteRen.GameTree.Maps;
 using TelteRen.Level;
 using TelteRen.Level.WebLevels;
@@ -156,6 +157,32 @@ namespace TelteRen.Tests
             var main = Assert.IsType<AScreenMain>( mUser.top );
             Assert.Same( view.level, AUser.get<ASessionGame>( main, "mSessionGame" ).scenario.level() );
             Assert.Equal( view.level.sourceMap().Count( c => c != '#' ), board.countEnabled() );
+        }
+
+        /// <summary>
+        /// A web level not rated yet asks for a vote when it is won; the like reaches the server.
+        /// </summary>
+        [Fact]
+        public void aWonWebLevelAsksForAVote()
+        {
+            var view = page<AView_global>( 0 ).First( v => v.level.rate() == 0 );
+            int number = view.level.numberLevel(), likes = view.level.totalLike();
+            mUser.click( view, "mButPlay" );
+            mUser.wait( 3000 );
+            foreach( var cell in board.freeCels() )
+                board.addObject( new AStone(), cell );
+            for( int i = 0; i < 30 && !( mUser.top is AMessageBox ); i++ )
+                mUser.wait();
+
+            var vote = Assert.IsType<AMessageBox>( mUser.top );
+            mUser.click( AUser.get<List<AControlButton>>( vote, "mButtons" )[0] );
+            Assert.Equal( 1, view.level.rate() );
+
+            AUser.call( mUser.application, "slot_selectWebLevel" );
+            mUser.wait();
+            var level = page<AView_global>( 0, rows => rows.Any( v => v.level.numberLevel() == number && v.level.rate() == 1 ) )
+                .Single( v => v.level.numberLevel() == number ).level;
+            Assert.Equal( likes + 1, level.totalLike() );
         }
 
         /// <summary>
