@@ -23,7 +23,7 @@ namespace TelteRen.Tests
         }
 
         [Fact]
-        public void theMenuLeadsToPlayWebLevelsAndOptions()
+        public void theMenuLeadsToPlayWebLevelsStoreOptionsAndExit()
         {
             var menu = mUser.screen<AScreenMenu>( "mScreenMenu" );
             Assert.Same( menu, mUser.top );
@@ -38,8 +38,21 @@ namespace TelteRen.Tests
 
             AUser.call( mUser.application, "slot_menu" );
             mUser.wait();
+            mUser.click( menu, "mButStore" );
+            Assert.IsType<AScreenStore>( mUser.top );
+
+            AUser.call( mUser.application, "slot_menu" );
+            mUser.wait();
             mUser.click( menu, "mButOptions" );
             Assert.IsType<AScreenOptions>( mUser.top );
+
+            // exit asks the window to close at its next tick; the window stays for the other tests
+            AUser.call( mUser.application, "slot_menu" );
+            mUser.wait();
+            mUser.click( menu, "mButExit" );
+            var shouldExit = typeof( Microsoft.Xna.Framework.Game ).GetField( "_shouldExit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic );
+            Assert.True( (bool)shouldExit.GetValue( mUser.window.program ) );
+            shouldExit.SetValue( mUser.window.program, false );
         }
 
         [Fact]

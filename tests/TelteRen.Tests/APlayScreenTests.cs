@@ -112,8 +112,8 @@ namespace TelteRen.Tests
         }
 
         /// <summary>
-        /// Premium build: time, stars and the level's title show, coins and the store do not; the
-        /// stone of the boosters menu puts a stone on the board.
+        /// Time, stars, coins and the level's title show; the stone of the boosters menu puts a stone
+        /// on the board, and the coins open the store.
         /// </summary>
         [Fact]
         public void theHudShowsTheLevelAndItsBoostersWork()
@@ -128,13 +128,15 @@ namespace TelteRen.Tests
             Assert.Matches( "^00:0[2-4]$", AUser.get<string>( time, "mCasheTime" ) );
             Assert.True( AUser.get<AWidget>( hud, "mPanelStars" ).visible );
             Assert.Equal( level.nameLevel(), AUser.get<string>( AUser.get<AWidget>( hud, "mPanelTitle" ), "mTitle" ) );
-            Assert.False( AUser.get<AWidget>( hud, "mPanelCoins" ).visible );
-            Assert.False( AUser.get<AActionMenu>( hud, "mStore" ).visible );
+            Assert.True( AUser.get<AWidget>( hud, "mPanelCoins" ).visible );
 
             int stock = data.totalStone, before = stones;
             mUser.click( hud, "mLootStone" );
             Assert.Equal( before + 1, stones );
             Assert.Equal( stock - 1, data.totalStone );
+
+            mUser.click( hud, "mPanelCoins" );
+            Assert.IsType<AScreenStore>( mUser.top );
         }
 
         /// <summary>

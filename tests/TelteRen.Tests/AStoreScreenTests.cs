@@ -1,6 +1,7 @@
 using System.Linq;
 using Obbelia.GUI;
 using Obbelia.SystemProgram.Devices;
+using TelteRen.Applications.Menu;
 using TelteRen.Applications.Store;
 using TelteRen.Balance;
 using TelteRen.UI;
@@ -36,8 +37,7 @@ namespace TelteRen.Tests
         {
             var data = AUser.get<ADataState>( mUser.application, "mDataState" );
             data.appendCoins( ABalance.rateStone );
-            AUser.call( mUser.application, "slot_store", new ABuyer() );
-            mUser.wait();
+            mUser.click( mUser.screen<AScreenMenu>( "mScreenMenu" ), "mButStore" );
             var store = mUser.screen<AScreenStore>( "mScreenStore" );
             Assert.Same( store, mUser.top );
 

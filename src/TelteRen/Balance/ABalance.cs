@@ -5,7 +5,7 @@ namespace TelteRen.Balance
 	/// </summary>
 	class ABalance
 	{
-		public static readonly bool premium = true;
+		public static readonly bool premium = false;
 		public static readonly bool mobileStore = false;
 
 		/// <summary>
