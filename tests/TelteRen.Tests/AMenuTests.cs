@@ -28,27 +28,18 @@ namespace TelteRen.Tests
             var menu = mUser.screen<AScreenMenu>( "mScreenMenu" );
             Assert.Same( menu, mUser.top );
 
-            mUser.click( menu, "mButPlayMain" );
-            Assert.IsType<AScreenMain>( mUser.top );
-
-            AUser.call( mUser.application, "slot_menu" );
-            mUser.wait();
-            mUser.click( menu, "mButPlayWeb" );
-            Assert.IsType<AScreenWebLevel>( mUser.top );
-
-            AUser.call( mUser.application, "slot_menu" );
-            mUser.wait();
-            mUser.click( menu, "mButStore" );
-            Assert.IsType<AScreenStore>( mUser.top );
-
-            AUser.call( mUser.application, "slot_menu" );
-            mUser.wait();
-            mUser.click( menu, "mButOptions" );
-            Assert.IsType<AScreenOptions>( mUser.top );
+            var screens = new (string button, System.Type screen)[] {
+                ( "mButPlayMain", typeof( AScreenMain ) ), ( "mButPlayWeb", typeof( AScreenWebLevel ) ),
+                ( "mButStore", typeof( AScreenStore ) ), ( "mButOptions", typeof( AScreenOptions ) ) };
+            foreach( var (button, screen) in screens )
+            {
+                mUser.click( menu, button );
+                Assert.IsType( screen, mUser.top );
+                AUser.call( mUser.application, "slot_menu" );
+                mUser.wait();
+            }
 
             // exit asks the window to close at its next tick; the window stays for the other tests
-            AUser.call( mUser.application, "slot_menu" );
-            mUser.wait();
             mUser.click( menu, "mButExit" );
             var shouldExit = typeof( Microsoft.Xna.Framework.Game ).GetField( "_shouldExit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic );
             Assert.True( (bool)shouldExit.GetValue( mUser.window.program ) );

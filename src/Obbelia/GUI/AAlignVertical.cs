@@ -15,14 +15,22 @@ namespace Obbelia.GUI
 
         public void resize()
         {
-            int y = 0;
-            foreach( AWidget w in mFrame.childs )
+            stack( mFrame, 0, cSpace );
+        }
+
+        /// <summary>
+        /// Places the frame's visible children one under another from y down, space apart, each
+        /// centred across the content.
+        /// </summary>
+        internal static void stack( AFrame frame, int y, int space )
+        {
+            foreach( AWidget w in frame.childs )
             {
                 if( !w.visible )
                     continue;
 
-                w.setPosition( ( mFrame.contentWidth - w.width ) / 2, y );
-                y += w.height + cSpace;
+                w.setPosition( ( frame.contentWidth - w.width ) / 2, y );
+                y += w.height + space;
             }
         }
 

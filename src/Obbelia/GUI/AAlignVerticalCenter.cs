@@ -39,15 +39,7 @@ namespace Obbelia.GUI
             if( mResizeFrame )
                 mFrame.height = total + mFrame.marginTop + mFrame.marginBottom;
 
-            int y = ( mFrame.contentHeight - total ) / 2;
-            foreach( AWidget w in mFrame.childs )
-            {
-                if( !w.visible )
-                    continue;
-
-                w.setPosition( ( mFrame.contentWidth - w.width ) / 2, y );
-                y += w.height + space;
-            }
+            AAlignVertical.stack( mFrame, ( mFrame.contentHeight - total ) / 2, space );
         }
 
         private readonly AFrame mFrame;

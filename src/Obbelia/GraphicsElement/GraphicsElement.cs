@@ -346,39 +346,16 @@ namespace Obbelia.GraphicsElement
 		}
 	}
 	/// <summary>
-	/// After start, loops (1 - cos)/2 between 0 and 1, one period every speed ms. Starts stopped at
-	/// 0. Starting again while running keeps the phase, so the value does not jump.
+	/// After start, loops (1 - cos)/2 between 0 and 1, one period every speed ms, on the phase of
+	/// AAnimationLoopSin2. Starts stopped at 0. Starting again while running keeps the phase, so
+	/// the value does not jump.
 	/// </summary>
-	public class AAnimationLoopSin
+	public class AAnimationLoopSin : AAnimationLoopSin2
 	{
-		protected enum ETypeState : int {
-			stop,
-			loop
-		}
-		private double mSpeed;
-		private double mDiff;
-		private const double cLength = Math.PI * 2.0;
-		private ETypeState mState;
-
-		public AAnimationLoopSin (float speed)
+		public AAnimationLoopSin (float speed) : base(speed)
 		{
-			mSpeed = cLength / speed;
 		}
 
-		public void update(TimeSpan gameTime) {
-			switch (mState) {
-				case ETypeState.loop:
-					mDiff = (mDiff + mSpeed * gameTime.TotalMilliseconds) % cLength;
-					break;
-			}
-		}
-		public void start() {
-			mState = ETypeState.loop;
-		}
-		public void start(float speed) {
-			mSpeed = cLength / speed;
-			mState = ETypeState.loop;
-		}
 		public static implicit operator float(AAnimationLoopSin p) {
 			return (float)((1.0 - Math.Cos(p.mDiff)) * 0.5);
 		}
@@ -396,7 +373,7 @@ namespace Obbelia.GraphicsElement
 			once
 		}
 		private double mSpeed;
-		private double mDiff;
+		protected double mDiff;
 		private const double cLength = Math.PI * 2.0;
 		private ETypeState mState;
 
