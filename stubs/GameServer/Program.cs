@@ -12,7 +12,8 @@
 // "status" "OK" or "ERROR" (and "error"). Lists put each level under "0".."count-1" as
 // '|'-separated fields:
 //   glb, snb.2: id|likes|-dislikes|myRate|totalPlays|myPlays|myStars|map  (glb: the global levels,
-//               snb.2: the levels players added)
+//               snb.2: the levels players added); likes and dislikes leave out the caller's own
+//               vote (myRate), which the game adds itself
 //   lve:        id|creatorId|map  (the caller's own maps)
 //   add (map) -> lid;  edt (lid, map), del (lid): only the caller's own maps
 //   sap (lid, stars, wins, ...) -> count (total plays), stars (the caller's best)
@@ -151,7 +152,8 @@ namespace GameServer {
 			Dictionary<string, string> answer = ok();
 			int count = 0;
 			foreach (Level l in levels) {
-				answer[count.ToString()] = string.Join("|", l.id, l.like, l.dislike, get(l.votes, guid),
+				int myRate = get(l.votes, guid);
+				answer[count.ToString()] = string.Join("|", l.id, l.like - Math.Max(myRate, 0), l.dislike - Math.Min(myRate, 0), myRate,
 					l.plays, get(l.myPlays, guid), get(l.myStars, guid), l.map);
 				count++;
 			}

@@ -68,6 +68,27 @@ namespace TelteRen.Tests
         }
 
         /// <summary>
+        /// The like and dislike totals that the server holds for the level, as another player's
+        /// list shows them (it has no vote of that player's to leave out), once they equal shown
+        /// or 5 s have passed: a vote is sent with no answer to wait for.
+        /// </summary>
+        private (int, int) held( ILevel level )
+        {
+            var shown = ( level.totalLike(), level.totalDislike() );
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            using( var client = new HttpClient() )
+                while( true )
+                {
+                    var form = new FormUrlEncodedContent( new Dictionary<string, string> { { "guid", "another player" } } );
+                    var answer = System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string>>( client.PostAsync( mServer.url + "glb", form ).Result.Content.ReadAsStringAsync().Result );
+                    var fields = answer.Values.Select( v => v.Split( '|' ) ).Single( f => f.Length == 8 && f[0] == level.numberLevel().ToString() );
+                    var totals = ( int.Parse( fields[1] ), int.Parse( fields[2] ) );
+                    if( totals == shown || watch.Elapsed.TotalSeconds > 5 ) return totals;
+                    System.Threading.Thread.Sleep( 50 );
+                }
+        }
+
+        /// <summary>
         /// Clicks the tab's header, then its reload button until the list shows what shown asks
         /// for (a reload asked while another runs only waits for that one), for up to 10 s.
         /// </summary>
@@ -161,12 +182,13 @@ namespace TelteRen.Tests
 
         /// <summary>
         /// A web level not rated yet asks for a vote when it is won; the like reaches the server.
+        /// After a reload the row's dislike replaces it, and the row shows the server's totals.
         /// </summary>
         [Fact]
         public void aWonWebLevelAsksForAVote()
         {
             var view = page<AView_global>( 0 ).First( v => v.level.rate() == 0 );
-            int number = view.level.numberLevel(), likes = view.level.totalLike();
+            int number = view.level.numberLevel();
             mUser.click( view, "mButPlay" );
             mUser.wait( 3000 );
             foreach( var cell in board.freeCels() )
@@ -177,12 +199,15 @@ namespace TelteRen.Tests
             var vote = Assert.IsType<AMessageBox>( mUser.top );
             mUser.click( AUser.get<List<AControlButton>>( vote, "mButtons" )[0] );
             Assert.Equal( 1, view.level.rate() );
+            Assert.Equal( held( view.level ), ( view.level.totalLike(), view.level.totalDislike() ) );
 
             AUser.call( mUser.application, "slot_selectWebLevel" );
             mUser.wait();
-            var level = page<AView_global>( 0, rows => rows.Any( v => v.level.numberLevel() == number && v.level.rate() == 1 ) )
-                .Single( v => v.level.numberLevel() == number ).level;
-            Assert.Equal( likes + 1, level.totalLike() );
+            view = page<AView_global>( 0, rows => rows.Any( v => v.level.numberLevel() == number && v.level.rate() == 1 ) )
+                .Single( v => v.level.numberLevel() == number );
+            mUser.click( view, "mButDislike" );
+            Assert.Equal( -1, view.level.rate() );
+            Assert.Equal( held( view.level ), ( view.level.totalLike(), view.level.totalDislike() ) );
         }
 
         /// <summary>
