@@ -112,8 +112,8 @@ namespace TelteRen.Tests
         }
 
         /// <summary>
-        /// Time, stars, coins and the level's title show; the stone of the boosters menu puts a stone
-        /// on the board, and the coins open the store.
+        /// Time, stars, coins and the level's title show; the stone of the boosters' popup puts a
+        /// stone on the board, and the coins open the store.
         /// </summary>
         [Fact]
         public void theHudShowsTheLevelAndItsBoostersWork()
@@ -130,13 +130,37 @@ namespace TelteRen.Tests
             Assert.Equal( level.nameLevel(), AUser.get<string>( AUser.get<AWidget>( hud, "mPanelTitle" ), "mTitle" ) );
             Assert.True( AUser.get<AWidget>( hud, "mPanelCoins" ).visible );
 
+            // the boosters' popup opens from its button and closes once one is chosen
+            var stone = AUser.get<AWidget>( hud, "mLootStone" );
+            Assert.False( stone.visible );
+            mUser.click( AUser.get<AWidget>( hud, "mMenu" ), "mButton" );
+            Assert.True( stone.visible );
             int stock = data.totalStone, before = stones;
-            mUser.click( hud, "mLootStone" );
+            mUser.click( stone );
             Assert.Equal( before + 1, stones );
             Assert.Equal( stock - 1, data.totalStone );
+            Assert.False( stone.visible );
 
             mUser.click( hud, "mPanelCoins" );
             Assert.IsType<AScreenStore>( mUser.top );
+        }
+
+        /// <summary>
+        /// Level 2's top cells lie where the closed boosters' popup would stand open: taps on the
+        /// screen grow the root up to them.
+        /// </summary>
+        [Fact]
+        public void theWholeBoardTakesTaps()
+        {
+            play( mainLevels.level( 1 ) );
+            mUser.wait( 2000 );
+            var camera = board.camera;
+            foreach( var cell in new[] { new Point( 5, 6 ), new Point( 4, 6 ), new Point( 3, 6 ), new Point( 2, 6 ), new Point( 2, 5 ) } )
+            {
+                var screen = camera.positionToScreen( camera.cellToPosition( cell ) );
+                mUser.click( new Point( (int)screen.X, (int)screen.Y ) );
+                Assert.IsAssignableFrom<ANode>( board.getObject( cell ) );
+            }
         }
 
         /// <summary>

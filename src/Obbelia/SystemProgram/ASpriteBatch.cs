@@ -20,7 +20,7 @@ namespace Obbelia.SystemProgram
 		/// </summary>
 		public static Point viewPort = new Point(480, 800);
 		/// <summary>
-		/// The art is drawn for a 480 pixel wide screen; scale stretches it to the real width.
+		/// The art is drawn at twice a 480 pixel wide screen; scale fits it to the real width.
 		/// </summary>
 		public static float scale = 1.0f;
 		public static bool landscape;
@@ -50,7 +50,7 @@ namespace Obbelia.SystemProgram
 		{
 			viewPort = new Point(width, height);
 			landscape = width > height;
-			scale = Math.Min(width, height) / 480.0f;
+			scale = Math.Min(width, height) / 960.0f;
 		}
 
 		public void begin()
