@@ -52,6 +52,17 @@ namespace TelteRen
         }
 
         /// <summary>
+        /// The program ends (the exit button or the window's close box): progress is saved, once
+        /// the game exists.
+        /// </summary>
+        protected override void OnExiting( object sender, ExitingEventArgs args )
+        {
+            if( mApplication != null )
+                mApplication.save();
+            base.OnExiting( sender, args );
+        }
+
+        /// <summary>
         /// The hook every scenario calls once its board is built; the program adds nothing to it.
         /// </summary>
         public static void makeLevel( Level.AScenario.IController controller )

@@ -3,6 +3,7 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Obbelia.GUI;
 using Obbelia.SystemProgram;
+using Obbelia.SystemProgram.Devices;
 using TelteRen.Applications.Menu;
 using TelteRen.Applications.RouletteBonus;
 using TelteRen.Applications.SelectLevel;
@@ -248,8 +249,9 @@ namespace TelteRen.Tests
         /// <summary>
         /// A main level is never rated (rate() 0, isCheckRate() false): its vote asks nothing and
         /// goes straight on to the roulette, which rolls once a win and shows only when it rolls a
-        /// bonus; a spin then gives that bonus. A first win on a fresh day has about even odds, so
-        /// levels from 3 on are won one after another until the roulette shows.
+        /// bonus; a spin then gives that bonus, which the program's end saves. A first win on a
+        /// fresh day has about even odds, so levels from 3 on are won one after another until the
+        /// roulette shows.
         /// </summary>
         [Fact]
         public void aWinSkipsTheVoteAndTheRouletteGivesItsBonus()
@@ -271,6 +273,13 @@ namespace TelteRen.Tests
             mUser.click( roulette, "mButtonStart" );
             mUser.wait( 5000 );
             Assert.Equal( before + 1, bonuses() );
+
+            // the prize is saved when the program ends, with no level finished since
+            var program = mUser.window.program;
+            AUser.call( program, "OnExiting", program, new ExitingEventArgs() );
+            var saved = new ADataState();
+            saved.restoreData( AStreamHelper.findChild( new AStorage().readStream( "state" ), "data" ) );
+            Assert.Equal( bonuses(), saved.totalStone + saved.totalSeeds + saved.totalFindMove );
             mUser.click( roulette, "mButtonClose" );
             Assert.IsType<AScreenLevelCompleted>( mUser.top );
         }
