@@ -155,11 +155,9 @@ namespace TelteRen.Tests
         {
             play( mainLevels.level( 1 ) );
             mUser.wait( 2000 );
-            var camera = board.camera;
             foreach( var cell in new[] { new Point( 5, 6 ), new Point( 4, 6 ), new Point( 3, 6 ), new Point( 2, 6 ), new Point( 2, 5 ) } )
             {
-                var screen = camera.positionToScreen( camera.cellToPosition( cell ) );
-                mUser.click( new Point( (int)screen.X, (int)screen.Y ) );
+                mUser.tap( board, cell );
                 Assert.IsAssignableFrom<ANode>( board.getObject( cell ) );
             }
         }

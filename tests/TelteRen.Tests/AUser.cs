@@ -6,6 +6,7 @@ using Microsoft.Xna.Framework.Input;
 using Obbelia.GUI;
 using Obbelia.SystemProgram;
 using TelteRen.Applications;
+using TelteRen.GameTree.Maps;
 
 namespace TelteRen.Tests
 {
@@ -121,6 +122,15 @@ namespace TelteRen.Tests
         public void click( object owner, string field )
         {
             click( get<AWidget>( owner, field ) );
+        }
+
+        /// <summary>
+        /// A tap on the board's cell, where its camera shows it on the screen.
+        /// </summary>
+        public void tap( AWorldMap board, Point cell )
+        {
+            var screen = board.camera.positionToScreen( board.camera.cellToPosition( cell ) );
+            click( new Point( (int)screen.X, (int)screen.Y ) );
         }
 
         public void back()

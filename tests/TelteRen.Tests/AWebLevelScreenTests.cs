@@ -122,13 +122,6 @@ namespace TelteRen.Tests
             get { return AUser.get<AWorldMap>( AUser.get<ASessionGame>( mUser.top, "mSessionGame" ), "mWorldMap" ); }
         }
 
-        private void tap( Point cell )
-        {
-            var camera = board.camera;
-            var screen = camera.positionToScreen( camera.cellToPosition( cell ) );
-            mUser.click( new Point( (int)screen.X, (int)screen.Y ) );
-        }
-
         /// <summary>
         /// The editor that the level opened, once its title has gone from the board.
         /// </summary>
@@ -148,7 +141,7 @@ namespace TelteRen.Tests
         {
             mUser.click( editor, "mButLevelPlay" );
             foreach( var cell in cRow.Skip( 1 ) )
-                tap( cell );
+                mUser.tap( board, cell );
             Assert.True( board.isFull() );
             mUser.click( editor, "mButCompleted" );
 
@@ -223,9 +216,9 @@ namespace TelteRen.Tests
             var editor = editorOf( Assert.IsType<ALevel_editor>( AUser.get<ASessionGame>( main, "mSessionGame" ).scenario.level() ) );
             Assert.Equal( 0, board.countEnabled() );
             foreach( var cell in cRow )
-                tap( cell );
+                mUser.tap( board, cell );
             mUser.click( editor, "mButSeeds" );
-            tap( cRow[0] );
+            mUser.tap( board, cRow[0] );
             var saved = playAndComplete( editor, list => list.Count > before );
 
             Assert.Equal( before + 1, saved.Count );
@@ -246,7 +239,7 @@ namespace TelteRen.Tests
             mUser.click( view );
             var editor = editorOf( view.level );
             Assert.Equal( cRow.Length + 1, board.countEnabled() );
-            tap( extra );
+            mUser.tap( board, extra );
             var saved = playAndComplete( editor, list => list.Exists( v => v.level.numberLevel() == id && v.level.sourceMap() == map( cRow, cRow[0] ) ) );
 
             Assert.Equal( map( cRow, cRow[0] ), saved.Single( v => v.level.numberLevel() == id ).level.sourceMap() );
