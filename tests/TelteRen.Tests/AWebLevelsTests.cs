@@ -108,10 +108,10 @@ namespace TelteRen.Tests
             var watch = System.Diagnostics.Stopwatch.StartNew();
             AGameServer.waitFor( mDevices, () => watch.ElapsedMilliseconds > 500 );
 
-            // the list's totals leave out the player's own vote, which voteRate adds
+            // the list's totals leave out the player's own vote, which the level adds back
             reload( mLevels.webGlobal );
             level = find( mLevels.webGlobal, number );
-            Assert.Equal( dislikes, level.totalDislike() );
+            Assert.Equal( dislikes - 1, level.totalDislike() );
             Assert.Equal( -1, level.rate() );
             Assert.Equal( plays + 1, level.totalCountPlay() );
             Assert.Equal( 2, level.totalStars() );

@@ -43,8 +43,8 @@ namespace TelteRen.Level.WebLevels {
 
             mNumberLevel = levelID;
 
-            mTotalLike = totalLike;
-            mTotalDislike = totalDislike;
+            mTotalLike = totalLike + (myRate > 0 ? myRate : 0);
+            mTotalDislike = totalDislike + (myRate < 0 ? myRate : 0);
             mMyRate = myRate;
 
             mTotalCountPlay = totalCountPlay;
