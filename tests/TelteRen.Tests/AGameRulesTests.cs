@@ -63,6 +63,14 @@ namespace TelteRen.Tests
             play.tap( cell );
 
             Assert.IsAssignableFrom<ANode>( play.map.getObject( cell ) );
+
+            // a short swipe from an empty cell grows nothing, and a second on it is no long press
+            // that marks the cell for a booster
+            var empty = play.map.freeCels()[0];
+            play.swipe( empty, play.map.positionObject( root ) );
+            play.run( 12 );
+            Assert.Null( play.map.getObject( empty ) );
+            Assert.False( play.map.action.isAction( typeof( AAction_bonusPosition ) ) );
         }
 
         [Fact]

@@ -75,12 +75,25 @@ namespace TelteRen.Tests
         /// </summary>
         public void tap( Point cell )
         {
+            touch( cell, ButtonState.Pressed );
+            touch( cell, ButtonState.Released );
+        }
+
+        /// <summary>
+        /// A swipe: pressed on one cell, moved onto the other in the next frame, released there.
+        /// </summary>
+        public void swipe( Point from, Point to )
+        {
+            touch( from, ButtonState.Pressed );
+            touch( to, ButtonState.Pressed );
+            touch( to, ButtonState.Released );
+        }
+
+        private void touch( Point cell, ButtonState button )
+        {
             Vector2 screen = map.camera.positionToScreen( map.camera.cellToPosition( cell ) );
-            foreach( var button in new[] { ButtonState.Pressed, ButtonState.Released } )
-            {
-                input.update( new MouseState( (int)screen.X, (int)screen.Y, 0, button, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released ), new KeyboardState() );
-                control.handleInput( input );
-            }
+            input.update( new MouseState( (int)screen.X, (int)screen.Y, 0, button, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released ), new KeyboardState() );
+            control.handleInput( input );
         }
     }
 }

@@ -128,7 +128,10 @@ namespace TelteRen.Tests
             Assert.True( time.visible );
             Assert.Matches( "^00:0[2-4]$", AUser.get<string>( time, "mCasheTime" ) );
             Assert.True( AUser.get<AWidget>( hud, "mPanelStars" ).visible );
-            Assert.Equal( level.nameLevel(), AUser.get<string>( AUser.get<AWidget>( hud, "mPanelTitle" ), "mTitle" ) );
+            var title = AUser.get<AWidget>( hud, "mPanelTitle" );
+            Assert.Equal( level.nameLevel(), AUser.get<string>( title, "mTitle" ) );
+            // centred on the text as it is drawn, in the normal font
+            Assert.Equal( AFonts.normal.MeasureString( level.nameLevel() ) / 2, AUser.get<Vector2>( title, "mOrigin" ) );
             Assert.True( AUser.get<AWidget>( hud, "mPanelCoins" ).visible );
 
             // the boosters' popup opens from its button and closes once one is chosen
@@ -269,6 +272,9 @@ namespace TelteRen.Tests
             System.Func<int> bonuses = () => data.totalStone + data.totalSeeds + data.totalFindMove;
             int before = bonuses();
             mUser.click( roulette, "mButtonStart" );
+            // Back does not close the roulette while it spins
+            mUser.back();
+            Assert.Same( roulette, mUser.top );
             mUser.wait( 5000 );
             Assert.Equal( before + 1, bonuses() );
 

@@ -31,7 +31,7 @@ namespace TelteRen.UI
 			if (mPosition.X < -mSize.X * ASpriteBatch.scale)
 			{
 				AHelper helper = ASingleton<AHelper>.instance;
-				mPosition = new Vector2(ASpriteBatch.viewPort.X + (int)mSize.X / 2, helper.random.Next(0, ASpriteBatch.viewPort.Y - (int)mSize.Y));
+				mPosition = new Vector2(ASpriteBatch.viewPort.X + (int)(mSize.X * ASpriteBatch.scale) / 2, helper.random.Next(0, ASpriteBatch.viewPort.Y - (int)mSize.Y));
 				mDirect = new Vector2(-(float)ASpriteBatch.size / helper.random.Next(mMinSpeed, mMaxSpeed), 0);
 			}
 			//Рисуем облако.

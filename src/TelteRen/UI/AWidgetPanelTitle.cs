@@ -27,7 +27,7 @@ namespace TelteRen.UI
 		public void setText(string text)
 		{
 			this.mTitle = text;
-			Vector2 vector = AFonts.small.MeasureString(this.mTitle);
+			Vector2 vector = AFonts.normal.MeasureString(this.mTitle);
 			this.mOrigin = vector / 2f;
 			// E.g. content 136 wide over text 272 wide gives 0.5 on that axis; the smaller axis
 			// wins.

@@ -34,7 +34,7 @@ namespace TelteRen.Applications.Menu
         
         private bool mActive = true;
         private TimeSpan mTimeUpdate = TimeSpan.Zero;
-        private TimeSpan mTimeWaitNext = TimeSpan.Zero;
+        private DateTimeOffset mTimeWaitNext;
         public AAdsFreeCoins(AFrame parent, IADS ads, ADataState dataState) : base(parent)
         {
             mAds = ads;
@@ -43,11 +43,10 @@ namespace TelteRen.Applications.Menu
             // max(1, decrement).
             mCoins = ABalance.ads_coins;
             mCoinsActive = ABalance.ads_activeCoins;
-            updateSlow();
-
             // Cooldown counts from creation, so the button is off for ads_timeWaitNext after
             // startup.
-            mTimeWaitNext = ADateTime.current.TimeOfDay;
+            mTimeWaitNext = ADateTime.current;
+            updateSlow();
         }
         public bool isActive() {return mActive;}
 
@@ -65,9 +64,8 @@ namespace TelteRen.Applications.Menu
         }
         private void updateSlow()
         {
-            // Uses time of day, so after midnight the difference is negative and the cooldown
-            // check still holds.
-            if((ADateTime.current.TimeOfDay - mTimeWaitNext).TotalMilliseconds < ABalance.ads_timeWaitNext)
+            // Uses the full date and time, so the cooldown also ends across midnight.
+            if((ADateTime.current - mTimeWaitNext).TotalMilliseconds < ABalance.ads_timeWaitNext)
             {
                 mActive = false;
                 return;
@@ -119,7 +117,7 @@ namespace TelteRen.Applications.Menu
         {
             // The cooldown restarts even when the ad was not finished; only finished ads pay out
             // and count.
-            mTimeWaitNext = ADateTime.current.TimeOfDay;
+            mTimeWaitNext = ADateTime.current;
             if(!completed) return;
             mCountAds++;
 

@@ -229,11 +229,11 @@ namespace TelteRen.Applications.Menu
             {
                 float o = 1f - i;
                 // Quartic ease-in on the remaining distance: halfway through, o is 0.5⁴ = 0.0625
-                // of the width still off screen.
+                // of the slide in still to go.
                 o = tweener.quartic.easeIn(o, 0f, 1f, 1f);
                 float x = (ASpriteBatch.viewPort.X - mGUI.width)/2;
 
-                mGUI.left = -((int)(o*mGUI.width)) +  (int)x;
+                mGUI.left = -((int)(o*(x + mGUI.width))) +  (int)x;
             }
             
             mBackground.color = Color.White * i;

@@ -148,7 +148,8 @@ namespace TelteRen.Applications.RouletteBonus
             base.onHandleInput(input);
             if(mGUI.onHandleInput(input)) return;
             
-            if(input.isMenuCancel())
+            // Back closes only as the Close button does, once the spin has given its bonus.
+            if(input.isMenuCancel() && mButtonClose.enabled)
             {
                 slot_buttonClose();
             }
@@ -177,7 +178,7 @@ namespace TelteRen.Applications.RouletteBonus
                 float i_tranisition = 1 - transition;
                 i_tranisition = quartic.easeIn(i_tranisition, 0, 1f, 1f);
                 float offsetX = (ASpriteBatch.viewPort.X - mGUI.width)/2;
-                mGUI.left = -(int)(i_tranisition * mGUI.width) + (int)offsetX;
+                mGUI.left = -(int)(i_tranisition * (offsetX + mGUI.width)) + (int)offsetX;
             }
             mBackground.color = Color.White * i_transition;
             spriteBatch.begin();

@@ -275,12 +275,12 @@ namespace TelteRen.Applications.SelectLevel
 
             if(isTransition())
             {
-                // Slide offset: at transition 0 the panel sits one full width left of center, at 1
+                // Slide offset: at transition 0 the panel sits just off the left edge, at 1
                 // it is centered.
                 float oTransition = 1 - iTransition;
 				oTransition = quartic.easeIn(oTransition, 0, 1f, 1f);
                 float offsetX = (ASpriteBatch.viewPort.X - mGUI.width)/2;
-                mGUI.left = -(int)(oTransition * mGUI.width) + (int)offsetX;
+                mGUI.left = -(int)(oTransition * (offsetX + mGUI.width)) + (int)offsetX;
             }
             
             mBackground.color = Color.White * iTransition;

@@ -105,11 +105,11 @@ namespace TelteRen.Applications.Store
       stream.writeInteger( "5", mFindMove );
 
       stream.writeInteger( "6", mBonusCountDay );
-      // Only the day of the month is stored. A save made on the same day number in another month
-      // counts as today.
-      stream.writeInteger( "7", mBonusDay.Day );
+      // The day is stored as its number since 1 January of year 1, so only the same date counts
+      // as today.
+      stream.writeInteger( "7", DateOnly.FromDateTime( mBonusDay.Date ).DayNumber );
       stream.writeInteger( "8", mPlayCountDay );
-      stream.writeInteger( "9", mPlayDay.Day );
+      stream.writeInteger( "9", DateOnly.FromDateTime( mPlayDay.Date ).DayNumber );
       return base.onSaveData( stream );
     }
 
@@ -122,15 +122,15 @@ namespace TelteRen.Applications.Store
       mFindMove = stream.readInteger( "5", mFindMove );
 
       mBonusCountDay = stream.readInteger( "6", mBonusCountDay );
-      // A missing key reads as 0 and keeps the saved count. Otherwise a different day number
-      // resets the counter.
+      // A missing key reads as 0 and keeps the saved count. Otherwise a different day resets the
+      // counter.
       int day = stream.readInteger( "7", 0 );
-      if( day != 0 && day != DateTime.Now.Day )
+      if( day != 0 && day != DateOnly.FromDateTime( DateTime.Now ).DayNumber )
         mBonusCountDay = 0;
 
       mPlayCountDay = stream.readInteger( "8", mPlayCountDay );
       day = stream.readInteger( "9", 0 );
-      if( day != 0 && day != DateTime.Now.Day )
+      if( day != 0 && day != DateOnly.FromDateTime( DateTime.Now ).DayNumber )
         mPlayCountDay = 0;
       return base.onRestoreData( stream );
     }

@@ -331,7 +331,7 @@ namespace TelteRen.Applications.Store
                 reversed = tweener.quartic.easeIn(reversed, 0, 1, 1);
 
                 float left = (ASpriteBatch.viewPort.X - mPanel.width) / 2;
-                mPanel.left = -(int)(reversed * mPanel.width) + (int)left;
+                mPanel.left = -(int)(reversed * (left + mPanel.width)) + (int)left;
                 
                 if (mButAds != null) mButAds.alpha = fTrans;
             }

@@ -168,7 +168,7 @@ namespace TelteRen.Applications.WebLevel
             if (isTransition())
             {
                 // The eased value is 1 when hidden and 0 when fully shown; view 800 and dock 400
-                // put the dock at -200 when hidden and at the centred 200 when shown.
+                // put the dock at -400 when hidden and at the centred 200 when shown.
                 float t = 1.0f - alpha;
                 t = tweener.quartic.easeIn(t, 0.0f, 1.0f, 1.0f);
 
@@ -176,7 +176,7 @@ namespace TelteRen.Applications.WebLevel
 
                 var guiX = (viewWidth - mGUI.width) / 2;
 
-                mGUI.left = -(int)(t * mGUI.width) + (int)guiX;
+                mGUI.left = -(int)(t * (guiX + mGUI.width)) + (int)guiX;
             }
 
             mBackground.color = Color.White * alpha;

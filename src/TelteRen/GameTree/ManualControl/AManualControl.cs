@@ -123,6 +123,8 @@ namespace TelteRen.GameTree.ManualControl
         {
 			// A long press already went to the scenario, so the release only resets state.
 			if (mClickCellSkip) { reset(); return; }
+			// The finger lifted before the hold time: no long press follows.
+			mClickCell = false;
 			
 			// correct cell ?
         	if (!mMap.scenario.isActive() || ptCell.isEmpty() || !mMap.isCorrectPos(ptCell))
@@ -153,6 +155,7 @@ namespace TelteRen.GameTree.ManualControl
         private void slot_swap(Point ptCellA, Point ptCellB)
         {
 			if (mClickCellSkip) { reset(); return; }
+			mClickCell = false;
 			
 			if (!mMap.scenario.isActive()) { reset(); return; }
 			

@@ -190,9 +190,9 @@ namespace TelteRen.GameTree.Score
                 mStars = score.mStars;
             if (score.mScore > mScore)
                 mScore = score.mScore;
-            // With a stored time of zero, no shorter time can replace it. A best that was never
-            // set keeps zero.
-            if (score.mTime < mTime)
+            // A time of zero (a loss, or a best never set) is no time: the first real time is
+            // kept, then only a shorter one.
+            if (score.mTime > TimeSpan.Zero && (mTime == TimeSpan.Zero || score.mTime < mTime))
                 mTime = score.mTime;
             if (score.mFinal == enFinal.wins)
                 mFinal = enFinal.wins;
