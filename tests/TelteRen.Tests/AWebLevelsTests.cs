@@ -5,6 +5,7 @@ using Obbelia.SystemProgram.Devices;
 using Obbelia.SystemProgram.Devices.WEB;
 using TelteRen.GameTree.Score;
 using TelteRen.Level;
+using TelteRen.Level.MainLevels;
 using TelteRen.Level.WebLevels;
 using Xunit;
 
@@ -66,6 +67,9 @@ namespace TelteRen.Tests
             call( done => mLevels.webLevelEditor.append( new ALevel_editor( 0, 0, mLevels.webGlobal.level( 0 ).sourceMap() ), done ) );
             reload( mLevels.webSandbox );
             Assert.True( mLevels.webSandbox.count() > 0 );
+
+            // a callback that reloads again is called back once that reload is done
+            call( done => mLevels.webGlobal.reload( null, () => mLevels.webGlobal.reload( null, done ) ) );
         }
 
         [Fact]
@@ -84,6 +88,10 @@ namespace TelteRen.Tests
             call( done => editor.edit( new ALevel_editor( id, 0, edited ), done ) );
             reload( editor );
             Assert.Equal( edited, find( editor, id ).sourceMap() );
+
+            // a level with no map, such as a campaign level, is not added by an edit
+            call( done => editor.edit( new AMainContainer().level( 0 ), done ) );
+            Assert.Equal( 1, editor.count() );
 
             call( done => editor.delete( find( editor, id ), done ) );
             reload( editor );

@@ -6,7 +6,7 @@ namespace TelteRen.Level.MainLevels
   public class AScenario_level40 : AScenario_base
   {
     protected override string onLevelSource()
-    { return "...##.##....#..$#.#..#..#.#..#....#.#.#...#.#$..#....##.##...И"; }
+    { return "...##.##....#..$#.#..#..#.#..#....#.#.#...#.#$..#....##.##..."; }
 
     public AScenario_level40()
     {

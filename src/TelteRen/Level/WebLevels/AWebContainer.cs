@@ -57,14 +57,15 @@ namespace TelteRen.Level.WebLevels {
         }
 
         /// <summary>
-        /// Callbacks run in the order they were queued, and the queue is cleared only afterwards. A
-        /// callback that calls reload while this runs would change the list it is looping over.
+        /// Callbacks run in the order they were queued. The queue is emptied first, so a callback
+        /// that calls reload queues its own callback for the next reply.
         /// </summary>
         private void callEvents() {
-            foreach (eventVoid signal in mEvents) {
+            eventVoid[] events = mEvents.ToArray();
+            mEvents.Clear();
+            foreach (eventVoid signal in events) {
                 signal();
             }
-            mEvents.Clear();
         }
 
         /// <summary>

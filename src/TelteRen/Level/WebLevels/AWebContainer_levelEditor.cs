@@ -49,12 +49,13 @@ namespace TelteRen.Level.WebLevels {
         }
 
         /// <summary>
-        /// The server request carries the map and the level id as "lid".
+        /// A level with no map is left as it is locally. Otherwise the server request carries the
+        /// map and the level id as "lid".
         /// </summary>
         public override void edit(ILevel level, eventVoid signal_editCompleted) {
             string sourceMap = level.sourceMap();
             if (sourceMap == null) {
-                base.append(level, signal_editCompleted);
+                base.edit(level, signal_editCompleted);
                 return;
             }
             AWebCommand query = new AWebCommand("edt");
