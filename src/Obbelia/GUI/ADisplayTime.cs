@@ -39,7 +39,7 @@ namespace Obbelia.GUI
             float a = alpha;
             Vector2 o = screenLeftTop;
 
-            spriteBatch.Draw(spriteBatch.getSprite(25), o, null, Color.White * a, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
+            spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_data_time), o, null, Color.White * a, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
             // The text is placed at the theme shift from the panel's top-left and uses the theme
             // colour.
             o += ATheme.displayTime_shift;
