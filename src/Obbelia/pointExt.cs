@@ -6,7 +6,7 @@ namespace Obbelia
     {
         public static Vector2 toVector2(this Point value)
         {
-            return new Vector2((float)value.X, (float)value.Y);
+            return new Vector2(value.X, value.Y);
         }
 
         public static Point toPoint(this Vector2 value)

@@ -429,7 +429,7 @@ namespace Obbelia.GraphicsElement
 			m_loop.update(gameTime);
 		}
 		public static implicit operator float(AAnimationLoopTween p) {
-			return p.m_function((float)p.m_loop, 0f, 1f, 1f);
+			return p.m_function(p.m_loop, 0f, 1f, 1f);
 		}
 	}
 	
