@@ -72,14 +72,13 @@ namespace Obbelia.GUI
 			// Drawn after the base so the label sits on top of the button and icon.
 			base.onRender(spriteBatch);
 			float a = alpha;
-            float s = 1.0f;
 
             // The offset is from the widget's centre, and the origin is zero, so this point is the
             // label's top-left corner, not its centre.
             Vector2 o = screenCenter + mTextPosition; 
-            // The colour is multiplied by alpha so the label fades with the button; s stays 1, so
-            // only mTextScale sizes the text.
-            spriteBatch.DrawString(mTextFont, mText, o, mTextColor * a, 0f, Vector2.Zero, mTextScale * s, SpriteEffects.None , 0f);
+            // The colour is multiplied by alpha so the label fades with the button; only mTextScale
+            // sizes the text.
+            spriteBatch.DrawString(mTextFont, mText, o, mTextColor * a, 0f, Vector2.Zero, mTextScale, SpriteEffects.None , 0f);
         }
     }
 }

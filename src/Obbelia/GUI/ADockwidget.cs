@@ -224,8 +224,7 @@ namespace Obbelia.GUI
 
             // The title is centred horizontally at the top edge. For example, contentWidth 300
             // gives centre (150, 0).
-            Point pos = new Point( contentWidth / 2, 0 );
-            mTitle.setPositionCenter( pos );
+            mTitle.setPositionCenter( new Point( contentWidth / 2, 0 ) );
         }
 
         // при добавлении системных кнопок
@@ -235,8 +234,7 @@ namespace Obbelia.GUI
             // it unchanged.
             if( widget is ADockwidgetButton || widget is ADockwidgetSysButton )
             {
-                AAlignSysButton align = new AAlignSysButton( this );
-                align.resize();
+                new AAlignSysButton( this ).resize();
             }
         }
 

@@ -114,8 +114,7 @@ namespace Obbelia.GUI
             if( !mClippedInvisible )
                 return false;
 
-            Rectangle visibleBound = screenVisibleBound;
-            return !visibleBound.Contains( child.screenBound );
+            return !screenVisibleBound.Contains( child.screenBound );
         }
 
         // подрисовывает дочерние окна
