@@ -134,12 +134,12 @@ namespace Obbelia.Path
 
             while (mNodes.count > 0)
             {
-                TNode tempNode = mNodes[0];
-                int x = tempNode.x;
-                int y = tempNode.y;
-                int id = tempNode.id + 1;
+                TNode current = mNodes[0];
+                int x = current.x;
+                int y = current.y;
+                int id = current.id + 1;
 
-                mNodes.remove(tempNode);
+                mNodes.remove(current);
 
                 makeNode(x + 1, y, id);
                 makeNode(x - 1, y, id);

@@ -268,13 +268,13 @@ namespace Obbelia.SystemProgram
 			// The value must not be null, because Length is read. The bytes are copied so that
 			// later changes to the caller's array do not reach the stored data.
 			int count = value.Length;
-			byte[] temp = new byte[count];
+			byte[] copy = new byte[count];
 			for (int i = 0; i < count; ++i)
 			{
-				temp[i] = value[i];
+				copy[i] = value[i];
 			}
 
-			mBinarys[key] = temp;
+			mBinarys[key] = copy;
 		}
 		public byte[] readBinary(string key, byte[] defaultValue)
 		{
