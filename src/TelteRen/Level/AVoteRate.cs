@@ -27,10 +27,10 @@ namespace TelteRen.Level {
             // The question text is formatted with the level name.
             var strQuest = String.Format(Resources.strings.GUI_voteRate_quesVote, level.nameLevel());
             mBox = new       AMessageBox(strQuest, AMessageBox.EType.CUSTOM);
-            var but = new AButtonIcon(38u); // like
+            var but = new AButtonIcon(sprite.gui_icon_like);
             but.signal_click += slot_like;
             mBox.append(but);
-            but = new AButtonIcon(31u); // dislike
+            but = new AButtonIcon(sprite.gui_icon_dislike);
             but.signal_click += slot_dislike;
             mBox.append(but);
             mBox.signal_exitScreen += slot_exit;

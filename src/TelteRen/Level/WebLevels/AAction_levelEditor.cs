@@ -66,29 +66,29 @@ namespace TelteRen.Level.WebLevels {
 
             var sc = 0.5f;
 
-            mButCells = new AButtonIcon(mGUI, 47u); // cells
+            mButCells = new AButtonIcon(mGUI, sprite.gui_icon_plus); // cells
             mButCells.signal_click += slot_clickCells;
             mButCells.scale = sc;
             mGUI.addWidget(mButCells);
-            mButSeeds = new AButtonIcon(mGUI, 52u); // roots
+            mButSeeds = new AButtonIcon(mGUI, sprite.gui_icon_seeds); // roots
             mButSeeds.signal_click += slot_clickSeeds;
             mButSeeds.scale = sc;
             mGUI.addWidget(mButSeeds);
-            mButLevelPlay = new AButtonIcon(mGUI, 46u); // play
+            mButLevelPlay = new AButtonIcon(mGUI, sprite.gui_icon_play);
             mButLevelPlay.signal_click += slot_levelPlay;
             mButLevelPlay.scale = sc;
             mGUI.addWidget(mButLevelPlay);
-            mButLevelCancel = new AButtonIcon(mGUI, 29u); // cancel
+            mButLevelCancel = new AButtonIcon(mGUI, sprite.gui_icon_cancel);
             mButLevelCancel.signal_click += slot_levelEdit;
             mButLevelCancel.scale = sc;
             mGUI.addWidget(mButLevelCancel);
-            mButCompleted = new AButtonIcon(mGUI, 44u); // complete
+            mButCompleted = new AButtonIcon(mGUI, sprite.gui_icon_ok); // complete
             mButCompleted.scale = 0.8f;
             mButCompleted.signal_click += slot_completed;
             mGUI.addWidget(mButCompleted);
 
             var a = 0.5f;
-            mButFindMove = new AButtonIcon(mGUI, 35u); // find move
+            mButFindMove = new AButtonIcon(mGUI, sprite.gui_icon_findmove);
             mButFindMove.scale = a;
             mButFindMove.signal_click += slot_findMove;
             mButFindMove.enabled    = false;
