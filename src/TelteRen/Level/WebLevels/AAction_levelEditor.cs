@@ -87,9 +87,8 @@ namespace TelteRen.Level.WebLevels {
             mButCompleted.signal_click += slot_completed;
             mGUI.addWidget(mButCompleted);
 
-            var a = 0.5f;
             mButFindMove = new AButtonIcon(mGUI, sprite.gui_icon_findmove);
-            mButFindMove.scale = a;
+            mButFindMove.scale = sc;
             mButFindMove.signal_click += slot_findMove;
             mButFindMove.enabled    = false;
             mGUI.addWidget(mButFindMove);
