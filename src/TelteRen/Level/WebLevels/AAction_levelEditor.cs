@@ -315,8 +315,8 @@ namespace TelteRen.Level.WebLevels {
             var valid = false;
             if ((map.isAvailableGrowrh() == false) && map.isFull()) {
                 var countRoot     = map.countObjectsFromType(typeof(ARootNode));
-                var countEnabled  = map.countObjectsFromType(typeof(ATreeNode));
-                if ((countRoot >= cRootMin) && (countRoot <= cRootMax) && (countEnabled >= cTreeMin)) {
+                var countTree     = map.countObjectsFromType(typeof(ATreeNode));
+                if ((countRoot >= cRootMin) && (countRoot <= cRootMax) && (countTree >= cTreeMin)) {
                     valid = true;
                 }
             }
