@@ -275,9 +275,9 @@ namespace TelteRen.Level {
             }
 
             var i = c - 1; // last element
-            var kv = mStepGrowrh[i];
+            var ptCells = mStepGrowrh[i];
             mStepGrowrh.RemoveAt(i);
-            foreach (var pt in kv) {
+            foreach (var pt in ptCells) {
                 var node = map.getObject(pt) as ANode;
                 if (node != null) {
                     node.onHideDeleted();
