@@ -509,12 +509,12 @@ namespace TelteRen.Level {
 
         protected Point getRandomPosition() {
             var frees = controller.map.freeCels();
-            var h = ASingleton<AHelper>.instance;
+            var helper = ASingleton<AHelper>.instance;
 
             var c = frees.Count;
             if (c > 0) {
                 // Random.Next's upper bound is exclusive, so the index stays within 0 to c-1.
-                return frees[h.random.Next(0, c)];
+                return frees[helper.random.Next(0, c)];
             }
 
             return Point.Zero;
