@@ -148,7 +148,7 @@ namespace TelteRen.Level {
         /// The default board; subclasses override it with their own level string.
         /// </summary>
         protected virtual string onLevelSource() {
-            var strMap = 
+            return
                 "#######" +
                 ".####.." +
                 "#######" +
@@ -158,7 +158,6 @@ namespace TelteRen.Level {
                 "##..##." +
                 "###.###" +
                 "#####";
-            return strMap;
         }
 
         /// <summary>
