@@ -31,9 +31,9 @@ namespace TelteRen.Level.WebLevels {
         }
 
         /// <summary>
-        /// rate is taken but not stored.
+        /// creatorID is taken but not stored.
         /// </summary>
-        public ALevel_editor(int numberLevel, int rate, string sourceMap) {
+        public ALevel_editor(int numberLevel, int creatorID, string sourceMap) {
             mNumberLevel = numberLevel;
             mSourceMap   = sourceMap;
         }
