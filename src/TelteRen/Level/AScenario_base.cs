@@ -148,7 +148,7 @@ namespace TelteRen.Level {
         /// The default board; subclasses override it with their own level string.
         /// </summary>
         protected virtual string onLevelSource() {
-            var strMap = 
+            return
                 "#######" +
                 ".####.." +
                 "#######" +
@@ -158,7 +158,6 @@ namespace TelteRen.Level {
                 "##..##." +
                 "###.###" +
                 "#####";
-            return strMap;
         }
 
         /// <summary>
@@ -275,9 +274,9 @@ namespace TelteRen.Level {
             }
 
             var i = c - 1; // last element
-            var kv = mStepGrowrh[i];
+            var ptCells = mStepGrowrh[i];
             mStepGrowrh.RemoveAt(i);
-            foreach (var pt in kv) {
+            foreach (var pt in ptCells) {
                 var node = map.getObject(pt) as ANode;
                 if (node != null) {
                     node.onHideDeleted();
@@ -509,12 +508,12 @@ namespace TelteRen.Level {
 
         protected Point getRandomPosition() {
             var frees = controller.map.freeCels();
-            var h = ASingleton<AHelper>.instance;
+            var helper = ASingleton<AHelper>.instance;
 
             var c = frees.Count;
             if (c > 0) {
                 // Random.Next's upper bound is exclusive, so the index stays within 0 to c-1.
-                return frees[h.random.Next(0, c)];
+                return frees[helper.random.Next(0, c)];
             }
 
             return Point.Zero;
