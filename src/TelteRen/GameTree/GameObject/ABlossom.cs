@@ -33,9 +33,9 @@ namespace TelteRen.GameTree.GameObject
       // Two sprites turn in opposite directions by up to 0.1 times the sway value, drawn just in
       // front of the given depth.
       float a = angle + 0.1f * ide;
-      spriteBatch.drawSprite(458758, ptScreen, Color.White * alpha, a,
+      spriteBatch.drawSprite(sprite.tree_center_3, ptScreen, Color.White * alpha, a,
         new Vector2(64), s, depth + 0.0001f);
-      spriteBatch.drawSprite(460549, ptScreen, Color.White * alpha, -a,
+      spriteBatch.drawSprite(sprite.tree_center_2, ptScreen, Color.White * alpha, -a,
         new Vector2(64), s, depth + 0.0002f);
       
       // Drawing stops by itself once the hide animation has finished.

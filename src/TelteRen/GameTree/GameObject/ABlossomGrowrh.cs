@@ -31,9 +31,9 @@ namespace TelteRen.GameTree.GameObject
       float s = valHide * scale * ASpriteBatch.scale * 1.3f;
       // Sway is 0.5 times the sway value, five times that of ABlossom.
       float a = angle + 0.5f * ide;
-      spriteBatch.drawSprite(460293, ptScreen, Color.White * alpha, a,
+      spriteBatch.drawSprite(sprite.tree_center_1, ptScreen, Color.White * alpha, a,
          new Vector2(64), s, depth + 0.0001f);
-      spriteBatch.drawSprite(460549, ptScreen, Color.White * alpha, -a,
+      spriteBatch.drawSprite(sprite.tree_center_2, ptScreen, Color.White * alpha, -a,
          new Vector2(64), s, depth + 0.0002f);
       
       // Drawing stops once it is fully hidden; show() has to be called again to draw it.

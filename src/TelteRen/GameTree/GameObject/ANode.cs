@@ -304,7 +304,7 @@ namespace TelteRen.GameTree.GameObject
             var scaS = sca * scale * ASpriteBatch.scale * (1.2f + 0.05f * ani);
             var angS = angle;
 
-            spriteBatch.drawSprite(0x00070106, ptScreen, Color.White * alp, angS, new Vector2(64.0f), scaS, depth);
+            spriteBatch.drawSprite(sprite.tree_selected, ptScreen, Color.White * alp, angS, new Vector2(64.0f), scaS, depth);
 
             // mSelectStart is cleared only after the fade-out finishes, so a new selection during
             // fade-out does not restart the show.

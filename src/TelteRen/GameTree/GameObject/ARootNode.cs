@@ -97,7 +97,7 @@ namespace TelteRen.GameTree.GameObject
         {
             // The colour sprite sits 0.00001 behind the shared overlay sprite drawn next.
             spriteBatch.drawSprite(mSpriteID, ptScreen, color, angle, new Vector2(64.0f), ASpriteBatch.scale * scale, depth + 0.00001f);
-            spriteBatch.drawSprite(0x00010203, ptScreen, color, angle, new Vector2(64.0f), ASpriteBatch.scale * scale, depth);
+            spriteBatch.drawSprite(sprite.energy_cell, ptScreen, color, angle, new Vector2(64.0f), ASpriteBatch.scale * scale, depth);
         }
         protected override void onRenderAddive(ASpriteBatch spriteBatch, AViewCamera camera, float depth)
         {
@@ -197,7 +197,7 @@ namespace TelteRen.GameTree.GameObject
     public class ARoot_green : ARootNode
     {
         public ARoot_green()
-            : base(0x00010301)
+            : base(sprite.candy_green)
         {
         }
         protected override Type onTypeChild()
@@ -208,7 +208,7 @@ namespace TelteRen.GameTree.GameObject
     public class ARoot_orange : ARootNode
     {
         public ARoot_orange()
-            : base(0x00010501)
+            : base(sprite.candy_orange)
         {
         }
         protected override Type onTypeChild()
@@ -219,7 +219,7 @@ namespace TelteRen.GameTree.GameObject
     public class ARoot_pink : ARootNode
     {
         public ARoot_pink()
-            : base(0x00010701)
+            : base(sprite.candy_pink)
         {
         }
         protected override Type onTypeChild()
@@ -230,7 +230,7 @@ namespace TelteRen.GameTree.GameObject
     public class ARoot_red : ARootNode
     {
         public ARoot_red()
-            : base(0x00010102)
+            : base(sprite.candy_red)
         {
         }
         protected override Type onTypeChild()
@@ -241,7 +241,7 @@ namespace TelteRen.GameTree.GameObject
     public class ARoot_yellow : ARootNode
     {
         public ARoot_yellow()
-            : base(0x00010302)
+            : base(sprite.candy_yellow)
         {
         }
         protected override Type onTypeChild()

@@ -59,7 +59,7 @@ namespace TelteRen.GameTree.GameObject
 
     public override void onRenderTo(ASpriteBatch spriteBatch, Vector2 ptScreen, Color color, float angle, float baseScale, float depth)
     {
-      spriteBatch.drawSprite(459013, ptScreen, color, angle,
+      spriteBatch.drawSprite(sprite.object_stone, ptScreen, color, angle,
         new Vector2(64), ASpriteBatch.scale * baseScale, depth);
     }
 

@@ -294,7 +294,7 @@ namespace TelteRen.GameTree.GameObject
     public class ATree_green : ATreeNode
     {
         public ATree_green()
-            : base(0x00010301, 0x00010401)
+            : base(sprite.candy_green, sprite.candy_green_center)
         {
         }
         protected override Type onTypeChild()
@@ -310,7 +310,7 @@ namespace TelteRen.GameTree.GameObject
     public class ATree_orange : ATreeNode
     {
         public ATree_orange()
-            : base(0x00010501, 0x00010601)
+            : base(sprite.candy_orange, sprite.candy_orange_center)
         {
         }
         protected override Type onTypeChild()
@@ -326,7 +326,7 @@ namespace TelteRen.GameTree.GameObject
     public class ATree_pink : ATreeNode
     {
         public ATree_pink()
-            : base(0x00010701, 0x00010002)
+            : base(sprite.candy_pink, sprite.candy_pink_center)
         {
         }
         protected override Type onTypeChild()
@@ -342,7 +342,7 @@ namespace TelteRen.GameTree.GameObject
     public class ATree_red : ATreeNode
     {
         public ATree_red()
-            : base(0x00010102, 0x00010202)
+            : base(sprite.candy_red, sprite.candy_red_center)
         {
         }
         protected override Type onTypeChild()
@@ -358,7 +358,7 @@ namespace TelteRen.GameTree.GameObject
     public class ATree_yellow : ATreeNode
     {
         public ATree_yellow()
-            : base(0x00010302, 0x00010402)
+            : base(sprite.candy_yellow, sprite.candy_yellow_center)
         {
         }
         protected override Type onTypeChild()

@@ -92,7 +92,7 @@ namespace TelteRen.GameTree.GameObject
                 var width = (int)Math.Floor(wit * sca);
                 var rect = new Rectangle(wit - width, 0, width, 64);
                 var origin = new Vector2(10.0f, 32.0f);
-                spriteBatch.Draw(spriteBatch.getSprite(0x00000072), ptScreen, rect, Color.White, angle + mAngle, origin, scale * ASpriteBatch.scale, SpriteEffects.None, depth);
+                spriteBatch.Draw(spriteBatch.getSprite(sprite.wooden_ray), ptScreen, rect, Color.White, angle + mAngle, origin, scale * ASpriteBatch.scale, SpriteEffects.None, depth);
             }
         }
         public void renderAddiveTo(ASpriteBatch spriteBatch, Vector2 ptScreen, float angle, float scale, float depth)
@@ -107,7 +107,7 @@ namespace TelteRen.GameTree.GameObject
                 // 0.5 the width is 49 and x is 186.
                 var rect = new Rectangle(137 + (wit - width), 0, width, 64);
                 var origin = new Vector2(-10.0f, 32.0f);
-                spriteBatch.Draw(spriteBatch.getSprite(0x00000072), ptScreen, rect, Color.White * alp, angle + mAngle, origin, scale * ASpriteBatch.scale, SpriteEffects.None, depth);
+                spriteBatch.Draw(spriteBatch.getSprite(sprite.wooden_ray), ptScreen, rect, Color.White * alp, angle + mAngle, origin, scale * ASpriteBatch.scale, SpriteEffects.None, depth);
             }
         }
 

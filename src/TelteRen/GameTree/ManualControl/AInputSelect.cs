@@ -68,7 +68,7 @@ namespace TelteRen.GameTree.ManualControl
 				Vector2 position = mMap.camera.cellToPosition(mCell);
 				Vector2 screen = mMap.camera.positionToScreen(position);
 				float scale = mMap.camera.positionToScale(position);
-				spriteBatch.drawSprite(0x070005, screen, Color.Blue, 0, new Vector2(64), ASpriteBatch.scale * scale * 1.3f, 0);
+				spriteBatch.drawSprite(sprite.ground_white, screen, Color.Blue, 0, new Vector2(64), ASpriteBatch.scale * scale * 1.3f, 0);
 
 				int size = 10;
 				Rectangle rect = new Rectangle(mTouch.X - size, mTouch.Y - size, size * 2, size * 2);

@@ -58,7 +58,7 @@ namespace TelteRen.GameTree.MapBackground
 		private void appendClouds(List<ASkyStars> list)
 		{
 			// Four cloud layers are present from the start.
-			for (int i = 0; i < 4; i++) list.Add(new ASkyStars(11, 256, 32));
+			for (int i = 0; i < 4; i++) list.Add(new ASkyStars(sprite.cloud_stars, 256, 32));
 		}
 
 		#region override
@@ -73,7 +73,7 @@ namespace TelteRen.GameTree.MapBackground
 			// The sprite overhangs the viewport by 10 pixels on every side, e.g. a 800x480
 			// viewport draws 820x500 from (-10,-10).
 			int size = 10;
-			spriteBatch.drawSprite(0x010201, new Rectangle(-size, -size, vw + size * 2, vh + size * 2), Color.White, 0, Vector2.Zero, 1);
+			spriteBatch.drawSprite(sprite.background_screen, new Rectangle(-size, -size, vw + size * 2, vh + size * 2), Color.White, 0, Vector2.Zero, 1);
 			
 			spriteBatch.end();
 			
@@ -95,8 +95,8 @@ namespace TelteRen.GameTree.MapBackground
 		public override void onLevelWins()
 		{
 			// Winning appends 120 more cloud entries; they stay until this background is replaced.
-			for (int i = 0; i < 100; i++) mClouds.Add(new ASkyStars(12, 256, 32));
-			for (int i = 0; i < 20; i++) mClouds.Add(new ASkyStars(13, 256, 32));
+			for (int i = 0; i < 100; i++) mClouds.Add(new ASkyStars(sprite.cloud_stars_green, 256, 32));
+			for (int i = 0; i < 20; i++) mClouds.Add(new ASkyStars(sprite.cloud_stars_red, 256, 32));
 		}
 		#endregion
 		#endregion

@@ -154,10 +154,10 @@ namespace TelteRen.GameTree.Maps
                         // settle as the animation runs.
                         scr += shf * (1 - alpha);
 
-                        UInt32 idImage = 0x70005;
+                        UInt32 idImage = sprite.ground_white;
 
                         if (!mMap.isEnabled(ptCell))
-                            idImage = 0x70704;
+                            idImage = sprite.ground_space;
 
                         float mul = mAlpha[idx];
                         if (mMap.isObject(ptCell))
