@@ -39,17 +39,17 @@ namespace TelteRen.GameTree
       mDisplayTime.setPosition((mGUI.contentWidth-mDisplayTime.width)/2, 102);
       mGUI.addWidget(mDisplayTime);
 
-      AButtonIcon button = new AButtonIcon(mGUI, 42u);
+      AButtonIcon button = new AButtonIcon(mGUI, sprite.gui_icon_menu);
       button.setPosition(20, mGUI.contentHeight - button.height);
       button.signal_click += slot_selectLevel;
       mGUI.addWidget(button);
 
-      mButNextLevel = new AButtonIcon(mGUI, 46u);
+      mButNextLevel = new AButtonIcon(mGUI, sprite.gui_icon_play);
       mButNextLevel.setPosition(mGUI.contentWidth - mButNextLevel.width - 24, mGUI.contentHeight - mButNextLevel.height);
       mButNextLevel.signal_click += slot_nextLevel;
       mGUI.addWidget(mButNextLevel);
 
-      mButRestart = new AButtonIcon(mGUI, 50u);
+      mButRestart = new AButtonIcon(mGUI, sprite.gui_icon_reload);
       // Restart sits exactly over Next level; show() keeps only one of the two visible, so they
       // never both take a click.
       mButRestart.setPosition(mButNextLevel.left, mButNextLevel.top);

@@ -22,7 +22,7 @@ namespace TelteRen.GameTree
     private readonly ADockwidget mGUI;
     private readonly AControlButton mBtnOptions;
 
-    private readonly ABackgroundSprite mBackground = new ABackgroundSprite(9u, 100, Color.White);
+    private readonly ABackgroundSprite mBackground = new ABackgroundSprite(sprite.background_hexo, 100, Color.White);
 
     public AScreenPause()
     {
@@ -37,22 +37,22 @@ namespace TelteRen.GameTree
       // Side buttons are centered 135 units left and right of the middle button.
       int dist = 135;
       
-      button = new AButtonIcon(mGUI, 42u, 0, heightIconButton);
+      button = new AButtonIcon(mGUI, sprite.gui_icon_menu, 0, heightIconButton);
       button.signal_click += slot_querySelectLevel;
       button.left = center - dist - button.width / 2;
       mGUI.addWidget(button);
 
-      button = new AButtonIcon(mGUI, 50u, 0, heightIconButton);
+      button = new AButtonIcon(mGUI, sprite.gui_icon_reload, 0, heightIconButton);
       button.left = center - button.width / 2;
       button.signal_click += slot_queryRestart;
       mGUI.addWidget(button);
 
-      button = new AButtonIcon(mGUI, 46u, 0, heightIconButton);
+      button = new AButtonIcon(mGUI, sprite.gui_icon_play, 0, heightIconButton);
       button.left = center + dist - button.width / 2;
       button.signal_click += slot_buttonResumeGame;
       mGUI.addWidget(button);
 
-      mBtnOptions = new AButtonIcon(mGUI, 45u, 0, 0);
+      mBtnOptions = new AButtonIcon(mGUI, sprite.gui_icon_options, 0, 0);
       mBtnOptions.signal_click += slot_buttonOptions;
       mGUI.addWidget(mBtnOptions);
 
@@ -161,7 +161,7 @@ namespace TelteRen.GameTree
       // screen height.
       Vector2 pos = new Vector2(ASpriteBatch.viewPort.X / 2, ASpriteBatch.viewPort.Y * 0.2f * transition - 80*scale);
 
-      spriteBatch.Draw(spriteBatch.getSprite(63u), pos, null, Color.White, 0f,
+      spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_menu_caption), pos, null, Color.White, 0f,
             new Vector2(512, 160) / 2.0f, scale, SpriteEffects.None, 0.0f);
 
       spriteBatch.end();

@@ -151,7 +151,7 @@ namespace TelteRen.GameTree.Action
 			// Cells later in row-major order with 20 per row draw above earlier ones; cell (3,2)
 			// adds 0.0025*43 = 0.1075.
 			float d = depth + 0.0025f * (mPositionCell.X + mPositionCell.Y * 20);
-			spriteBatch.drawSprite(0x070106, ptDraw, Color.White * alpha, 0, new Vector2(64), scale, d);
+			spriteBatch.drawSprite(sprite.tree_selected, ptDraw, Color.White * alpha, 0, new Vector2(64), scale, d);
 		}
 		#endregion
 	}

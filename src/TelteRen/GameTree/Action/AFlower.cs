@@ -101,7 +101,7 @@ namespace TelteRen.GameTree.Action
 			// Depth grows with the cell so later rows draw in a steady order, e.g. cell (3,2) adds
 			// 0.0025*43 = 0.1075.
 			float currentDepth = depth + 0.0025f*(this.mPositionCell.X + this.mPositionCell.Y*20);
-			spriteBatch.drawSprite(459525U, ptScreen, (Color.White*alpha), angleRotation*0.6f, new Vector2(64f), scale, currentDepth);
+			spriteBatch.drawSprite(sprite.petal_center, ptScreen, (Color.White*alpha), angleRotation*0.6f, new Vector2(64f), scale, currentDepth);
 			foreach (APetal petal in this.mPetals)
 			{
 				currentDepth += 0.0001f;
@@ -120,7 +120,7 @@ namespace TelteRen.GameTree.Action
 	{
 		private readonly int mRay;
 		private readonly AAnimationShowTween mAnim = new AAnimationShowTween(0f, tweener.elastic.easeOut);
-		private uint mSprite = 459269U;
+		private uint mSprite = sprite.petal_1;
 		private float mAngle;
 
 		public APetal(int ray)
@@ -130,7 +130,7 @@ namespace TelteRen.GameTree.Action
 
 		private void makePetal(int id)
 		{
-			this.mSprite = 459269U;
+			this.mSprite = sprite.petal_1;
 		}
 
 		public void show(float speed, int petalID)

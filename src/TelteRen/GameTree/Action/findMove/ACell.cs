@@ -82,7 +82,7 @@ namespace TelteRen.GameTree.Action.findMove
 			Vector2 ptPositionObject = camera.cellToPosition(this.mPositionCell);
 			Vector2 origin = camera.positionToScreen(ptPositionObject);
 			float scale = camera.positionToScale(ptPositionObject);
-			spriteBatch.drawSprite(67333U, origin, (Color.White*percent), 0f, (ASpriteBatch.scale*scale)*percent, depth);
+			spriteBatch.drawSprite(sprite.findmove_node, origin, (Color.White*percent), 0f, (ASpriteBatch.scale*scale)*percent, depth);
 		}
 
 		public override void onHide()
@@ -154,7 +154,7 @@ namespace TelteRen.GameTree.Action.findMove
 			float angleDir = (float) Math.Atan2(dirPosition.Y, dirPosition.X);
 			float scaleObject = ASpriteBatch.scale*scaleParent;
 			Vector2 scale = new Vector2(scaleObject*percent, scaleObject);
-			spriteBatch.Draw(spriteBatch.getSprite((uint) (this.mRoot ? 15 : 14)), ptPositionScreen, null, (Color.White*percent), angleDir, new Vector2(0f, 16), scale, SpriteEffects.None, depth);
+			spriteBatch.Draw(spriteBatch.getSprite(this.mRoot ? sprite.findmove_ray_root : sprite.findmove_ray), ptPositionScreen, null, (Color.White*percent), angleDir, new Vector2(0f, 16), scale, SpriteEffects.None, depth);
 		}
 
 		public override void onHide()
