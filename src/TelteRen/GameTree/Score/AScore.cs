@@ -19,34 +19,34 @@ namespace TelteRen.GameTree.Score
         {
             // Keys "1" to "9" must match the ones read in onRestoreData. Renumbering them makes
             // stored data load into the wrong fields.
-            stream.writeInteger("1", (int)mStars);
-            stream.writeInteger("2", (int)mScore);
+            stream.writeInteger("1", mStars);
+            stream.writeInteger("2", mScore);
             // Time is stored as whole milliseconds in an int, so fractions of a millisecond are
             // lost. Durations above about 24.8 days overflow.
             stream.writeInteger("3", (int)mTime.TotalMilliseconds);
-            stream.writeInteger("4", (int)mNumberLevel);
+            stream.writeInteger("4", mNumberLevel);
             stream.writeInteger("5", (int)mFinal);
 
-            stream.writeInteger("6", (int)mStepUndo);
-            stream.writeInteger("7", (int)mStone);
-            stream.writeInteger("8", (int)mSeeds);
-            stream.writeInteger("9", (int)mFindMove);
+            stream.writeInteger("6", mStepUndo);
+            stream.writeInteger("7", mStone);
+            stream.writeInteger("8", mSeeds);
+            stream.writeInteger("9", mFindMove);
             return base.onSaveData(stream);
         }
         protected override bool onRestoreData(IStream stream)
         {
             // Each read falls back to the current value, so a key that is absent leaves that field
             // unchanged.
-            mStars = stream.readInteger("1", (int)mStars);
-            mScore = stream.readInteger("2", (int)mScore);
+            mStars = stream.readInteger("1", mStars);
+            mScore = stream.readInteger("2", mScore);
             mTime = TimeSpan.FromMilliseconds(stream.readInteger("3", (int)mTime.TotalMilliseconds));
-            mNumberLevel = stream.readInteger("4", (int)mNumberLevel);
+            mNumberLevel = stream.readInteger("4", mNumberLevel);
             mFinal = (enFinal)stream.readInteger("5", (int)mFinal);
 
-            mStepUndo = stream.readInteger("6", (int)mStepUndo);
-            mStone = stream.readInteger("7", (int)mStone);
-            mSeeds = stream.readInteger("8", (int)mSeeds);
-            mFindMove = stream.readInteger("9", (int)mFindMove);
+            mStepUndo = stream.readInteger("6", mStepUndo);
+            mStone = stream.readInteger("7", mStone);
+            mSeeds = stream.readInteger("8", mSeeds);
+            mFindMove = stream.readInteger("9", mFindMove);
             return base.onRestoreData(stream);
         }
 
