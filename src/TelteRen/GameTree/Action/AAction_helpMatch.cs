@@ -78,7 +78,7 @@ namespace TelteRen.GameTree.Action
 			mTime += gameTime;
 			// Every 2000 ms the next growth direction's arrows are shown and the previous ones
 			// fade out.
-			if (mTime.TotalMilliseconds > (double)cTime)
+			if (mTime.TotalMilliseconds > cTime)
 			{
 				mTime = TimeSpan.Zero;
 				showNext();

@@ -44,7 +44,7 @@ namespace TelteRen.GameTree.Action
 			if (isDeleted() == false && mAnimation.isShow())
 			{
 				mTime += gameTime;
-				if (mTime.TotalMilliseconds > (double)cTimeWait || mClose)
+				if (mTime.TotalMilliseconds > cTimeWait || mClose)
 				{
 					mAnimation.hide(1000f, tweener.quintic.easeInOut);
 					gSound.play("woosh_in_boots");

@@ -91,7 +91,7 @@ namespace TelteRen.GameTree.Action
 
 			mTime += gameTime;
 			// After 10 s still stuck, the failure is recorded and the scene is completed.
-			if (mTime.TotalMilliseconds > (double)cTimeWait)
+			if (mTime.TotalMilliseconds > cTimeWait)
 			{
 				mTime = TimeSpan.Zero;
 				mScore.fails();

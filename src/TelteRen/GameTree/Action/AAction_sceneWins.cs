@@ -54,7 +54,7 @@ namespace TelteRen.GameTree.Action
 
 			// Taps are ignored for the first second so a tap still in progress does not skip the
 			// win screen.
-			if (input.touchIndex() >= 0 && mTime.TotalMilliseconds > (double)cTimeWaitExit)
+			if (input.touchIndex() >= 0 && mTime.TotalMilliseconds > cTimeWaitExit)
 			{
 				mClose = true;
 				return true;
@@ -79,7 +79,7 @@ namespace TelteRen.GameTree.Action
 			mTime += gameTime;
 			// Completes after 10 s or on a tap. mTime is reset, so sceneCompleted may be called
 			// again every 10 s while this action stays.
-			if (mTime.TotalMilliseconds > (double)cTimeWait || mClose)
+			if (mTime.TotalMilliseconds > cTimeWait || mClose)
 			{
 				mTime = TimeSpan.Zero;
 				map.scenario.sceneCompleted();

@@ -65,7 +65,7 @@ namespace TelteRen.GameTree.Action
 			mPositionCell = positionCell;
 			mPositionCellGrowrh = positionCellGrowrh;
 			AHelper h = ASingleton<AHelper>.instance;
-			mAnim.show((float)h.random.Next(cSpeedMin, cSpeedMax));
+			mAnim.show(h.random.Next(cSpeedMin, cSpeedMax));
 			mAnimAngle.start(h.random.Next(cSpeedMin, cSpeedMax));
 			mDeleted = false;
 		}

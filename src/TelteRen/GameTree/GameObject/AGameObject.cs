@@ -145,7 +145,7 @@ namespace TelteRen.GameTree.GameObject
       if (mMap == null) return false;
 
       // Throws when the object is popped from a map other than the one it was pushed to.
-      if ((object)mMap != (object)map)
+      if (mMap != map)
       {
         throw new System.ArgumentException("!!!!Карты несовподают", "original");
       }

@@ -103,8 +103,8 @@ namespace TelteRen.GameTree.ManualControl
 					mCell = pointExt.empty();
 					// Off-board touches keep a clamped last cell for swap targets, while mCell
 					// becomes empty.
-					mLastCell.X = MathHelper.Clamp(mLastCell.X, 0, (int)mMap.width - 1);
-					mLastCell.Y = MathHelper.Clamp(mLastCell.Y, 0, (int)mMap.height - 1);
+					mLastCell.X = MathHelper.Clamp(mLastCell.X, 0, mMap.width - 1);
+					mLastCell.Y = MathHelper.Clamp(mLastCell.Y, 0, mMap.height - 1);
 				}
 
 				// Reads the previous press state so the first frame of a touch fires pushDown and

@@ -63,8 +63,8 @@ namespace TelteRen.GameTree.Maps
 
 			// The loops run from 1 to width-2 and height-2, so the outer ring of cells is never
 			// drawn here; with width 8, i takes 1..6.
-			int pw = (int)width - 1;
-			int ph = (int)height - 1;
+			int pw = width - 1;
+			int ph = height - 1;
 
 			// drawing ground
 
