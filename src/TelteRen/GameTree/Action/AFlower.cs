@@ -56,11 +56,11 @@ namespace TelteRen.GameTree.Action
 				this.mRotationDirect = helperMath.random.Next(2) == 0 ? -1f : 1f;
 			}
 			this.mPositionCell = positionCell;
-			this.mAnim.show(helperMath.random.Next(500, 2000));
+			this.mAnim.show(helperMath.random.Next(cSpeedMin, cSpeedMax));
 			this.mAnimRotate.start(helperMath.random.Next(60000, 70000));
 			// Each petal starts 500 later than the one before, so the six petals open one after
 			// another; the first gets 1000 to 3998.
-			float speedPetal = helperMath.random.Next(500, 2000)*2f;
+			float speedPetal = helperMath.random.Next(cSpeedMin, cSpeedMax)*2f;
 			foreach (APetal petal in this.mPetals)
 			{
 				petal.show(speedPetal, this.mPetalID);
