@@ -137,7 +137,6 @@ namespace TelteRen.GameTree.Action
 		{
 			if (this.mAnim.isHide())
 				this.makePetal(petalID);
-			var helperMath = ASingleton<AHelper>.instance;
 			this.mAnim.show(speed);
 			// Petal rays are 60 degrees apart with ray 0 pointing up: ray 2 gets 2*pi/3 - pi/2 =
 			// pi/6.

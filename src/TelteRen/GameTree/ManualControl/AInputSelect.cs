@@ -94,8 +94,7 @@ namespace TelteRen.GameTree.ManualControl
 				mTouch = input.touch(index);
 
 				Vector2 position = mMap.camera.screenToPosition(mTouch);
-				Point pt = mMap.camera.positionToCell(position);
-				mLastCell = pt;
+				mLastCell = mMap.camera.positionToCell(position);
 
 				if (mMap.isCorrectPos(mLastCell)) mCell = mLastCell;
 				else

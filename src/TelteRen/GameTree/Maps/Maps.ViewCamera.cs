@@ -129,14 +129,12 @@ namespace TelteRen.GameTree.Maps
             float hp = kHeightScale * mBoardHeight;
             float yPosition = ((1.0f / hp) * xy.Y) * mBoardHeight;
 
-            Vector2 v = new Vector2(xPosition, yPosition);
-            return v;
+            return new Vector2(xPosition, yPosition);
         }
 
         public Vector2 positionToMap(Vector2 pos)
         {
-            Vector2 xy = positionToScreen(pos) - mPosition;
-            return xy;
+            return positionToScreen(pos) - mPosition;
         }
 
         public float positionToScale(Vector2 position)
