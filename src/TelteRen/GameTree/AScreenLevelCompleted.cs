@@ -176,12 +176,6 @@ namespace TelteRen.GameTree
       mRotation -= speedRadianPerMillisecond * spriteBatch.gameTime.TotalMilliseconds;
       if (mRotation < 0) mRotation = Math.PI * 2;
 
-      Vector2 vpCenter = ASpriteBatch.viewPort.toVector2();
-      float radius = 128;  
-      float distCenter = vpCenter.Length() / radius;
-
-      Color colorFlood = Color.Red;
-
       spriteBatch.beginAdditive();
 
 
