@@ -77,16 +77,16 @@ namespace TelteRen.GameTree.Action
 			}
 			Vector2 screenSize = ASpriteBatch.viewPort.toVector2();
 
-			Vector2 mPosition = (screenSize - textSize) * 0.5f;
+			Vector2 position = (screenSize - textSize) * 0.5f;
 			float roffs = textSize.Y + 20;
-			float off = mPosition.Y + roffs;
+			float off = position.Y + roffs;
 			Vector2 pos;
 			// While showing, the text slides down from above the screen into the centre. While
 			// hiding, it slides further down by the same distance.
 			if (mAnimation.isHiding())
-				pos = mPosition + new Vector2(0f, off - (off * (float)mAnimation));
+				pos = position + new Vector2(0f, off - (off * (float)mAnimation));
 			else
-				pos = new Vector2(mPosition.X, (off * (float)mAnimation) - roffs);
+				pos = new Vector2(position.X, (off * (float)mAnimation) - roffs);
 
 			Vector2 sizeBg = new Vector2(480, 96);
 			Vector2 posBg = new Vector2((screenSize.X - sizeBg.X) * 0.5f, pos.Y - ((sizeBg.Y - textSize.Y) * .5f));
