@@ -116,11 +116,11 @@ namespace TelteRen.GameTree.Action
 		/// </summary>
 		public bool remove(Type type)
 		{
-			var f1 = removeType(type, mActions);
-			var f2 = removeType(type, mPools);
-			if (f1 || f2)
+			var removedActive = removeType(type, mActions);
+			var removedPooled = removeType(type, mPools);
+			if (removedActive || removedPooled)
 				mChange = true;
-			return f1 || f2;
+			return removedActive || removedPooled;
 		}
 
 		bool removeType(Type type, List<AAction> list)
