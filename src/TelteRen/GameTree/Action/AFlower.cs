@@ -159,10 +159,10 @@ namespace TelteRen.GameTree.Action
 			float percent = (float) this.mAnim;
 			float angleBot = this.mAngle + angle;
 			float scaleBot = scale*ASpriteBatch.scale*percent*0.9f;
-			Matrix world2 = Matrix.CreateRotationZ(angleBot);
+			Matrix rotation = Matrix.CreateRotationZ(angleBot);
 			// The petal sits 30 scaled units out from the centre along its own angle.
-			var v1 = new Vector2(30f*scale*ASpriteBatch.scale, 0f);
-			Vector2 pos = Vector2.Transform(v1, world2) + ptScreen;
+			var offset = new Vector2(30f*scale*ASpriteBatch.scale, 0f);
+			Vector2 pos = Vector2.Transform(offset, rotation) + ptScreen;
 			float alpha = 2f*MathHelper.Clamp(percent, 0f, 0.5f);
 			spriteBatch.drawSprite(this.mSprite, pos, (Color.White*alpha), angleBot, new Vector2(4f, 80f), scaleBot, depth);
 		}
