@@ -56,11 +56,11 @@ namespace TelteRen.GameTree.Action
 				this.mRotationDirect = helperMath.random.Next(2) == 0 ? -1f : 1f;
 			}
 			this.mPositionCell = positionCell;
-			this.mAnim.show(helperMath.random.Next(500, 2000));
+			this.mAnim.show(helperMath.random.Next(cSpeedMin, cSpeedMax));
 			this.mAnimRotate.start(helperMath.random.Next(60000, 70000));
 			// Each petal starts 500 later than the one before, so the six petals open one after
 			// another; the first gets 1000 to 3998.
-			float speedPetal = helperMath.random.Next(500, 2000)*2f;
+			float speedPetal = helperMath.random.Next(cSpeedMin, cSpeedMax)*2f;
 			foreach (APetal petal in this.mPetals)
 			{
 				petal.show(speedPetal, this.mPetalID);
@@ -101,7 +101,7 @@ namespace TelteRen.GameTree.Action
 			// Depth grows with the cell so later rows draw in a steady order, e.g. cell (3,2) adds
 			// 0.0025*43 = 0.1075.
 			float currentDepth = depth + 0.0025f*(this.mPositionCell.X + this.mPositionCell.Y*20);
-			spriteBatch.drawSprite(459525U, ptScreen, (Color.White*alpha), angleRotation*0.6f, new Vector2(64f), scale, currentDepth);
+			spriteBatch.drawSprite(sprite.petal_center, ptScreen, (Color.White*alpha), angleRotation*0.6f, new Vector2(64f), scale, currentDepth);
 			foreach (APetal petal in this.mPetals)
 			{
 				currentDepth += 0.0001f;
@@ -120,7 +120,7 @@ namespace TelteRen.GameTree.Action
 	{
 		private readonly int mRay;
 		private readonly AAnimationShowTween mAnim = new AAnimationShowTween(0f, tweener.elastic.easeOut);
-		private uint mSprite = 459269U;
+		private uint mSprite = sprite.petal_1;
 		private float mAngle;
 
 		public APetal(int ray)
@@ -130,14 +130,13 @@ namespace TelteRen.GameTree.Action
 
 		private void makePetal(int id)
 		{
-			this.mSprite = 459269U;
+			this.mSprite = sprite.petal_1;
 		}
 
 		public void show(float speed, int petalID)
 		{
 			if (this.mAnim.isHide())
 				this.makePetal(petalID);
-			var helperMath = ASingleton<AHelper>.instance;
 			this.mAnim.show(speed);
 			// Petal rays are 60 degrees apart with ray 0 pointing up: ray 2 gets 2*pi/3 - pi/2 =
 			// pi/6.
@@ -160,10 +159,10 @@ namespace TelteRen.GameTree.Action
 			float percent = (float) this.mAnim;
 			float angleBot = this.mAngle + angle;
 			float scaleBot = scale*ASpriteBatch.scale*percent*0.9f;
-			Matrix world2 = Matrix.CreateRotationZ(angleBot);
+			Matrix rotation = Matrix.CreateRotationZ(angleBot);
 			// The petal sits 30 scaled units out from the centre along its own angle.
-			var v1 = new Vector2(30f*scale*ASpriteBatch.scale, 0f);
-			Vector2 pos = Vector2.Transform(v1, world2) + ptScreen;
+			var offset = new Vector2(30f*scale*ASpriteBatch.scale, 0f);
+			Vector2 pos = Vector2.Transform(offset, rotation) + ptScreen;
 			float alpha = 2f*MathHelper.Clamp(percent, 0f, 0.5f);
 			spriteBatch.drawSprite(this.mSprite, pos, (Color.White*alpha), angleBot, new Vector2(4f, 80f), scaleBot, depth);
 		}

@@ -68,7 +68,7 @@ namespace TelteRen.GameTree.ManualControl
 				Vector2 position = mMap.camera.cellToPosition(mCell);
 				Vector2 screen = mMap.camera.positionToScreen(position);
 				float scale = mMap.camera.positionToScale(position);
-				spriteBatch.drawSprite(0x070005, screen, Color.Blue, 0, new Vector2(64), ASpriteBatch.scale * scale * 1.3f, 0);
+				spriteBatch.drawSprite(sprite.ground_white, screen, Color.Blue, 0, new Vector2(64), ASpriteBatch.scale * scale * 1.3f, 0);
 
 				int size = 10;
 				Rectangle rect = new Rectangle(mTouch.X - size, mTouch.Y - size, size * 2, size * 2);
@@ -94,8 +94,7 @@ namespace TelteRen.GameTree.ManualControl
 				mTouch = input.touch(index);
 
 				Vector2 position = mMap.camera.screenToPosition(mTouch);
-				Point pt = mMap.camera.positionToCell(position);
-				mLastCell = pt;
+				mLastCell = mMap.camera.positionToCell(position);
 
 				if (mMap.isCorrectPos(mLastCell)) mCell = mLastCell;
 				else
@@ -103,8 +102,8 @@ namespace TelteRen.GameTree.ManualControl
 					mCell = pointExt.empty();
 					// Off-board touches keep a clamped last cell for swap targets, while mCell
 					// becomes empty.
-					mLastCell.X = MathHelper.Clamp(mLastCell.X, 0, (int)mMap.width - 1);
-					mLastCell.Y = MathHelper.Clamp(mLastCell.Y, 0, (int)mMap.height - 1);
+					mLastCell.X = MathHelper.Clamp(mLastCell.X, 0, mMap.width - 1);
+					mLastCell.Y = MathHelper.Clamp(mLastCell.Y, 0, mMap.height - 1);
 				}
 
 				// Reads the previous press state so the first frame of a touch fires pushDown and
