@@ -70,7 +70,7 @@ public class ABackgroundMenu
             // Speed is π/20000 radians per ms, one full turn about every 40 s.
             mRotationDirect = Math.PI / cSpeed;
             // Sprite scale follows the viewport diagonal, 1.0 for a 1500 px diagonal.
-            mScaleSprite = (float)mViewport.Length() / 1500f * 1f;
+            mScaleSprite = mViewport.Length() / 1500f * 1f;
             mBorder.resize();
         }
         public void draw(ASpriteBatch spriteBatch, Vector2 positionLogo)

@@ -70,9 +70,9 @@ namespace TelteRen.Applications.RouletteBonus
 
 
             // ABalanceALL values act as relative weights that chanceCalc scales to 100%.
-            mRoulette.append(new ABonus(56u, (float)ABalanceALL.roulette_stone, dataState.appendStone));
-            mRoulette.append(new ABonus(52u, (float)ABalanceALL.roulette_seeds, dataState.appendSeeds));
-            mRoulette.append(new ABonus(35u, (float)ABalanceALL.roulette_findMove, dataState.appendFindMove));
+            mRoulette.append(new ABonus(56u, ABalanceALL.roulette_stone, dataState.appendStone));
+            mRoulette.append(new ABonus(52u, ABalanceALL.roulette_seeds, dataState.appendSeeds));
+            mRoulette.append(new ABonus(35u, ABalanceALL.roulette_findMove, dataState.appendFindMove));
 
             // "Pass" entry with no sprite and no callback; winning it means no bonus.
             mBonusPass = new ABonus();
