@@ -95,14 +95,12 @@ namespace TelteRen.Applications.Menu
         {	
             base.onRender(spriteBatch);
             
-            float xalpha = alpha;
-            
             float scale = 1;
             if(m_pushDown) scale = 1.05f;
 
             Vector2 ptCenter = screenCenter + new Vector2(100, -80) * scale ;
             spriteBatch.drawSprite(65795u, ptCenter,
-                                   Color.White * xalpha,
+                                   Color.White * alpha,
                                    0, new Vector2(64, 64), 
                                    scale*0.7f, 0.55f);
         }
