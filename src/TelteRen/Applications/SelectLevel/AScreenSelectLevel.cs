@@ -144,10 +144,10 @@ namespace TelteRen.Applications.SelectLevel
             int maxLevel = Math.Min(mLevels.count(), offsetLevel + rowCount*colCount );
 
             //Central
-            int offsetX = (mListLevel.contentWidth - 3 * 120) / 2;
+            int offsetX = (mListLevel.contentWidth - colCount * 120) / 2;
             offsetX += 120/2;
 
-            int offsetY = (mListLevel.contentHeight - 3 * 120) / 2;
+            int offsetY = (mListLevel.contentHeight - rowCount * 120) / 2;
             offsetY += 120/2;
 
             int x = 0;
