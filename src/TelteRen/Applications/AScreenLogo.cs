@@ -23,7 +23,7 @@ namespace TelteRen.Applications
 
       private bool                               mExit = false;
 
-      private readonly uint                      mCount = 114;  // количество кадров
+      private readonly uint                      mCount = sprite.count;  // количество кадров
       private UInt32                             mCurrent = 0;
 
       public AScreenLogo()
