@@ -99,7 +99,7 @@ namespace TelteRen.Applications.Menu
             if(m_pushDown) scale = 1.05f;
 
             Vector2 ptCenter = screenCenter + new Vector2(100, -80) * scale ;
-            spriteBatch.drawSprite(65795u, ptCenter,
+            spriteBatch.drawSprite(sprite.coins_c, ptCenter,
                                    Color.White * alpha,
                                    0, new Vector2(64, 64), 
                                    scale*0.7f, 0.55f);

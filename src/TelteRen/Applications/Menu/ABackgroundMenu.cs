@@ -51,17 +51,17 @@ public class ABackgroundMenu
             appendClouds(mCloudsAddive);
 
             for(int i = 0; i < 20; ++i)
-                mCandy.Add(new ASkyCandy(459781u));
+                mCandy.Add(new ASkyCandy(sprite.sky_candy));
         }
         private void appendClouds(List<ASkyCloud> list)
         {
-                                          list.Add(new ASkyCloud(83u));
-                                          list.Add(new ASkyCloud(84u));
-                                          list.Add(new ASkyCloud(85u));
-                                          list.Add(new ASkyCloud(86u));
-                                          list.Add(new ASkyCloud(87u));
-                                          list.Add(new ASkyCloud(88u));
-                                          list.Add(new ASkyCloud(89u));
+                                          list.Add(new ASkyCloud(sprite.menu_cloud_1));
+                                          list.Add(new ASkyCloud(sprite.menu_cloud_2));
+                                          list.Add(new ASkyCloud(sprite.menu_cloud_3));
+                                          list.Add(new ASkyCloud(sprite.menu_cloud_4));
+                                          list.Add(new ASkyCloud(sprite.menu_cloud_5));
+                                          list.Add(new ASkyCloud(sprite.menu_cloud_6));
+                                          list.Add(new ASkyCloud(sprite.menu_cloud_7));
         }
 
         public void resize()
@@ -87,11 +87,11 @@ public class ABackgroundMenu
             
 			int offset = 10;
             // Backdrop is drawn 10 px past every edge so no gaps show at the borders.
-            spriteBatch.drawSprite(66049u, 
+            spriteBatch.drawSprite(sprite.background_screen, 
                                          new Rectangle(-offset, -offset, (int)mViewport.X+offset*2, (int)mViewport.Y+offset*2), 
                                          Color.White, 0, Vector2.Zero, 1);
 
-            spriteBatch.Draw(spriteBatch.getSprite(16u), positionLogo, null, Color.White, 
+            spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_background_strip), positionLogo, null, Color.White, 
                             (float)mRotationAngle, new Vector2(333, 640), mScaleSprite, SpriteEffects.None, 0.9f);
 
             foreach (var cloud in mClouds)

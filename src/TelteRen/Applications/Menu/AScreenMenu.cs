@@ -86,29 +86,29 @@ namespace TelteRen.Applications.Menu
             mButPlayWeb.top = 170;
 
             // GUI controls
-            mButStore = new AButtonIcon(mGUI, 57);
+            mButStore = new AButtonIcon(mGUI, sprite.gui_icon_store);
             mButStore.signal_click += slot_store;
             // Premium players never see the store button; this is read once here, so a later
             // change to the premium flag does not update it.
             mButStore.visible = !ABalance.premium;
             mGUI.addWidget(mButStore);
 
-            mButExit = new AButtonIcon(mGUI, 34);
+            mButExit = new AButtonIcon(mGUI, sprite.gui_icon_exit);
             mButExit.signal_click += slot_exit;
             mGUI.addWidget(mButExit);
             
-            mButOptions = new AButtonIcon(mGUI, 45);
+            mButOptions = new AButtonIcon(mGUI, sprite.gui_icon_options);
             mButOptions.signal_click += slot_buttonOptions;
             mGUI.addWidget(mButOptions);
             
-            mButAppstore = new AButtonImage(mGUI, 90, new Point(256, 272));
+            mButAppstore = new AButtonImage(mGUI, sprite.mobile_appstore, new Point(256, 272));
             // The URL rides on the button itself so that both store buttons can share one click
             // handler.
             mButAppstore.userData = "https://itunes.apple.com/us/app/example-game/id0000000000";
             mButAppstore.signal_click_button += slot_mobileStore;
             mGUI.addWidget(mButAppstore);
             
-            mButGooglePlay = new AButtonImage(mGUI, 91, new Point(256, 272));
+            mButGooglePlay = new AButtonImage(mGUI, sprite.mobile_googleplay, new Point(256, 272));
             mButGooglePlay.userData = "https://play.google.com/store/apps/details?id=com.example.game";
             mButGooglePlay.signal_click_button += slot_mobileStore;
             mGUI.addWidget(mButGooglePlay);
@@ -363,7 +363,7 @@ namespace TelteRen.Applications.Menu
             spriteBatch.begin();
             
             //Logo
-            spriteBatch.Draw(spriteBatch.getSprite(63), pos, 
+            spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_menu_caption), pos, 
                 null, Color.White, 0, 
                 osLogo/2f, ASpriteBatch.scale * 1.5f, SpriteEffects.None, 0.2f);
 

@@ -15,7 +15,7 @@ namespace TelteRen.Applications.Menu
     /// </summary>
     public class AScreenOptions : AScreen
     {
-        private readonly ABackgroundSprite mBackground = new ABackgroundSprite(8, 100f, Color.White);
+        private readonly ABackgroundSprite mBackground = new ABackgroundSprite(sprite.background_blue, 100f, Color.White);
         
         private readonly ADevices mDevice;
         
