@@ -34,7 +34,7 @@ namespace TelteRen.Applications.RouletteBonus
         
         private readonly ABonus mBonusPass;
 
-        private readonly ABackgroundSprite mBackground = new ABackgroundSprite(8, 100, Color.White);
+        private readonly ABackgroundSprite mBackground = new ABackgroundSprite(sprite.background_blue, 100, Color.White);
 
         private readonly ADataState mDataState;
         #region public
@@ -58,21 +58,21 @@ namespace TelteRen.Applications.RouletteBonus
             
             int top = mGUI.contentHeight - 180;
             int offset2 = 32;
-            mButtonStart = new AButtonIcon(mGUI, 37u);
+            mButtonStart = new AButtonIcon(mGUI, sprite.gui_icon_go);
             mButtonStart.setPosition(mGUI.contentWidth/2 - offset2 - mButtonStart.width, top);
             mButtonStart.signal_click += slot_buttonStart;
             mGUI.addWidget(mButtonStart);
             
-            mButtonClose = new AButtonIcon(mGUI, 29u);
+            mButtonClose = new AButtonIcon(mGUI, sprite.gui_icon_cancel);
             mButtonClose.setPosition(mGUI.contentWidth/2 + offset2, top);
             mButtonClose.signal_click += slot_buttonClose;
             mGUI.addWidget(mButtonClose);
 
 
             // ABalanceALL values act as relative weights that chanceCalc scales to 100%.
-            mRoulette.append(new ABonus(56u, ABalanceALL.roulette_stone, dataState.appendStone));
-            mRoulette.append(new ABonus(52u, ABalanceALL.roulette_seeds, dataState.appendSeeds));
-            mRoulette.append(new ABonus(35u, ABalanceALL.roulette_findMove, dataState.appendFindMove));
+            mRoulette.append(new ABonus(sprite.gui_icon_stone, ABalanceALL.roulette_stone, dataState.appendStone));
+            mRoulette.append(new ABonus(sprite.gui_icon_seeds, ABalanceALL.roulette_seeds, dataState.appendSeeds));
+            mRoulette.append(new ABonus(sprite.gui_icon_findmove, ABalanceALL.roulette_findMove, dataState.appendFindMove));
 
             // "Pass" entry with no sprite and no callback; winning it means no bonus.
             mBonusPass = new ABonus();

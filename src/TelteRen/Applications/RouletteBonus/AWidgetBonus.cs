@@ -97,7 +97,7 @@ namespace TelteRen.Applications.RouletteBonus
             
             Vector2 worldPos = screenCenter;
 
-            spriteBatch.Draw(spriteBatch.getSprite(72u), worldPos, null, tColor, 
+            spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_roulette_panel), worldPos, null, tColor, 
                              0, new Vector2(160, 96), thisScale, SpriteEffects.None, 0.6f);
 
             switch(mState)
