@@ -39,7 +39,7 @@ namespace TelteRen.Applications.SelectLevel
         private readonly IContainerLevels mLevels;
         private readonly AFrameMoveAnimator mAnimatorHide;
         private readonly AFrameMoveAnimator mAnimatorShow;
-        private readonly ABackgroundSprite mBackground = new ABackgroundSprite(8, 30, Color.White);
+        private readonly ABackgroundSprite mBackground = new ABackgroundSprite(sprite.background_blue, 30, Color.White);
         private readonly ABorder mBorder = new ABorder(true, true);
         
         /// <summary>
@@ -62,12 +62,12 @@ namespace TelteRen.Applications.SelectLevel
             mListLevel.signal_change += slot_changePaginator;
             mGUI.addWidget(mListLevel);
             
-            mBtnPrev = new AButtonIcon(mGUI, 49u);
+            mBtnPrev = new AButtonIcon(mGUI, sprite.gui_icon_prev);
             mBtnPrev.signal_click += mListLevel.prev;
             mBtnPrev.scale = 0.8f;
             mGUI.addWidget(mBtnPrev);
             
-            mBtnNext = new AButtonIcon(mGUI, 43u);
+            mBtnNext = new AButtonIcon(mGUI, sprite.gui_icon_next);
             mBtnNext.signal_click += mListLevel.next;
             mBtnNext.scale = 0.8f;
             mGUI.addWidget(mBtnNext);
@@ -158,7 +158,7 @@ namespace TelteRen.Applications.SelectLevel
             {
                 ILevel levelActual = mLevels.level( index_level );
                 AViewLevel viewLevel = new AViewLevel(mListLevel, levelActual);
-                viewLevel.setSpriteIconID(40u);
+                viewLevel.setSpriteIconID(sprite.gui_icon_lock);
                 // Starts disabled; AViewLevel.onUpdate turns the view on once its level is open.
                 viewLevel.enabled = false;
                 viewLevel.scale = 0.8f;

@@ -43,7 +43,7 @@ namespace TelteRen.Applications.SelectLevel
             // tile.
             if(!mLevel.isOpenLevel())
             {
-                setSpriteIconID(40u);
+                setSpriteIconID(sprite.gui_icon_lock);
                 enabled = false;
                 mCaption = null;
                 return;
@@ -80,7 +80,7 @@ namespace TelteRen.Applications.SelectLevel
                     Vector2 offset = new Vector2(0, indexStar%2 == 0 ? (4*xscale) : (-4*xscale));
                     // Sprite 21 draws an earned star and 22 an empty slot; totalStars above 5
                     // fills all five.
-                    uint idSprite = (uint)(countStar > indexStar ? 21 : 22);
+                    uint idSprite = countStar > indexStar ? sprite.gui_button_level_star : sprite.gui_button_level_star_empty;
                     spriteBatch.Draw(spriteBatch.getSprite(idSprite), sPosition + offset, null, Color.White * xalpha,
                                      0, new Vector2(24, 24), xscale*0.6f, SpriteEffects.None, 0);
                     sPosition += addWorldPosition;
