@@ -29,7 +29,7 @@ namespace TelteRen.Applications.Store
         private readonly AWidgetLoot mLootFindMove;
         private readonly AWidgetLoot mLootStone;
         private readonly AWidgetLoot mLootSeeds;
-        private readonly ABackgroundSprite mBackground = new ABackgroundSprite(10, 100.0f, Color.White);
+        private readonly ABackgroundSprite mBackground = new ABackgroundSprite(sprite.backgrund_blue_coins, 100.0f, Color.White);
         private readonly AAnimationShowTween mAdsAnimation = new AAnimationShowTween(600f, tweener.exponential.easeOut);
         private AAdsFreeCoins mButAds;
         private ABuyer mBuyer;
@@ -58,9 +58,9 @@ namespace TelteRen.Applications.Store
             mFrameLootB = new AFrame();
             mFrameCoins = new AFrame();
             // The order of addTab fixes the tab indices: loot A is 0, loot B is 1, coins is 2.
-            mPanel.addTab(41, mFrameLootA);
-            mPanel.addTab(41, mFrameLootB);
-            mPanel.addTab(30, mFrameCoins);
+            mPanel.addTab(sprite.gui_icon_loot, mFrameLootA);
+            mPanel.addTab(sprite.gui_icon_loot, mFrameLootB);
+            mPanel.addTab(sprite.gui_icon_coin, mFrameCoins);
 
             mFrameLootA.marginTop = 40;
             mFrameLootA.marginBottom = 120;
@@ -79,17 +79,17 @@ namespace TelteRen.Applications.Store
             mLoots.addWidget(mCoins);
 
             // The icon ids 55, 35, 56 and 52 match the sprites that the matching products draw.
-            mLootStepUndo = new AWidgetLoot(mLoots, 55);
+            mLootStepUndo = new AWidgetLoot(mLoots, sprite.gui_icon_stepundo);
             mLootStepUndo.signal_click += new AControlButton.eventClick(slot_activeProductA);
             mLoots.addWidget(mLootStepUndo);
-            mLootFindMove = new AWidgetLoot(mLoots, 35);
+            mLootFindMove = new AWidgetLoot(mLoots, sprite.gui_icon_findmove);
             mLootFindMove.signal_click += new AControlButton.eventClick(slot_activeProductA);
             mLoots.addWidget(mLootFindMove);
 
-            mLootStone = new AWidgetLoot(mLoots, 56);
+            mLootStone = new AWidgetLoot(mLoots, sprite.gui_icon_stone);
             mLootStone.signal_click += new AControlButton.eventClick(slot_activeProductB);
             mLoots.addWidget(mLootStone);
-            mLootSeeds = new AWidgetLoot(mLoots, 52);
+            mLootSeeds = new AWidgetLoot(mLoots, sprite.gui_icon_seeds);
             mLootSeeds.signal_click += new AControlButton.eventClick(slot_activeProductB);
             mLoots.addWidget(mLootSeeds);
 
