@@ -19,7 +19,7 @@ namespace TelteRen.Applications.Store
         public override void onRender(ASpriteBatch spriteBatch, Vector2 ptScreenCenter, Color color, float rotation, float scale, float depth)
         {
             // Sprite 35 matches the icon that AScreenStore uses for this loot counter.
-            spriteBatch.Draw(spriteBatch.getSprite(35), ptScreenCenter, null, color, rotation, new Vector2(32, 32), scale * 0.8f, SpriteEffects.None, depth + 0.001f);
+            spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_icon_findmove), ptScreenCenter, null, color, rotation, new Vector2(32, 32), scale * 0.8f, SpriteEffects.None, depth + 0.001f);
         }
         
         public override string onDescription()
