@@ -39,7 +39,7 @@ namespace TelteRen.Applications.WebLevel
             
             addWidget(mScroll);
             
-            mButReload = new AButtonIcon(this, 50);
+            mButReload = new AButtonIcon(this, sprite.gui_icon_reload);
             mButReload.scale = 0.5f;
             mButReload.signal_click += slot_reload;
             addWidget(mButReload);

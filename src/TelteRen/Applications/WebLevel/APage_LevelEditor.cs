@@ -43,12 +43,12 @@ namespace TelteRen.Applications.WebLevel
             
             addWidget(mScroll);
             
-            mButReload = new AButtonIcon(this, 50);
+            mButReload = new AButtonIcon(this, sprite.gui_icon_reload);
             mButReload.scale = 0.5f;
             mButReload.signal_click += slot_reload;
             addWidget(mButReload);
             
-            mButAppend = new AButtonIcon(this, 47);
+            mButAppend = new AButtonIcon(this, sprite.gui_icon_plus);
             mButAppend.scale = 0.5f;
             mButAppend.signal_click += slot_append;
             addWidget(mButAppend);
@@ -98,7 +98,7 @@ namespace TelteRen.Applications.WebLevel
                 
                 // The delete button sits 15 px right of its row and scales to the row's height.
                 // The level is stored on the button so the click can tell which row to delete.
-                AButtonIcon deleteLevelEditor = new AButtonIcon(mItems, 29, 0, 0, view.right + 15, y);
+                AButtonIcon deleteLevelEditor = new AButtonIcon(mItems, sprite.gui_icon_cancel, 0, 0, view.right + 15, y);
                 deleteLevelEditor.scale = (float) view.height / deleteLevelEditor.height;
                 deleteLevelEditor.scaleIcon = 1.3f;
                 deleteLevelEditor.userData = level;

@@ -41,13 +41,13 @@ namespace TelteRen.Applications.WebLevel
             
             addWidget(mScroll);
             
-            mButReload = new AButtonIcon(this, 50);
+            mButReload = new AButtonIcon(this, sprite.gui_icon_reload);
             mButReload.scale = 0.5f;
             mButReload.signal_click += slot_reload;
             addWidget(mButReload);
 
-            mButShowAll = new AButtonIconText(this, 54);
-            mButShowAll.setSpriteIconCheckID(53);
+            mButShowAll = new AButtonIconText(this, sprite.gui_icon_show_filter);
+            mButShowAll.setSpriteIconCheckID(sprite.gui_icon_show_all);
             mButShowAll.scale = 0.5f;
             mButShowAll.signal_click += slot_showChange;
             mButShowAll.textPosition = new Vector2(20, -20);

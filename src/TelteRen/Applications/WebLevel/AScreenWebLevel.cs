@@ -29,7 +29,7 @@ namespace TelteRen.Applications.WebLevel
         private readonly APage_sandbox mPage_sandbox;
         private readonly APage_levelEditor mPage_levelEditor;
 
-        readonly ABackgroundSprite mBackground = new ABackgroundSprite(8, 30, Color.White);
+        readonly ABackgroundSprite mBackground = new ABackgroundSprite(sprite.background_blue, 30, Color.White);
         readonly ABorder mBorder = new ABorder(true, true);
 
         private bool mLoadContent;
@@ -44,15 +44,15 @@ namespace TelteRen.Applications.WebLevel
 
             mPage_global = new APage_global(levels.webGlobal);
             mPage_global.signal_playLevel += slot_playLevel;
-            mGUI.addTab(36, mPage_global);
+            mGUI.addTab(sprite.gui_icon_global, mPage_global);
 
             mPage_sandbox = new APage_sandbox(levels.webSandbox);
             mPage_sandbox.signal_playLevel += slot_playLevel;
-            mGUI.addTab(51, mPage_sandbox);
+            mGUI.addTab(sprite.gui_icon_sandbox, mPage_sandbox);
 
             mPage_levelEditor = new APage_levelEditor(levels.webLevelEditor);
             mPage_levelEditor.signal_playLevel += slot_playLevel;
-            mGUI.addTab(33, mPage_levelEditor);
+            mGUI.addTab(sprite.gui_icon_editor, mPage_levelEditor);
 
             // system control
             mGUI.addSysButtonCancel().signal_click += slot_buttonBack;

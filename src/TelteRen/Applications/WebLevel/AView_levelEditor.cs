@@ -50,7 +50,7 @@ namespace TelteRen.Applications.WebLevel
 
             // Origin (192, 32) is the middle of a 384 by 64 frame, so the frame is centred 37 px
             // right of the control centre.
-            spriteBatch.Draw(spriteBatch.getSprite(58), pos, sourceRectangle, Color.White * alpha, 0, new Vector2(192, 32), scale, SpriteEffects.None, 0.8f);
+            spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_level_info), pos, sourceRectangle, Color.White * alpha, 0, new Vector2(192, 32), scale, SpriteEffects.None, 0.8f);
 
             if (mNameLevel == null) mNameLevel = mLevel.nameLevelShort();
             var size = AFonts.normal.MeasureString(mNameLevel) / 2f;
@@ -63,7 +63,7 @@ namespace TelteRen.Applications.WebLevel
             Vector2 stepStar = new Vector2(28 * scale, 0);
             for (int i = 0; i < 5; i++)
             {
-                uint spriteStar = totalStars > i ? 21u : 22u;
+                uint spriteStar = totalStars > i ? sprite.gui_button_level_star : sprite.gui_button_level_star_empty;
                 spriteBatch.Draw(spriteBatch.getSprite(spriteStar), pos, null, Color.White * alpha, 0, new Vector2(24), scale * 0.6f, SpriteEffects.None, 0.3f);
                 pos += stepStar;
             }

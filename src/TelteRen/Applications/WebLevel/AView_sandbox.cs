@@ -35,14 +35,14 @@ namespace TelteRen.Applications.WebLevel
         {
             mLevel = level;
 
-            mButPlay = new AButtonIcon(this, 46);
+            mButPlay = new AButtonIcon(this, sprite.gui_icon_play);
             mButPlay.signal_click += slot_play;
             mButPlay.scale = 0.5f;
             mButPlay.scaleIcon = 1.8f;
             mButPlay.setPosition(10, 60);
             addWidget(mButPlay);
 
-            mButLike = new AButtonIconText(this, 38);
+            mButLike = new AButtonIconText(this, sprite.gui_icon_like);
             mButLike.signal_click += slot_like;
             mButLike.scale = 0.5f;
             mButLike.scaleIcon = 1.5f;
@@ -51,7 +51,7 @@ namespace TelteRen.Applications.WebLevel
             mButLike.textColor = AGameColor.levelRate;
             addWidget(mButLike);
 
-            mButDislike = new AButtonIconText(this, 31);
+            mButDislike = new AButtonIconText(this, sprite.gui_icon_dislike);
             mButDislike.signal_click += slot_dislike;
             mButDislike.scale = 0.5f;
             mButDislike.scaleIcon = 1.4f;
@@ -77,23 +77,23 @@ namespace TelteRen.Applications.WebLevel
             var rate = mLevel.rate();
             if (rate > 0)
             {
-                mButLike.setSpriteIconID(39);
+                mButLike.setSpriteIconID(sprite.gui_icon_like_ok);
                 mButLike.textColor = AGameColor.levelRateLike;
-                mButDislike.setSpriteIconID(31);
+                mButDislike.setSpriteIconID(sprite.gui_icon_dislike);
                 mButDislike.textColor = AGameColor.levelRate;
             }
             else if (rate < 0)
             {
-                mButLike.setSpriteIconID(38);
+                mButLike.setSpriteIconID(sprite.gui_icon_like);
                 mButLike.textColor = AGameColor.levelRate;
-                mButDislike.setSpriteIconID(32);
+                mButDislike.setSpriteIconID(sprite.gui_icon_dislike_ok);
                 mButDislike.textColor = AGameColor.levelRateDislike;
             }
             else
             {
-                mButLike.setSpriteIconID(38);
+                mButLike.setSpriteIconID(sprite.gui_icon_like);
                 mButLike.textColor = AGameColor.levelRate;
-                mButDislike.setSpriteIconID(31);
+                mButDislike.setSpriteIconID(sprite.gui_icon_dislike);
                 mButDislike.textColor = AGameColor.levelRate;
             }
 
@@ -125,7 +125,7 @@ namespace TelteRen.Applications.WebLevel
 
             var posCenter = screenLeftTop;
             
-            spriteBatch.Draw(spriteBatch.getSprite(60), posCenter, null, Color.White * alpha, 0, Vector2.Zero, scale, SpriteEffects.None, 0.5f);
+            spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_level_view_global), posCenter, null, Color.White * alpha, 0, Vector2.Zero, scale, SpriteEffects.None, 0.5f);
 
             // Name read once on first draw and cached for the life of the view.
             if (mNameLevel == null) mNameLevel = mLevel.nameLevelShort();
@@ -140,7 +140,7 @@ namespace TelteRen.Applications.WebLevel
             // none.
             for (int i = 0; i < 5; i++)
             {
-                uint spriteStar = totalStars > i ? 21u : 22u;
+                uint spriteStar = totalStars > i ? sprite.gui_button_level_star : sprite.gui_button_level_star_empty;
                 spriteBatch.Draw(spriteBatch.getSprite(spriteStar), pos, null, Color.White * alpha, 0, new Vector2(24), scale * 0.8f, SpriteEffects.None, 0.3f);
                 pos += stepStar;
             }
