@@ -24,7 +24,7 @@ namespace TelteRen.GameTree.Action.findMove
 		byte[] mBufferAll;
 		byte[] mBuffer;
 		readonly ACollectionConstLength<AStateBoard> mState = new ACollectionConstLength<AStateBoard>(300);
-		TimeSpan mSearchTime = TimeSpan.Zero;
+		TimeSpan mTMN = TimeSpan.Zero;
 
 		public AMiscalculation()
 		{
