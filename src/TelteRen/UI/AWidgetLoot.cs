@@ -37,7 +37,7 @@ namespace TelteRen.UI
 				}
 			}
 		}
-		public AWidgetLoot(AFrame parent, uint spriteID) : base(parent, 0, 0, 96, 96)
+		public AWidgetLoot(AFrame parent, uint spriteID) : base(parent, 0, 0, cWidth, cHeight)
 		{
 			this.mSoundClick = AFrameworkSettings.sound_buttonText;
 			this.mSpriteID = spriteID;

@@ -18,7 +18,7 @@ namespace TelteRen.UI
 		/// </summary>
 		private int mCoins = -1;
 		private string mCasheCoins = string.Empty;
-		public AWidgetPanelCoins(AFrame parent) : base(parent, 0, 0, 160, 64)
+		public AWidgetPanelCoins(AFrame parent) : base(parent, 0, 0, cWidth, cHeight)
 		{
 			this.mSoundClick = "click_into_place";
 		}

@@ -18,7 +18,7 @@ namespace TelteRen.UI
 		/// -1 makes the first update set every star.
 		/// </summary>
 		private int mTotalStars = -1;
-		public AWidgetPanelStars(AFrame parent) : base(parent, 0, 0, 226, 64)
+		public AWidgetPanelStars(AFrame parent) : base(parent, 0, 0, cWidth, cHeight)
 		{
 			for (int i = 0; i < this.mStars.Length; i++)
 			{

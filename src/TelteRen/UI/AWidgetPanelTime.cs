@@ -16,7 +16,7 @@ namespace TelteRen.UI
 		private const int cHeight = 64;
 		private TimeSpan mTime = TimeSpan.Zero;
 		private string mCasheTime = string.Empty;
-		public AWidgetPanelTime(AFrame parent) : base(parent, 0, 0, 160, 64)
+		public AWidgetPanelTime(AFrame parent) : base(parent, 0, 0, cWidth, cHeight)
 		{
 			this.mSoundClick = "click_into_place";
 		}

@@ -16,7 +16,7 @@ namespace TelteRen.UI
 		private string mTitle = string.Empty;
 		private Vector2 mOrigin = Vector2.Zero;
 		private float mTextScale = 1f;
-		public AWidgetPanelTitle(AFrame parent) : base(parent, 0, 0, 256, 64)
+		public AWidgetPanelTitle(AFrame parent) : base(parent, 0, 0, cWidth, cHeight)
 		{
 			this.mSoundClick = "click_into_place";
 			this.setMargin(60, 60, 10, 10);

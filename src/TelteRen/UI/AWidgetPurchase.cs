@@ -29,7 +29,7 @@ namespace TelteRen.UI
 		private Vector2 mScaleRate = Vector2.Zero;
 		private TimeSpan mTimeUpdate = TimeSpan.Zero;
 		public event AWidgetPurchase.eventBuy signal_buy;
-		public AWidgetPurchase(AFrame parent, AProduct product) : base(parent, 0, 0, 320, 128)
+		public AWidgetPurchase(AFrame parent, AProduct product) : base(parent, 0, 0, cWidth, cHeight)
 		{
 			this.mSoundClick = AFrameworkSettings.sound_buttonText;
 			this.mProduct = product;
