@@ -81,10 +81,10 @@ namespace TelteRen.UI
 			case 1:
 				// Speed is size divided by 200..499, e.g. size 1000 gives 2 to 5 pixels per
 				// millisecond.
-				num3 = (float)ASpriteBatch.size / (float)instance.random.Next(200, 500);
+				num3 = (float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			case 2:
-				num3 = -(float)ASpriteBatch.size / (float)instance.random.Next(200, 500);
+				num3 = -(float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			}
 			switch (instance.random.Next(0, 3))
@@ -93,10 +93,10 @@ namespace TelteRen.UI
 				num4 = 0f;
 				break;
 			case 1:
-				num4 = (float)ASpriteBatch.size / (float)instance.random.Next(200, 500);
+				num4 = (float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			case 2:
-				num4 = -(float)ASpriteBatch.size / (float)instance.random.Next(200, 500);
+				num4 = -(float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			}
 			if (num3 > 0f)

@@ -53,7 +53,7 @@ namespace TelteRen.UI
 		{
 			Vector2 vector = AFonts.small.MeasureString(text);
 			// E.g. text 300 wide gives 0.6; text under 180 wide stays at 1.
-			return new Vector2(MathHelper.Clamp(180f / vector.X, 0.5f, 1f), 0.8f);
+			return new Vector2(MathHelper.Clamp(cTextWidth / vector.X, 0.5f, 1f), 0.8f);
 		}
 		protected override void onRender(ASpriteBatch spriteBatch)
 		{
@@ -105,7 +105,7 @@ namespace TelteRen.UI
 			base.onUpdate(gameTime);
 			this.mTimeUpdate += gameTime;
 			// Strictly more than 500 ms, then the timer restarts from zero, dropping any overrun.
-			if (this.mTimeUpdate.TotalMilliseconds > 500.0)
+			if (this.mTimeUpdate.TotalMilliseconds > cTimeUpdate)
 			{
 				this.updateProduct();
 				this.mTimeUpdate = TimeSpan.Zero;
