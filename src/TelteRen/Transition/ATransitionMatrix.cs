@@ -35,14 +35,14 @@ namespace TelteRen.Transition
         {
             // Sprite 62 is the strip every column draws from, so it is forced loaded before any
             // column renders.
-            spriteLoadForced(62);
+            spriteLoadForced(sprite.gui_matrix);
             toShow();
         }
         public override void spriteUnload(int hContent)
         {
             // Keeps sprite 62 loaded when content is unloaded, because the transition still draws
             // while screens change under it.
-            spriteLoadForced(62);
+            spriteLoadForced(sprite.gui_matrix);
         }
         protected override void onUpdate(TimeSpan gameTime)
         {
@@ -253,7 +253,7 @@ namespace TelteRen.Transition
                     updateMoveDown();
                 else
                     updateMoveUp();
-                Texture2D tex = spriteBatch.getSprite(62);
+                Texture2D tex = spriteBatch.getSprite(sprite.gui_matrix);
                 float scale = ASpriteBatch.scale;
                 Vector2 pos = new Vector2(mCol * width, mPos);
                 float rectSize = cTextureWidth / cCols;

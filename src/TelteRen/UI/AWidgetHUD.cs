@@ -55,17 +55,17 @@ namespace TelteRen.UI
 			this.addWidget(this.mPanelCoins);
 			this.mPanelStars = new AWidgetPanelStars(this);
 			this.addWidget(this.mPanelStars);
-			this.mButtonUndo = new AButtonIcon(this, 55u);
+			this.mButtonUndo = new AButtonIcon(this, sprite.gui_icon_stepundo);
 			this.mButtonUndo.scale = 0.8f;
 			this.mButtonUndo.signal_click += new AControlButton.eventClick(this.onClickUndo);
 			this.addWidget(this.mButtonUndo);
 			this.mMenu = new ADockMenu(this);
 			this.mMenu.customDraw = true;
-			this.mLootStepUndo = this.addPopupMenu(Resources.strings.GUI_popupMenu_stepUndo, 55u, new ADockMenu.eventClick(this.onMenuStepUndo));
-			this.mLootStone = this.addPopupMenu(Resources.strings.GUI_popupMenu_stone, 56u, new ADockMenu.eventClick(this.onMenuStone));
-			this.mLootSeeds = this.addPopupMenu(Resources.strings.GUI_popupMenu_seeds, 52u, new ADockMenu.eventClick(this.onMenuSeeds));
-			this.mLootFindMove = this.addPopupMenu(Resources.strings.GUI_popupMenu_findMove, 35u, new ADockMenu.eventClick(this.onMenuFindMove));
-			this.mStore = this.mMenu.addAction(Resources.strings.GUI_popupMenu_store, 57u, new ADockMenu.eventClick(this.onMenuStore));
+			this.mLootStepUndo = this.addPopupMenu(Resources.strings.GUI_popupMenu_stepUndo, sprite.gui_icon_stepundo, new ADockMenu.eventClick(this.onMenuStepUndo));
+			this.mLootStone = this.addPopupMenu(Resources.strings.GUI_popupMenu_stone, sprite.gui_icon_stone, new ADockMenu.eventClick(this.onMenuStone));
+			this.mLootSeeds = this.addPopupMenu(Resources.strings.GUI_popupMenu_seeds, sprite.gui_icon_seeds, new ADockMenu.eventClick(this.onMenuSeeds));
+			this.mLootFindMove = this.addPopupMenu(Resources.strings.GUI_popupMenu_findMove, sprite.gui_icon_findmove, new ADockMenu.eventClick(this.onMenuFindMove));
+			this.mStore = this.mMenu.addAction(Resources.strings.GUI_popupMenu_store, sprite.gui_icon_store, new ADockMenu.eventClick(this.onMenuStore));
 			this.addWidget(this.mMenu);
 			this.resize();
 		}

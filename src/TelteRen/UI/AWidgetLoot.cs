@@ -58,13 +58,13 @@ namespace TelteRen.UI
 				color = new Color(200, 200, 200) * alpha;
 			}
 			Vector2 screenCenter = base.screenCenter;
-			spriteBatch.Draw(spriteBatch.getSprite(61u), screenCenter, default(Rectangle?), color, 0f, new Vector2(48f, 48f), num, SpriteEffects.None, 0.6f);
+			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_lootpanel), screenCenter, default(Rectangle?), color, 0f, new Vector2(48f, 48f), num, SpriteEffects.None, 0.6f);
 			if (this.mCount > 0)
 			{
 				spriteBatch.Draw(spriteBatch.getSprite(this.mSpriteID), screenCenter, default(Rectangle?), color, 0f, new Vector2(32f), num, SpriteEffects.None, 0.5f);
 				Vector2 vector = screenCenter + new Vector2(35f, -35f) * num;
 				// Badge offset scales with the press so it stays on the icon's corner.
-				spriteBatch.Draw(spriteBatch.getSprite(24), vector, default(Rectangle?), Color.White * alpha, 0f, new Vector2(32f), 0.7f * num, SpriteEffects.None, 0.002f);
+				spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_circle), vector, default(Rectangle?), Color.White * alpha, 0f, new Vector2(32f), 0.7f * num, SpriteEffects.None, 0.002f);
 				spriteBatch.DrawString(AFonts.small, this.mCasheCount, vector + new Vector2(2f), AGameColor.lootTitleShadow * alpha, 0f, this.mOrigin, 1.01f * num, SpriteEffects.None, 0.001f);
 				spriteBatch.DrawString(AFonts.small, this.mCasheCount, vector, AGameColor.lootTitle * alpha, 0f, this.mOrigin, 1f * num, SpriteEffects.None, 0f);
 			}

@@ -40,7 +40,7 @@ namespace TelteRen.UI
 				num = 1.05f;
 			}
 			Vector2 screenCenter = base.screenCenter;
-			spriteBatch.Draw(spriteBatch.getSprite(66u), screenCenter, default(Rectangle?), Color.White * alpha, 0f, new Vector2(80f, 32f), num, SpriteEffects.None, 0.6f);
+			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_panel_coins), screenCenter, default(Rectangle?), Color.White * alpha, 0f, new Vector2(80f, 32f), num, SpriteEffects.None, 0.6f);
 			// Text is left-aligned from a fixed offset, so long totals grow rightward.
 			Vector2 vector = screenCenter + new Vector2(-20f, -17f);
 			// Shadow is drawn 2 pixels down-right, slightly larger and behind the main text.

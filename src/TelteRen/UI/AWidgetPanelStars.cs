@@ -59,7 +59,7 @@ namespace TelteRen.UI
 				float num2 = num * (float)this.mStars[i];
 				// Both branches give zero, so every star sits on one line.
 				Vector2 vector3 = vector + new Vector2(0f, (i % 2 == 0) ? (0f * num) : (-0f * num));
-				spriteBatch.Draw(spriteBatch.getSprite(21), vector3, default(Rectangle?), Color.White * alpha, 0f, new Vector2(24f), num2, SpriteEffects.None, 0.6f);
+				spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_button_level_star), vector3, default(Rectangle?), Color.White * alpha, 0f, new Vector2(24f), num2, SpriteEffects.None, 0.6f);
 				vector += vector2;
 			}
 		}

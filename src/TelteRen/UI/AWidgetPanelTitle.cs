@@ -43,7 +43,7 @@ namespace TelteRen.UI
 				num = 1.05f;
 			}
 			Vector2 screenLeftTop = base.screenLeftTop;
-			spriteBatch.Draw(spriteBatch.getSprite(68u), screenLeftTop, default(Rectangle?), Color.White * alpha, 0f, Vector2.Zero, num, SpriteEffects.None, 0.6f);
+			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_panel_title), screenLeftTop, default(Rectangle?), Color.White * alpha, 0f, Vector2.Zero, num, SpriteEffects.None, 0.6f);
 			// Text is centred on this point using the cached origin.
 			screenLeftTop = screenLeftTop + new Vector2(90f, 27f);
 			float num2 = num * this.mTextScale;

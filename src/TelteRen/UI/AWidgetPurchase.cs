@@ -76,7 +76,7 @@ namespace TelteRen.UI
 				color4 = new Color(50, 50, 50) * alpha;
 			}
 			Vector2 screenCenter = base.screenCenter;
-			spriteBatch.Draw(spriteBatch.getSprite(70u), screenCenter, default(Rectangle?), color, 0f, new Vector2(160f, 64f), num, SpriteEffects.None, 0.6f);
+			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_purchase), screenCenter, default(Rectangle?), color, 0f, new Vector2(160f, 64f), num, SpriteEffects.None, 0.6f);
 			this.mProduct.onRender(spriteBatch, screenCenter + new Vector2(-103f * num, -2f), color, 0f, num, 0.5f);
 			Vector2 vector = screenCenter + new Vector2(-40f, -45f) * num;
 			spriteBatch.DrawString(AFonts.small, this.mCasheDescription, vector + new Vector2(1f), color4, 0f, Vector2.Zero, this.mScaleDescription * num * 1.01f, SpriteEffects.None, 0.1f);
@@ -87,7 +87,7 @@ namespace TelteRen.UI
 			// An extra marker sprite overlays only disabled tiles.
 			if (!this.m_enabled)
 			{
-				spriteBatch.Draw(spriteBatch.getSprite(40), screenCenter + new Vector2(-35f, 22f) * num, default(Rectangle?), Color.White * alpha, 0f, new Vector2(32f), num * 0.6f, SpriteEffects.None, 0.1f);
+				spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_icon_lock), screenCenter + new Vector2(-35f, 22f) * num, default(Rectangle?), Color.White * alpha, 0f, new Vector2(32f), num * 0.6f, SpriteEffects.None, 0.1f);
 			}
 		}
 		/// <summary>
