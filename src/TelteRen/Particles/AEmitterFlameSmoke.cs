@@ -62,16 +62,16 @@ namespace TelteRen.Particles
 			switch (instance.random.Next(0, 5))
 			{
 			case 0:
-				aParticle.spriteID = 94u;
+				aParticle.spriteID = sprite.particle_flameSmokeA;
 				break;
 			case 1:
-				aParticle.spriteID = 95u;
+				aParticle.spriteID = sprite.particle_flameSmokeB;
 				break;
 			case 2:
-				aParticle.spriteID = 96u;
+				aParticle.spriteID = sprite.particle_flameSmokeC;
 				break;
 			default:
-				aParticle.spriteID = 97u;
+				aParticle.spriteID = sprite.particle_flameSmokeD;
 				break;
 			}
 			return aParticle;

@@ -44,16 +44,16 @@ namespace TelteRen.Particles
 			switch (instance.random.Next(0, 5))
 			{
 			case 0:
-				aParticle.spriteID = 98u;
+				aParticle.spriteID = sprite.particle_flashA;
 				break;
 			case 1:
-				aParticle.spriteID = 99u;
+				aParticle.spriteID = sprite.particle_flashB;
 				break;
 			case 2:
-				aParticle.spriteID = 100u;
+				aParticle.spriteID = sprite.particle_flashC;
 				break;
 			default:
-				aParticle.spriteID = 101u;
+				aParticle.spriteID = sprite.particle_flashD;
 				break;
 			}
 			return aParticle;

@@ -36,7 +36,7 @@ namespace TelteRen.Particles
 			aParticle.color = color;
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
-			aParticle.spriteID = 108u;
+			aParticle.spriteID = sprite.particle_sparks;
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 1f;
@@ -68,7 +68,7 @@ namespace TelteRen.Particles
 			aParticle.color = color;
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
-			aParticle.spriteID = 109u;
+			aParticle.spriteID = sprite.particle_sparks_normal;
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 1f;

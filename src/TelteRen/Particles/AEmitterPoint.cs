@@ -304,7 +304,7 @@ namespace TelteRen.Particles
 					// The source rectangle picks cell spriteID in a single horizontal row of 32x32
 					// cells.
 					Rectangle value = new Rectangle(num2 * 32, 0, 32, 32);
-					spriteBatch.Draw(spriteBatch.getSprite(110u), vector, value, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * num, SpriteEffects.None, 0f);
+					spriteBatch.Draw(spriteBatch.getSprite(sprite.particles), vector, value, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * num, SpriteEffects.None, 0f);
 				}
 				else
 				{
@@ -323,7 +323,7 @@ namespace TelteRen.Particles
 				if (camera.getParticleScreen(ref vector, ref num))
 				{
 					Rectangle value = new Rectangle(num2 * 32, 0, 32, 32);
-					spriteBatch.Draw(spriteBatch.getSprite(110u), vector, value, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * num, SpriteEffects.None, 0f);
+					spriteBatch.Draw(spriteBatch.getSprite(sprite.particles), vector, value, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * num, SpriteEffects.None, 0f);
 				}
 				else
 				{

@@ -34,7 +34,7 @@ namespace TelteRen.Particles
 			aParticle.speed = 1f / (float)lifeTime;
 			// A random rotation hides repetition in the ring texture.
 			aParticle.angle = 6.28318548f * (float)instance.random.NextDouble();
-			aParticle.spriteID = 104u;
+			aParticle.spriteID = sprite.particle_shockwave;
 			aParticle.scale = 1f * ASpriteBatch.scale;
 			aParticle.scaleTotal = 15f * ASpriteBatch.scale;
 			// The origin is the centre of a 64x64 sprite, so the ring grows around its position.

@@ -64,9 +64,9 @@ namespace TelteRen.Particles
 			int iSprite = helper.random.Next(0, 4);
 			switch (iSprite)
 			{
-				case 0: particle.spriteID = 105; break;
-				case 1: particle.spriteID = 106; break;
-				default: particle.spriteID = 107; break;
+				case 0: particle.spriteID = sprite.particle_smokeTrailsA; break;
+				case 1: particle.spriteID = sprite.particle_smokeTrailsB; break;
+				default: particle.spriteID = sprite.particle_smokeTrailsC; break;
 			}
 			return particle;
 		}
