@@ -57,7 +57,7 @@ namespace TelteRen.Particles
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 2u;
+			aParticle.spriteID = particle_star_fav_empty_addiv;
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			// All burst factories send the particle 100 units per moveTime ms in a random
 			// direction, with the sprite turned to face against its travel.
@@ -82,7 +82,7 @@ namespace TelteRen.Particles
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 3u;
+			aParticle.spriteID = particle_star_addiv;
 			aParticle.scale = 1f * ASpriteBatch.scale;
 			double num = 6.2831854820251465 * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
@@ -107,7 +107,7 @@ namespace TelteRen.Particles
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 11u;
+			aParticle.spriteID = particle_star;
 			aParticle.scale = 1.2f * ASpriteBatch.scale;
 			double num = 6.2831854820251465 * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
@@ -130,7 +130,7 @@ namespace TelteRen.Particles
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 16u;
+			aParticle.spriteID = particle_chocolate;
 			aParticle.scale = 1f * ASpriteBatch.scale;
 			double num = 6.2831854820251465 * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
@@ -154,7 +154,7 @@ namespace TelteRen.Particles
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 0u;
+			aParticle.spriteID = particle_heart_addiv;
 			aParticle.scale = 1.5f * ASpriteBatch.scale;
 			double num = 6.2831854820251465 * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
@@ -177,7 +177,7 @@ namespace TelteRen.Particles
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 8u;
+			aParticle.spriteID = particle_heart;
 			aParticle.scale = 1.3f * ASpriteBatch.scale;
 			double num = 6.2831854820251465 * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
@@ -205,7 +205,7 @@ namespace TelteRen.Particles
 			aParticle.speed = 1f / (float)lifeTime;
 			aParticle.moveSpeed = moveSpeed;
 			aParticle.scale = scale * ASpriteBatch.scale;
-			aParticle.spriteID = 5u;
+			aParticle.spriteID = particle_round_addiv;
 			return aParticle;
 		}
 
@@ -231,7 +231,7 @@ namespace TelteRen.Particles
 			// scaleTotal.
 			aParticle.scale = 1.5f * ASpriteBatch.scale;
 			aParticle.scaleTotal = scale * ASpriteBatch.scale;
-			aParticle.spriteID = 5u;
+			aParticle.spriteID = particle_round_addiv;
 			return aParticle;
 		}
 
@@ -297,7 +297,7 @@ namespace TelteRen.Particles
 			Vector2 vector = particle.position;
 			float num = 1f;
 			int num2 = (int)particle.spriteID;
-			if (num2 >= 8L)
+			if (num2 >= particle_addiv)
 			{
 				if (camera.getParticleScreen(ref vector, ref num))
 				{
@@ -318,7 +318,7 @@ namespace TelteRen.Particles
 			Vector2 vector = particle.position;
 			float num = 1f;
 			int num2 = (int)particle.spriteID;
-			if (num2 < 8L)
+			if (num2 < particle_addiv)
 			{
 				if (camera.getParticleScreen(ref vector, ref num))
 				{
