@@ -37,7 +37,7 @@ namespace TelteRen.Particles
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
 			// A random fixed rotation makes repeated flashes look different from one another.
-			aParticle.angle = 6.28318548f * (float)instance.random.NextDouble();
+			aParticle.angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
 			aParticle.scaleTotal = sizeTotal * ASpriteBatch.scale;
 			// Values 0..4 from Next(0, 5) select one of four sprites, and the default case covers
 			// two of them.

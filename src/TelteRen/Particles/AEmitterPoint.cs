@@ -61,11 +61,11 @@ namespace TelteRen.Particles
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			// All burst factories send the particle 100 units per moveTime ms in a random
 			// direction, with the sprite turned to face against its travel.
-			double num = 6.2831854820251465 * instance.random.NextDouble();
+			double num = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -84,11 +84,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_star_addiv;
 			aParticle.scale = 1f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
+			double num = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -100,7 +100,7 @@ namespace TelteRen.Particles
 			aParticle.angle = 0f;
 			// Next(3) - 1 is -1, 0 or 1, so a third of particles do not spin; the rest turn half a
 			// circle every moveTime ms.
-			aParticle.angleSpeed = (float)((double)6.2831854820251465 / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
 			aParticle.color = color;
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
@@ -109,11 +109,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_star;
 			aParticle.scale = 1.2f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
+			double num = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -123,7 +123,7 @@ namespace TelteRen.Particles
 			AParticle aParticle = this.newParticle();
 			aParticle.position = position;
 			aParticle.angle = 0f;
-			aParticle.angleSpeed = (float)((double)6.2831854820251465 / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
 			aParticle.color = Color.White;
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
@@ -132,11 +132,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_chocolate;
 			aParticle.scale = 1f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
+			double num = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -146,7 +146,7 @@ namespace TelteRen.Particles
 			AParticle aParticle = this.newParticle();
 			aParticle.position = position;
 			aParticle.angle = 0f;
-			aParticle.angleSpeed = (float)((double)6.2831854820251465 / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
 			// Candy uses additive cell 0 and is always red.
 			aParticle.color = Color.Red;
 			aParticle.transition = 0f;
@@ -156,11 +156,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_heart_addiv;
 			aParticle.scale = 1.5f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
+			double num = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -170,7 +170,7 @@ namespace TelteRen.Particles
 			AParticle aParticle = this.newParticle();
 			aParticle.position = position;
 			aParticle.angle = 0f;
-			aParticle.angleSpeed = (float)((double)6.2831854820251465 / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
 			aParticle.color = color;
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
@@ -179,11 +179,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_heart;
 			aParticle.scale = 1.3f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
+			double num = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -283,9 +283,9 @@ namespace TelteRen.Particles
 				// the wrap.
 				if (angleSpeed < 0f && particle.angle < 0f)
 				{
-					particle.angle = 6.28318548f;
+					particle.angle = MathHelper.TwoPi;
 				}
-				else if (angleSpeed > 0f && (double)particle.angle > 6.283185307179586)
+				else if (angleSpeed > 0f && particle.angle > 2 * Math.PI)
 				{
 					particle.angle = 0f;
 				}

@@ -33,7 +33,7 @@ namespace TelteRen.Particles
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
 			// A random rotation hides repetition in the ring texture.
-			aParticle.angle = 6.28318548f * (float)instance.random.NextDouble();
+			aParticle.angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
 			aParticle.spriteID = sprite.particle_shockwave;
 			aParticle.scale = 1f * ASpriteBatch.scale;
 			aParticle.scaleTotal = 15f * ASpriteBatch.scale;
