@@ -46,13 +46,13 @@ namespace TelteRen.Particles
 			aParticle.alphaTotal = 1f;
 			aParticle.angle = 0f;
 			// One full turn over angleTime ms, clockwise or counter-clockwise with equal chance.
-			aParticle.angleSpeed = MathHelper.TwoPi / (float)angleTime * (float)((instance.random.Next(0, 2) != 0) ? -1 : 1);
+			aParticle.angleSpeed = MathHelper.TwoPi / angleTime * ((instance.random.Next(0, 2) != 0) ? -1 : 1);
 			float num = ASpriteBatch.size * 0.7f;
 			// Start offset distance is between 0.7 and 1.4 times ASpriteBatch.size from the given
 			// position.
-			float num2 = num + (float)((double)num * instance.random.NextDouble());
+			float num2 = num + (float)(num * instance.random.NextDouble());
 			float num3 = MathHelper.TwoPi * (float)instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)(Math.Sin((double)num3) * (double)num2), (float)(Math.Cos((double)num3) * (double)num2));
+			Vector2 vector = new Vector2((float)(Math.Sin(num3) * num2), (float)(Math.Cos(num3) * num2));
 			aParticle.position += vector;
 			// Moving by the start offset every moveTime ms keeps the particle travelling straight
 			// away from the centre.

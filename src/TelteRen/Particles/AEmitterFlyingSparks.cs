@@ -42,7 +42,7 @@ namespace TelteRen.Particles
 			aParticle.alphaTotal = 1f;
 			aParticle.alphaDiv = 0.3f;
 			float num = MathHelper.TwoPi * (float)instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin((double)num), (float)Math.Cos((double)num));
+			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			// A (sin, cos) vector is already unit length, so Normalize changes almost nothing
 			// here.
 			vector.Normalize();
@@ -50,7 +50,7 @@ namespace TelteRen.Particles
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
 			// Atan2 of the heading plus pi turns the sprite to point against its direction of
 			// travel.
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
+			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
 			// lParam 0 sends this spark to onDrawParticleAdditive only.
 			aParticle.lParam = 0;
 			return aParticle;
@@ -74,10 +74,10 @@ namespace TelteRen.Particles
 			aParticle.alphaTotal = 1f;
 			aParticle.alphaDiv = 0.3f;
 			float num = MathHelper.TwoPi * (float)instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin((double)num), (float)Math.Cos((double)num));
+			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
+			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
 			aParticle.lParam = 1;
 			return aParticle;
 		}

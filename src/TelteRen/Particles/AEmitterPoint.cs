@@ -65,7 +65,7 @@ namespace TelteRen.Particles
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
+			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -88,7 +88,7 @@ namespace TelteRen.Particles
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
+			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -100,7 +100,7 @@ namespace TelteRen.Particles
 			aParticle.angle = 0f;
 			// Next(3) - 1 is -1, 0 or 1, so a third of particles do not spin; the rest turn half a
 			// circle every moveTime ms.
-			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			aParticle.color = color;
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
@@ -113,7 +113,7 @@ namespace TelteRen.Particles
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
+			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -123,7 +123,7 @@ namespace TelteRen.Particles
 			AParticle aParticle = this.newParticle();
 			aParticle.position = position;
 			aParticle.angle = 0f;
-			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			aParticle.color = Color.White;
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
@@ -136,7 +136,7 @@ namespace TelteRen.Particles
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
+			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -146,7 +146,7 @@ namespace TelteRen.Particles
 			AParticle aParticle = this.newParticle();
 			aParticle.position = position;
 			aParticle.angle = 0f;
-			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			// Candy uses additive cell 0 and is always red.
 			aParticle.color = Color.Red;
 			aParticle.transition = 0f;
@@ -160,7 +160,7 @@ namespace TelteRen.Particles
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
+			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -170,7 +170,7 @@ namespace TelteRen.Particles
 			AParticle aParticle = this.newParticle();
 			aParticle.position = position;
 			aParticle.angle = 0f;
-			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			aParticle.color = color;
 			aParticle.transition = 0f;
 			aParticle.speed = 1f / (float)lifeTime;
@@ -183,7 +183,7 @@ namespace TelteRen.Particles
 			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
 			vector.Normalize();
 			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + Math.PI);
+			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
 			return aParticle;
 		}
 
