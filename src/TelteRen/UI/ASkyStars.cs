@@ -69,64 +69,64 @@ namespace TelteRen.UI
 		private void makeDirect()
 		{
 			AHelper instance = ASingleton<AHelper>.instance;
-			float num = (float)this.mLength * -2f;
-			float num2 = (float)this.mLength * -2f;
-			float num3 = 0f;
-			float num4 = 0f;
+			float x = (float)this.mLength * -2f;
+			float y = (float)this.mLength * -2f;
+			float directX = 0f;
+			float directY = 0f;
 			switch (instance.random.Next(0, 3))
 			{
 			case 0:
-				num3 = 0f;
+				directX = 0f;
 				break;
 			case 1:
 				// Speed is size divided by 200..499, e.g. size 1000 gives 2 to 5 pixels per
 				// millisecond.
-				num3 = (float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
+				directX = (float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			case 2:
-				num3 = -(float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
+				directX = -(float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			}
 			switch (instance.random.Next(0, 3))
 			{
 			case 0:
-				num4 = 0f;
+				directY = 0f;
 				break;
 			case 1:
-				num4 = (float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
+				directY = (float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			case 2:
-				num4 = -(float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
+				directY = -(float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			}
-			if (num3 > 0f)
+			if (directX > 0f)
 			{
-				num = -this.mLength;
+				x = -this.mLength;
 			}
-			if (num3 < 0f)
+			if (directX < 0f)
 			{
-				num = (float)ASpriteBatch.viewPort.X + this.mLength;
+				x = (float)ASpriteBatch.viewPort.X + this.mLength;
 			}
-			if (num3 == 0f)
+			if (directX == 0f)
 			{
-				num = (float)instance.random.Next(0, ASpriteBatch.viewPort.X);
+				x = (float)instance.random.Next(0, ASpriteBatch.viewPort.X);
 			}
-			if (num4 > 0f)
+			if (directY > 0f)
 			{
-				num2 = -this.mLength;
+				y = -this.mLength;
 			}
-			if (num4 < 0f)
+			if (directY < 0f)
 			{
-				num2 = (float)ASpriteBatch.viewPort.Y + this.mLength;
+				y = (float)ASpriteBatch.viewPort.Y + this.mLength;
 			}
-			if (num4 == 0f)
+			if (directY == 0f)
 			{
-				num2 = (float)instance.random.Next(0, ASpriteBatch.viewPort.Y);
+				y = (float)instance.random.Next(0, ASpriteBatch.viewPort.Y);
 			}
-			this.mDirect = new Vector2(num3, num4);
-			this.mPosition = new Vector2(num, num2);
+			this.mDirect = new Vector2(directX, directY);
+			this.mPosition = new Vector2(x, y);
 			// Rotates the sprite to face its direction of travel.
-			this.mAngle = (float)Math.Atan2((double)num4, (double)num3);
+			this.mAngle = (float)Math.Atan2((double)directY, (double)directX);
 		}
 	}
 }
