@@ -49,7 +49,7 @@ namespace TelteRen.UI
 				{
 					// The bottom strip is mirrored horizontally, so it scrolls the opposite way to
 					// the top.
-					float _x = (float)(w - i - width);
+					float _x = w - i - width;
 					float _y = h - (cHeight * scale);
 					spriteBatch.Draw(spriteBatch.getSprite((uint)AAtlasID.logo_scaleup), new Vector2(_x, _y), cRectBottom, mColor,
 						0, Vector2.Zero, scale, SpriteEffects.None, depth);

@@ -23,7 +23,7 @@ namespace TelteRen.UI
 		public ASkyStars(uint spriteID, int width, int height)
 		{
 			this.mSpriteID = spriteID;
-			this.mSize = new Vector2((float)width, (float)height);
+			this.mSize = new Vector2(width, height);
 			this.mLength = this.mSize.Length();
 			this.makeDirect();
 		}
@@ -40,7 +40,7 @@ namespace TelteRen.UI
 			}
 			// Speed is per millisecond, so movement stays the same across frame rates.
 			this.mPosition += this.mDirect * (float)spriteBatch.gameTime.TotalMilliseconds;
-			if (this.mDirect.X > 0f && this.mPosition.X > (float)ASpriteBatch.viewPort.X + this.mLength)
+			if (this.mDirect.X > 0f && this.mPosition.X > ASpriteBatch.viewPort.X + this.mLength)
 			{
 				this.makeDirect();
 				return;
@@ -50,7 +50,7 @@ namespace TelteRen.UI
 				this.makeDirect();
 				return;
 			}
-			if (this.mDirect.Y > 0f && this.mPosition.Y > (float)ASpriteBatch.viewPort.Y + this.mLength)
+			if (this.mDirect.Y > 0f && this.mPosition.Y > ASpriteBatch.viewPort.Y + this.mLength)
 			{
 				this.makeDirect();
 				return;
@@ -69,8 +69,8 @@ namespace TelteRen.UI
 		private void makeDirect()
 		{
 			AHelper instance = ASingleton<AHelper>.instance;
-			float x = (float)this.mLength * -2f;
-			float y = (float)this.mLength * -2f;
+			float x = this.mLength * -2f;
+			float y = this.mLength * -2f;
 			float directX = 0f;
 			float directY = 0f;
 			switch (instance.random.Next(0, 3))
@@ -81,10 +81,10 @@ namespace TelteRen.UI
 			case 1:
 				// Speed is size divided by 200..499, e.g. size 1000 gives 2 to 5 pixels per
 				// millisecond.
-				directX = (float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
+				directX = (float)ASpriteBatch.size / instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			case 2:
-				directX = -(float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
+				directX = -(float)ASpriteBatch.size / instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			}
 			switch (instance.random.Next(0, 3))
@@ -93,10 +93,10 @@ namespace TelteRen.UI
 				directY = 0f;
 				break;
 			case 1:
-				directY = (float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
+				directY = (float)ASpriteBatch.size / instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			case 2:
-				directY = -(float)ASpriteBatch.size / (float)instance.random.Next(mMinSpeed, mMaxSpeed);
+				directY = -(float)ASpriteBatch.size / instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			}
 			if (directX > 0f)
@@ -105,11 +105,11 @@ namespace TelteRen.UI
 			}
 			if (directX < 0f)
 			{
-				x = (float)ASpriteBatch.viewPort.X + this.mLength;
+				x = ASpriteBatch.viewPort.X + this.mLength;
 			}
 			if (directX == 0f)
 			{
-				x = (float)instance.random.Next(0, ASpriteBatch.viewPort.X);
+				x = instance.random.Next(0, ASpriteBatch.viewPort.X);
 			}
 			if (directY > 0f)
 			{
@@ -117,16 +117,16 @@ namespace TelteRen.UI
 			}
 			if (directY < 0f)
 			{
-				y = (float)ASpriteBatch.viewPort.Y + this.mLength;
+				y = ASpriteBatch.viewPort.Y + this.mLength;
 			}
 			if (directY == 0f)
 			{
-				y = (float)instance.random.Next(0, ASpriteBatch.viewPort.Y);
+				y = instance.random.Next(0, ASpriteBatch.viewPort.Y);
 			}
 			this.mDirect = new Vector2(directX, directY);
 			this.mPosition = new Vector2(x, y);
 			// Rotates the sprite to face its direction of travel.
-			this.mAngle = (float)Math.Atan2((double)directY, (double)directX);
+			this.mAngle = (float)Math.Atan2(directY, directX);
 		}
 	}
 }

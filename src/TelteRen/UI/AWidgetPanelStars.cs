@@ -49,7 +49,7 @@ namespace TelteRen.UI
 		{
 			float alpha = base.alpha;
 			float num = 0.88f;
-			Vector2 vector = new Vector2((float)(base.screenLeft + 24), (float)(base.screenTop + base.screenHeight / 2));
+			Vector2 vector = new Vector2(base.screenLeft + 24, base.screenTop + base.screenHeight / 2);
 			Vector2 vector2 = new Vector2(50f * num, 0f);
 			for (int i = 0; i < this.mStars.Length; i++)
 			{
