@@ -136,25 +136,25 @@ namespace TelteRen.UI
 				}
 				// Cleared even for none so an action is never replayed on the next update.
 				this.mState = AWidgetHUD.EAction.none;
-				bool flag = scenario.isStepUndo();
+				bool buttonUndoVisible = scenario.isStepUndo();
 				// With the dock menu hidden the standalone undo button is shown, so undo stays
 				// reachable.
 				if (!this.mMenu.visible)
 				{
-					flag = true;
+					buttonUndoVisible = true;
 				}
-				this.mButtonUndo.visible = flag;
+				this.mButtonUndo.visible = buttonUndoVisible;
 				this.mButtonUndo.enabled = scenario.isStepUndoEnabled();
 				// Undo appears either as the button or as the menu entry, never both.
-				this.mLootStepUndo.visiblePopup = !flag;
+				this.mLootStepUndo.visiblePopup = !buttonUndoVisible;
 				this.mLootFindMove.visiblePopup = scenario.isFindMove();
 				this.mLootStone.visiblePopup = scenario.isStone();
 				this.mLootSeeds.visiblePopup = scenario.isSeeds();
-				bool flag2 = scenario.isActive();
-				this.mLootStepUndo.enabled = flag2;
-				this.mLootStone.enabled = flag2;
-				this.mLootSeeds.enabled = flag2;
-				this.mLootFindMove.enabled = flag2;
+				bool active = scenario.isActive();
+				this.mLootStepUndo.enabled = active;
+				this.mLootStone.enabled = active;
+				this.mLootSeeds.enabled = active;
+				this.mLootFindMove.enabled = active;
 				this.mStore.visiblePopup = scenario.isStore();
 				this.mPanelCoins.visible = scenario.isCoins();
 				this.mPanelTime.visible = scenario.isTime();
