@@ -205,8 +205,7 @@ namespace TelteRen.Particles
 			{
 				if (particle.managerID == mManagerID)
 				{
-					ETypeParticle type = particle.typeParticle;
-					switch (type)
+					switch (particle.typeParticle)
 					{
 						case ETypeParticle.sprite:
 							emitterSprite.onDrawParticleAfter(spriteBatch, camera, particle);

@@ -161,8 +161,7 @@ namespace TelteRen.UI
 				this.mPanelStars.visible = scenario.isStars();
 				// The menu hides when none of its loot entries is shown; the store entry alone
 				// does not keep it visible.
-				bool visible = this.mLootStepUndo.visiblePopup || this.mLootFindMove.visiblePopup || this.mLootStone.visiblePopup || this.mLootSeeds.visiblePopup;
-				this.mMenu.visible = visible;
+				this.mMenu.visible = this.mLootStepUndo.visiblePopup || this.mLootFindMove.visiblePopup || this.mLootStone.visiblePopup || this.mLootSeeds.visiblePopup;
 			}
 			// Counts are updated even without a scenario.
 			this.mLootStepUndo.setCount(dataState.totalStepUndo);
