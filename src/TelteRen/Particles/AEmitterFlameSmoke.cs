@@ -115,12 +115,12 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticleAdditive(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
 				// The origin (32, 32) is the centre of a 64x64 sprite.
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color * particle.alpha, particle.angle, new Vector2(32f, 32f), particle.scale * num, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color * particle.alpha, particle.angle, new Vector2(32f, 32f), particle.scale * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{

@@ -87,15 +87,15 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticleAdditive(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
 				// The coloured layer is drawn first and the white layers at 0.5 and 0.8 scale are
 				// drawn on top of it, giving a bright centre.
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color, particle.angle, new Vector2(32f, 32f), particle.scale * num, SpriteEffects.None, 0f);
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, Color.White, particle.angle, new Vector2(32f, 32f), particle.scale * 0.5f * num, SpriteEffects.None, 0f);
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, Color.White, particle.angle, new Vector2(32f, 32f), particle.scale * 0.8f * num, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color, particle.angle, new Vector2(32f, 32f), particle.scale * screenScale, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, Color.White, particle.angle, new Vector2(32f, 32f), particle.scale * 0.5f * screenScale, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, Color.White, particle.angle, new Vector2(32f, 32f), particle.scale * 0.8f * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{

@@ -110,16 +110,16 @@ namespace TelteRen.Particles
 			{
 				return;
 			}
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
 				// The origin is the centre of a 64x16 sprite, so the sprite rotates about its
 				// middle.
-				Vector2 vector2 = new Vector2(64f, 16f) / 2f;
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color * particle.alpha, particle.angle, vector2, particle.scale * num, SpriteEffects.None, 0f);
+				Vector2 origin = new Vector2(64f, 16f) / 2f;
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color * particle.alpha, particle.angle, origin, particle.scale * screenScale, SpriteEffects.None, 0f);
 				// A white copy at 0.4 scale over the coloured one gives the spark a hot core.
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, Color.White * particle.alpha, particle.angle, vector2, particle.scale * 0.4f * num, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, Color.White * particle.alpha, particle.angle, origin, particle.scale * 0.4f * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{
@@ -135,12 +135,12 @@ namespace TelteRen.Particles
 			{
 				return;
 			}
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
-				Vector2 vector2 = new Vector2(64f, 16f) / 2f;
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color * particle.alpha, particle.angle, vector2, particle.scale * num, SpriteEffects.None, 0f);
+				Vector2 origin = new Vector2(64f, 16f) / 2f;
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color * particle.alpha, particle.angle, origin, particle.scale * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{

@@ -66,14 +66,14 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticle(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
 				// The measured size is halved and subtracted from the position so the text is
 				// centred on the particle.
-				Vector2 vector2 = AFonts.measureDigit(particle.frames, particle.scale * num);
-				AFonts.renderDigit(spriteBatch, particle.frames, vector - vector2 / 2f, particle.color * particle.alpha, particle.scale * num);
+				Vector2 size = AFonts.measureDigit(particle.frames, particle.scale * screenScale);
+				AFonts.renderDigit(spriteBatch, particle.frames, screenPosition - size / 2f, particle.color * particle.alpha, particle.scale * screenScale);
 			}
 			else
 			{

@@ -294,17 +294,17 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticle(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			int num2 = (int)particle.spriteID;
-			if (num2 >= particle_addiv)
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			int cell = (int)particle.spriteID;
+			if (cell >= particle_addiv)
 			{
-				if (camera.getParticleScreen(ref vector, ref num))
+				if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 				{
 					// The source rectangle picks cell spriteID in a single horizontal row of 32x32
 					// cells.
-					Rectangle value = new Rectangle(num2 * 32, 0, 32, 32);
-					spriteBatch.Draw(spriteBatch.getSprite(sprite.particles), vector, value, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * num, SpriteEffects.None, 0f);
+					Rectangle sourceRect = new Rectangle(cell * 32, 0, 32, 32);
+					spriteBatch.Draw(spriteBatch.getSprite(sprite.particles), screenPosition, sourceRect, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * screenScale, SpriteEffects.None, 0f);
 				}
 				else
 				{
@@ -315,15 +315,15 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticleAdditive(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			int num2 = (int)particle.spriteID;
-			if (num2 < particle_addiv)
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			int cell = (int)particle.spriteID;
+			if (cell < particle_addiv)
 			{
-				if (camera.getParticleScreen(ref vector, ref num))
+				if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 				{
-					Rectangle value = new Rectangle(num2 * 32, 0, 32, 32);
-					spriteBatch.Draw(spriteBatch.getSprite(sprite.particles), vector, value, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * num, SpriteEffects.None, 0f);
+					Rectangle sourceRect = new Rectangle(cell * 32, 0, 32, 32);
+					spriteBatch.Draw(spriteBatch.getSprite(sprite.particles), screenPosition, sourceRect, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * screenScale, SpriteEffects.None, 0f);
 				}
 				else
 				{

@@ -75,11 +75,11 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticleAdditive(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color * particle.alpha, particle.angle, particle.positionCenter, particle.scale * num, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color * particle.alpha, particle.angle, particle.positionCenter, particle.scale * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{
