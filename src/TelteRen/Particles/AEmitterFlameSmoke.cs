@@ -47,16 +47,16 @@ namespace TelteRen.Particles
 			aParticle.angle = 0f;
 			// One full turn over angleTime ms, clockwise or counter-clockwise with equal chance.
 			aParticle.angleSpeed = MathHelper.TwoPi / angleTime * ((instance.random.Next(0, 2) != 0) ? -1 : 1);
-			float num = ASpriteBatch.size * 0.7f;
+			float minDistance = ASpriteBatch.size * 0.7f;
 			// Start offset distance is between 0.7 and 1.4 times ASpriteBatch.size from the given
 			// position.
-			float num2 = num + (float)(num * instance.random.NextDouble());
-			float num3 = MathHelper.TwoPi * (float)instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)(Math.Sin(num3) * num2), (float)(Math.Cos(num3) * num2));
-			aParticle.position += vector;
+			float distance = minDistance + (float)(minDistance * instance.random.NextDouble());
+			float angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
+			Vector2 offset = new Vector2((float)(Math.Sin(angle) * distance), (float)(Math.Cos(angle) * distance));
+			aParticle.position += offset;
 			// Moving by the start offset every moveTime ms keeps the particle travelling straight
 			// away from the centre.
-			aParticle.moveSpeed = vector / (float)moveTime;
+			aParticle.moveSpeed = offset / (float)moveTime;
 			// Next(0, 5) gives 0..4, so the default sprite gets two chances in five and the others
 			// one each.
 			switch (instance.random.Next(0, 5))

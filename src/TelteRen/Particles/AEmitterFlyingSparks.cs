@@ -41,16 +41,16 @@ namespace TelteRen.Particles
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 1f;
 			aParticle.alphaDiv = 0.3f;
-			float num = MathHelper.TwoPi * (float)instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
+			float angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
 			// A (sin, cos) vector is already unit length, so Normalize changes almost nothing
 			// here.
-			vector.Normalize();
+			direction.Normalize();
 			// The spark travels 100 units every moveTime ms.
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / (float)moveTime;
 			// Atan2 of the heading plus pi turns the sprite to point against its direction of
 			// travel.
-			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			// lParam 0 sends this spark to onDrawParticleAdditive only.
 			aParticle.lParam = 0;
 			return aParticle;
@@ -73,11 +73,11 @@ namespace TelteRen.Particles
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 1f;
 			aParticle.alphaDiv = 0.3f;
-			float num = MathHelper.TwoPi * (float)instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
+			float angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			aParticle.lParam = 1;
 			return aParticle;
 		}

@@ -61,11 +61,11 @@ namespace TelteRen.Particles
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			// All burst factories send the particle 100 units per moveTime ms in a random
 			// direction, with the sprite turned to face against its travel.
-			double num = MathHelper.TwoPi * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -84,11 +84,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_star_addiv;
 			aParticle.scale = 1f * ASpriteBatch.scale;
-			double num = MathHelper.TwoPi * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -109,11 +109,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_star;
 			aParticle.scale = 1.2f * ASpriteBatch.scale;
-			double num = MathHelper.TwoPi * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -132,11 +132,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_chocolate;
 			aParticle.scale = 1f * ASpriteBatch.scale;
-			double num = MathHelper.TwoPi * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -156,11 +156,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_heart_addiv;
 			aParticle.scale = 1.5f * ASpriteBatch.scale;
-			double num = MathHelper.TwoPi * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -179,11 +179,11 @@ namespace TelteRen.Particles
 			aParticle.alphaDiv = 0.7f;
 			aParticle.spriteID = particle_heart;
 			aParticle.scale = 1.3f * ASpriteBatch.scale;
-			double num = MathHelper.TwoPi * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2(vector.Y, vector.X) + Math.PI);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
