@@ -56,7 +56,7 @@ namespace TelteRen.Particles
 			aParticle.position += offset;
 			// Moving by the start offset every moveTime ms keeps the particle travelling straight
 			// away from the centre.
-			aParticle.moveSpeed = offset / (float)moveTime;
+			aParticle.moveSpeed = offset / moveTime;
 			// Next(0, 5) gives 0..4, so the default sprite gets two chances in five and the others
 			// one each.
 			switch (instance.random.Next(0, 5))

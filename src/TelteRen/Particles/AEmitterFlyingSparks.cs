@@ -47,7 +47,7 @@ namespace TelteRen.Particles
 			// here.
 			direction.Normalize();
 			// The spark travels 100 units every moveTime ms.
-			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / moveTime;
 			// Atan2 of the heading plus pi turns the sprite to point against its direction of
 			// travel.
 			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
@@ -76,7 +76,7 @@ namespace TelteRen.Particles
 			float angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
 			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
 			direction.Normalize();
-			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / moveTime;
 			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			aParticle.lParam = 1;
 			return aParticle;

@@ -64,7 +64,7 @@ namespace TelteRen.Particles
 			double angle = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
 			direction.Normalize();
-			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / moveTime;
 			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
@@ -87,7 +87,7 @@ namespace TelteRen.Particles
 			double angle = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
 			direction.Normalize();
-			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / moveTime;
 			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
@@ -112,7 +112,7 @@ namespace TelteRen.Particles
 			double angle = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
 			direction.Normalize();
-			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / moveTime;
 			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
@@ -135,7 +135,7 @@ namespace TelteRen.Particles
 			double angle = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
 			direction.Normalize();
-			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / moveTime;
 			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
@@ -159,7 +159,7 @@ namespace TelteRen.Particles
 			double angle = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
 			direction.Normalize();
-			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / moveTime;
 			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
@@ -182,7 +182,7 @@ namespace TelteRen.Particles
 			double angle = MathHelper.TwoPi * instance.random.NextDouble();
 			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
 			direction.Normalize();
-			aParticle.moveSpeed = direction * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / moveTime;
 			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
