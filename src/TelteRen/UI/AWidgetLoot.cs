@@ -45,11 +45,11 @@ namespace TelteRen.UI
 		protected override void onRender(ASpriteBatch spriteBatch)
 		{
 			float alpha = base.alpha;
-			float num = 1f;
+			float push = 1f;
 			// Pressed state enlarges the whole button by 10 percent.
 			if (this.m_pushDown)
 			{
-				num = 1.1f;
+				push = 1.1f;
 			}
 			Color color = Color.White * alpha;
 			if (!this.m_enabled)
@@ -58,15 +58,15 @@ namespace TelteRen.UI
 				color = new Color(200, 200, 200) * alpha;
 			}
 			Vector2 screenCenter = base.screenCenter;
-			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_lootpanel), screenCenter, default(Rectangle?), color, 0f, new Vector2(48f, 48f), num, SpriteEffects.None, 0.6f);
+			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_lootpanel), screenCenter, default(Rectangle?), color, 0f, new Vector2(48f, 48f), push, SpriteEffects.None, 0.6f);
 			if (this.mCount > 0)
 			{
-				spriteBatch.Draw(spriteBatch.getSprite(this.mSpriteID), screenCenter, default(Rectangle?), color, 0f, new Vector2(32f), num, SpriteEffects.None, 0.5f);
-				Vector2 vector = screenCenter + new Vector2(35f, -35f) * num;
+				spriteBatch.Draw(spriteBatch.getSprite(this.mSpriteID), screenCenter, default(Rectangle?), color, 0f, new Vector2(32f), push, SpriteEffects.None, 0.5f);
+				Vector2 badgePos = screenCenter + new Vector2(35f, -35f) * push;
 				// Badge offset scales with the press so it stays on the icon's corner.
-				spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_circle), vector, default(Rectangle?), Color.White * alpha, 0f, new Vector2(32f), 0.7f * num, SpriteEffects.None, 0.002f);
-				spriteBatch.DrawString(AFonts.small, this.mCasheCount, vector + new Vector2(2f), AGameColor.lootTitleShadow * alpha, 0f, this.mOrigin, 1.01f * num, SpriteEffects.None, 0.001f);
-				spriteBatch.DrawString(AFonts.small, this.mCasheCount, vector, AGameColor.lootTitle * alpha, 0f, this.mOrigin, 1f * num, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_circle), badgePos, default(Rectangle?), Color.White * alpha, 0f, new Vector2(32f), 0.7f * push, SpriteEffects.None, 0.002f);
+				spriteBatch.DrawString(AFonts.small, this.mCasheCount, badgePos + new Vector2(2f), AGameColor.lootTitleShadow * alpha, 0f, this.mOrigin, 1.01f * push, SpriteEffects.None, 0.001f);
+				spriteBatch.DrawString(AFonts.small, this.mCasheCount, badgePos, AGameColor.lootTitle * alpha, 0f, this.mOrigin, 1f * push, SpriteEffects.None, 0f);
 			}
 		}
 	}

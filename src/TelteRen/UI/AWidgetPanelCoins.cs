@@ -34,18 +34,18 @@ namespace TelteRen.UI
 		protected override void onRender(ASpriteBatch spriteBatch)
 		{
 			float alpha = base.alpha;
-			float num = 1f;
+			float push = 1f;
 			if (this.m_pushDown)
 			{
-				num = 1.05f;
+				push = 1.05f;
 			}
 			Vector2 screenCenter = base.screenCenter;
-			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_panel_coins), screenCenter, default(Rectangle?), Color.White * alpha, 0f, new Vector2(80f, 32f), num, SpriteEffects.None, 0.6f);
+			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_panel_coins), screenCenter, default(Rectangle?), Color.White * alpha, 0f, new Vector2(80f, 32f), push, SpriteEffects.None, 0.6f);
 			// Text is left-aligned from a fixed offset, so long totals grow rightward.
-			Vector2 vector = screenCenter + new Vector2(-20f, -17f);
+			Vector2 textPos = screenCenter + new Vector2(-20f, -17f);
 			// Shadow is drawn 2 pixels down-right, slightly larger and behind the main text.
-			spriteBatch.DrawString(AFonts.normal, this.mCasheCoins, vector + new Vector2(2f), AGameColor.coinsTitleShadow * alpha, 0f, Vector2.Zero, 0.91f * num, SpriteEffects.None, 0.1f);
-			spriteBatch.DrawString(AFonts.normal, this.mCasheCoins, vector, AGameColor.coinsTitle * alpha, 0f, Vector2.Zero, 0.9f * num, SpriteEffects.None, 0f);
+			spriteBatch.DrawString(AFonts.normal, this.mCasheCoins, textPos + new Vector2(2f), AGameColor.coinsTitleShadow * alpha, 0f, Vector2.Zero, 0.91f * push, SpriteEffects.None, 0.1f);
+			spriteBatch.DrawString(AFonts.normal, this.mCasheCoins, textPos, AGameColor.coinsTitle * alpha, 0f, Vector2.Zero, 0.9f * push, SpriteEffects.None, 0f);
 		}
 	}
 }

@@ -48,19 +48,19 @@ namespace TelteRen.UI
 		protected override void onRender(ASpriteBatch spriteBatch)
 		{
 			float alpha = base.alpha;
-			float num = 0.88f;
-			Vector2 vector = new Vector2(base.screenLeft + 24, base.screenTop + base.screenHeight / 2);
-			Vector2 vector2 = new Vector2(50f * num, 0f);
+			float baseScale = 0.88f;
+			Vector2 pos = new Vector2(base.screenLeft + 24, base.screenTop + base.screenHeight / 2);
+			Vector2 step = new Vector2(50f * baseScale, 0f);
 			for (int i = 0; i < this.mStars.Length; i++)
 			{
 				this.mStars[i].update(spriteBatch.gameTime);
 				// The tween's current value scales each star, so hidden stars draw at their
 				// tweened size.
-				float num2 = num * (float)this.mStars[i];
+				float starScale = baseScale * (float)this.mStars[i];
 				// Both branches give zero, so every star sits on one line.
-				Vector2 vector3 = vector + new Vector2(0f, (i % 2 == 0) ? (0f * num) : (-0f * num));
-				spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_button_level_star), vector3, default(Rectangle?), Color.White * alpha, 0f, new Vector2(24f), num2, SpriteEffects.None, 0.6f);
-				vector += vector2;
+				Vector2 starPos = pos + new Vector2(0f, (i % 2 == 0) ? (0f * baseScale) : (-0f * baseScale));
+				spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_button_level_star), starPos, default(Rectangle?), Color.White * alpha, 0f, new Vector2(24f), starScale, SpriteEffects.None, 0.6f);
+				pos += step;
 			}
 		}
 	}

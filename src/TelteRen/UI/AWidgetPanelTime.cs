@@ -34,16 +34,16 @@ namespace TelteRen.UI
 		protected override void onRender(ASpriteBatch spriteBatch)
 		{
 			float alpha = base.alpha;
-			float num = 1f;
+			float push = 1f;
 			if (this.m_pushDown)
 			{
-				num = 1.05f;
+				push = 1.05f;
 			}
 			Vector2 screenLeftTop = base.screenLeftTop;
-			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_panel_time), screenLeftTop, default(Rectangle?), Color.White * alpha, 0f, Vector2.Zero, num, SpriteEffects.None, 0.6f);
+			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_panel_time), screenLeftTop, default(Rectangle?), Color.White * alpha, 0f, Vector2.Zero, push, SpriteEffects.None, 0.6f);
 			// Shadow is offset by 2 pixels from the main text at 65,17.
-			spriteBatch.DrawString(AFonts.normal, this.mCasheTime, screenLeftTop + new Vector2(67f, 19f), AGameColor.timeTitleShadow * alpha, 0f, Vector2.Zero, num * 0.91f, SpriteEffects.None, 0.1f);
-			spriteBatch.DrawString(AFonts.normal, this.mCasheTime, screenLeftTop + new Vector2(65f, 17f), AGameColor.timeTitle * alpha, 0f, Vector2.Zero, num * 0.9f, SpriteEffects.None, 0f);
+			spriteBatch.DrawString(AFonts.normal, this.mCasheTime, screenLeftTop + new Vector2(67f, 19f), AGameColor.timeTitleShadow * alpha, 0f, Vector2.Zero, push * 0.91f, SpriteEffects.None, 0.1f);
+			spriteBatch.DrawString(AFonts.normal, this.mCasheTime, screenLeftTop + new Vector2(65f, 17f), AGameColor.timeTitle * alpha, 0f, Vector2.Zero, push * 0.9f, SpriteEffects.None, 0f);
 		}
 	}
 }

@@ -27,28 +27,28 @@ namespace TelteRen.UI
 		public void setText(string text)
 		{
 			this.mTitle = text;
-			Vector2 vector = AFonts.normal.MeasureString(this.mTitle);
-			this.mOrigin = vector / 2f;
+			Vector2 size = AFonts.normal.MeasureString(this.mTitle);
+			this.mOrigin = size / 2f;
 			// E.g. content 136 wide over text 272 wide gives 0.5 on that axis; the smaller axis
 			// wins.
-			Vector2 vector2 = this.contentSize.toVector2() / vector;
-			this.mTextScale = MathHelper.Clamp(Math.Min(vector2.X, vector2.Y), 0.2f, 1f);
+			Vector2 fit = this.contentSize.toVector2() / size;
+			this.mTextScale = MathHelper.Clamp(Math.Min(fit.X, fit.Y), 0.2f, 1f);
 		}
 		protected override void onRender(ASpriteBatch spriteBatch)
 		{
 			float alpha = base.alpha;
-			float num = 1f;
+			float push = 1f;
 			if (this.m_pushDown)
 			{
-				num = 1.05f;
+				push = 1.05f;
 			}
 			Vector2 screenLeftTop = base.screenLeftTop;
-			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_panel_title), screenLeftTop, default(Rectangle?), Color.White * alpha, 0f, Vector2.Zero, num, SpriteEffects.None, 0.6f);
+			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_panel_title), screenLeftTop, default(Rectangle?), Color.White * alpha, 0f, Vector2.Zero, push, SpriteEffects.None, 0.6f);
 			// Text is centred on this point using the cached origin.
 			screenLeftTop = screenLeftTop + new Vector2(90f, 27f);
-			float num2 = num * this.mTextScale;
-			spriteBatch.DrawString(AFonts.normal, this.mTitle, screenLeftTop + new Vector2(2f), AGameColor.levelTitleShadow * alpha, 0f, this.mOrigin, num2 * 1.01f, SpriteEffects.None, 0.1f);
-			spriteBatch.DrawString(AFonts.normal, this.mTitle, screenLeftTop, AGameColor.levelTitle * alpha, 0f, this.mOrigin, num2, SpriteEffects.None, 0f);
+			float textScale = push * this.mTextScale;
+			spriteBatch.DrawString(AFonts.normal, this.mTitle, screenLeftTop + new Vector2(2f), AGameColor.levelTitleShadow * alpha, 0f, this.mOrigin, textScale * 1.01f, SpriteEffects.None, 0.1f);
+			spriteBatch.DrawString(AFonts.normal, this.mTitle, screenLeftTop, AGameColor.levelTitle * alpha, 0f, this.mOrigin, textScale, SpriteEffects.None, 0f);
 		}
 	}
 }

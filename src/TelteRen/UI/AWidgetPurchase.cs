@@ -51,43 +51,43 @@ namespace TelteRen.UI
 		/// </summary>
 		private Vector2 scaleText(string text)
 		{
-			Vector2 vector = AFonts.small.MeasureString(text);
+			Vector2 size = AFonts.small.MeasureString(text);
 			// E.g. text 300 wide gives 0.6; text under 180 wide stays at 1.
-			return new Vector2(MathHelper.Clamp(cTextWidth / vector.X, 0.5f, 1f), 0.8f);
+			return new Vector2(MathHelper.Clamp(cTextWidth / size.X, 0.5f, 1f), 0.8f);
 		}
 		protected override void onRender(ASpriteBatch spriteBatch)
 		{
 			float alpha = base.alpha;
-			float num = 1f;
+			float push = 1f;
 			if (this.m_pushDown)
 			{
-				num = 1.01f;
+				push = 1.01f;
 			}
 			Color color = Color.White * alpha;
-			Color color2 = AGameColor.purchaseDescription * alpha;
-			Color color3 = AGameColor.purchaseRate * alpha;
-			Color color4 = AGameColor.purchaseShadow * alpha;
+			Color colorDescription = AGameColor.purchaseDescription * alpha;
+			Color colorRate = AGameColor.purchaseRate * alpha;
+			Color colorShadow = AGameColor.purchaseShadow * alpha;
 			// Disabled tiles use fixed grey tones instead of the themed colours.
 			if (!this.m_enabled)
 			{
 				color = new Color(240, 240, 240) * alpha;
-				color2 = new Color(100, 100, 100) * alpha;
-				color3 = new Color(100, 100, 100) * alpha;
-				color4 = new Color(50, 50, 50) * alpha;
+				colorDescription = new Color(100, 100, 100) * alpha;
+				colorRate = new Color(100, 100, 100) * alpha;
+				colorShadow = new Color(50, 50, 50) * alpha;
 			}
 			Vector2 screenCenter = base.screenCenter;
-			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_purchase), screenCenter, default(Rectangle?), color, 0f, new Vector2(160f, 64f), num, SpriteEffects.None, 0.6f);
-			this.mProduct.onRender(spriteBatch, screenCenter + new Vector2(-103f * num, -2f), color, 0f, num, 0.5f);
-			Vector2 vector = screenCenter + new Vector2(-40f, -45f) * num;
-			spriteBatch.DrawString(AFonts.small, this.mCasheDescription, vector + new Vector2(1f), color4, 0f, Vector2.Zero, this.mScaleDescription * num * 1.01f, SpriteEffects.None, 0.1f);
-			spriteBatch.DrawString(AFonts.small, this.mCasheDescription, vector, color2, 0f, Vector2.Zero, this.mScaleDescription * num, SpriteEffects.None, 0f);
-			vector = screenCenter + new Vector2(-40f, -25f) * num;
-			spriteBatch.DrawString(AFonts.small, this.mCasheRate, vector + new Vector2(1f), color4, 0f, Vector2.Zero, this.mScaleRate * num * 1.01f, SpriteEffects.None, 0.1f);
-			spriteBatch.DrawString(AFonts.small, this.mCasheRate, vector, color3, 0f, Vector2.Zero, this.mScaleRate * num, SpriteEffects.None, 0f);
+			spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_purchase), screenCenter, default(Rectangle?), color, 0f, new Vector2(160f, 64f), push, SpriteEffects.None, 0.6f);
+			this.mProduct.onRender(spriteBatch, screenCenter + new Vector2(-103f * push, -2f), color, 0f, push, 0.5f);
+			Vector2 textPos = screenCenter + new Vector2(-40f, -45f) * push;
+			spriteBatch.DrawString(AFonts.small, this.mCasheDescription, textPos + new Vector2(1f), colorShadow, 0f, Vector2.Zero, this.mScaleDescription * push * 1.01f, SpriteEffects.None, 0.1f);
+			spriteBatch.DrawString(AFonts.small, this.mCasheDescription, textPos, colorDescription, 0f, Vector2.Zero, this.mScaleDescription * push, SpriteEffects.None, 0f);
+			textPos = screenCenter + new Vector2(-40f, -25f) * push;
+			spriteBatch.DrawString(AFonts.small, this.mCasheRate, textPos + new Vector2(1f), colorShadow, 0f, Vector2.Zero, this.mScaleRate * push * 1.01f, SpriteEffects.None, 0.1f);
+			spriteBatch.DrawString(AFonts.small, this.mCasheRate, textPos, colorRate, 0f, Vector2.Zero, this.mScaleRate * push, SpriteEffects.None, 0f);
 			// An extra marker sprite overlays only disabled tiles.
 			if (!this.m_enabled)
 			{
-				spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_icon_lock), screenCenter + new Vector2(-35f, 22f) * num, default(Rectangle?), Color.White * alpha, 0f, new Vector2(32f), num * 0.6f, SpriteEffects.None, 0.1f);
+				spriteBatch.Draw(spriteBatch.getSprite(sprite.gui_icon_lock), screenCenter + new Vector2(-35f, 22f) * push, default(Rectangle?), Color.White * alpha, 0f, new Vector2(32f), push * 0.6f, SpriteEffects.None, 0.1f);
 			}
 		}
 		/// <summary>
