@@ -38,7 +38,7 @@ namespace TelteRen.Particles
 			aParticle.transition = 0f;
 			// Progress per millisecond, so transition goes from 0 to 1 in lifeTime ms; lifeTime
 			// must be non-zero.
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.scale = 0f;
 			aParticle.scaleTotal = 5f * ASpriteBatch.scale;
 			aParticle.scaleDiv = 0.3f;

@@ -35,7 +35,7 @@ namespace TelteRen.Particles
 			aParticle.position = position;
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			// A random fixed rotation makes repeated flashes look different from one another.
 			aParticle.angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
 			aParticle.scaleTotal = sizeTotal * ASpriteBatch.scale;

@@ -35,7 +35,7 @@ namespace TelteRen.Particles
 			aParticle.position = position;
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.spriteID = sprite.particle_sparks;
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			aParticle.alpha = 0f;
@@ -67,7 +67,7 @@ namespace TelteRen.Particles
 			aParticle.position = position;
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.spriteID = sprite.particle_sparks_normal;
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			aParticle.alpha = 0f;

@@ -29,7 +29,7 @@ namespace TelteRen.Particles
 			result.transition = 0f;
 			// Because removal happens at transition 3, the label lives for 3 * lifeTime ms in
 			// total.
-			result.speed = 1f / (float)lifeTime;
+			result.speed = 1f / lifeTime;
 			result.moveSpeed = moveSpeed;
 			result.scale = 0f;
 			result.scaleTotal = scale * ASpriteBatch.scale;

@@ -53,7 +53,7 @@ namespace TelteRen.Particles
 			aParticle.angle = 0f;
 			aParticle.angleSpeed = 0f;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
@@ -78,7 +78,7 @@ namespace TelteRen.Particles
 			aParticle.angle = 0f;
 			aParticle.angleSpeed = 0f;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
@@ -103,7 +103,7 @@ namespace TelteRen.Particles
 			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
@@ -126,7 +126,7 @@ namespace TelteRen.Particles
 			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			aParticle.color = Color.White;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
@@ -150,7 +150,7 @@ namespace TelteRen.Particles
 			// Candy uses additive cell 0 and is always red.
 			aParticle.color = Color.Red;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
@@ -173,7 +173,7 @@ namespace TelteRen.Particles
 			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
@@ -202,7 +202,7 @@ namespace TelteRen.Particles
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.moveSpeed = moveSpeed;
 			aParticle.scale = scale * ASpriteBatch.scale;
 			aParticle.spriteID = particle_round_addiv;
@@ -220,7 +220,7 @@ namespace TelteRen.Particles
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.moveSpeed = moveSpeed;
 			// Deceleration takes away the initial velocity over 300 ms; after that, moveSpeed
 			// keeps changing past zero.

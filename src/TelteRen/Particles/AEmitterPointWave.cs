@@ -31,7 +31,7 @@ namespace TelteRen.Particles
 			aParticle.position = position;
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			// A random rotation hides repetition in the ring texture.
 			aParticle.angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
 			aParticle.spriteID = sprite.particle_shockwave;

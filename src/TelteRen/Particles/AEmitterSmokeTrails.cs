@@ -52,7 +52,7 @@ namespace TelteRen.Particles
 			direction.Normalize();
 			// The streak covers 100 world units over moveTime ms. For example, a moveTime of 1000
 			// gives 0.1 units per ms.
-			particle.moveSpeed = direction * 100 / (float)moveTime;
+			particle.moveSpeed = direction * 100 / moveTime;
 			// The sprite is rotated half a turn from its direction of travel.
 			particle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			// The start point is pushed 0 to 49 units along the direction, because the upper bound
