@@ -75,14 +75,14 @@ namespace TelteRen.Particles
 			float scaleTotal = particle.scaleTotal;
 			// Triangle curve: transition 0.25 gives 0.5, 0.5 gives 1, 0.75 gives 0.5, and 1 gives
 			// 0.
-			float num = particle.transition * 2f;
-			if (num > 1f)
+			float curve = particle.transition * 2f;
+			if (curve > 1f)
 			{
-				num = 1f - (num - 1f);
+				curve = 1f - (curve - 1f);
 			}
 			// Alpha is never set here, so brightness comes only from the scale and from additive
 			// blending.
-			particle.scale = num * scaleTotal;
+			particle.scale = curve * scaleTotal;
 		}
 
 		public override void onDrawParticleAdditive(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)

@@ -52,12 +52,12 @@ namespace TelteRen.Particles
 				particle.transition = 3f;
 				base.removeParticle(particle);
 			}
-			float num = (float)particle.transition;
+			float transition = particle.transition;
 			// Scale grows over the first lifeTime period, then stays at scaleTotal.
-			particle.scale = MathHelper.Clamp(num, 0f, 1f) * particle.scaleTotal;
+			particle.scale = MathHelper.Clamp(transition, 0f, 1f) * particle.scaleTotal;
 			// Alpha is 1 until transition reaches 2, then falls to 0 at 3; at transition 2.5 it is
 			// 0.5.
-			particle.alpha = 1f - MathHelper.Clamp(num - 2f, 0f, 1f);
+			particle.alpha = 1f - MathHelper.Clamp(transition - 2f, 0f, 1f);
 			if (particle.moveSpeed != Vector2.Zero)
 			{
 				particle.position += particle.moveSpeed * this.m_totalMSecond;
