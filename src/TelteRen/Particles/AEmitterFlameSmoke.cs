@@ -38,7 +38,7 @@ namespace TelteRen.Particles
 			aParticle.transition = 0f;
 			// Progress per millisecond, so transition goes from 0 to 1 in lifeTime ms; lifeTime
 			// must be non-zero.
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.scale = 0f;
 			aParticle.scaleTotal = 5f * ASpriteBatch.scale;
 			aParticle.scaleDiv = 0.3f;
@@ -46,32 +46,32 @@ namespace TelteRen.Particles
 			aParticle.alphaTotal = 1f;
 			aParticle.angle = 0f;
 			// One full turn over angleTime ms, clockwise or counter-clockwise with equal chance.
-			aParticle.angleSpeed = 6.28318548f / (float)angleTime * (float)((instance.random.Next(0, 2) != 0) ? -1 : 1);
-			float num = ASpriteBatch.size * 0.7f;
+			aParticle.angleSpeed = MathHelper.TwoPi / angleTime * ((instance.random.Next(0, 2) != 0) ? -1 : 1);
+			float minDistance = ASpriteBatch.size * 0.7f;
 			// Start offset distance is between 0.7 and 1.4 times ASpriteBatch.size from the given
 			// position.
-			float num2 = num + (float)((double)num * instance.random.NextDouble());
-			float num3 = 6.28318548f * (float)instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)(Math.Sin((double)num3) * (double)num2), (float)(Math.Cos((double)num3) * (double)num2));
-			aParticle.position += vector;
+			float distance = minDistance + (float)(minDistance * instance.random.NextDouble());
+			float angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
+			Vector2 offset = new Vector2((float)(Math.Sin(angle) * distance), (float)(Math.Cos(angle) * distance));
+			aParticle.position += offset;
 			// Moving by the start offset every moveTime ms keeps the particle travelling straight
 			// away from the centre.
-			aParticle.moveSpeed = vector / (float)moveTime;
+			aParticle.moveSpeed = offset / moveTime;
 			// Next(0, 5) gives 0..4, so the default sprite gets two chances in five and the others
 			// one each.
 			switch (instance.random.Next(0, 5))
 			{
 			case 0:
-				aParticle.spriteID = 94u;
+				aParticle.spriteID = sprite.particle_flameSmokeA;
 				break;
 			case 1:
-				aParticle.spriteID = 95u;
+				aParticle.spriteID = sprite.particle_flameSmokeB;
 				break;
 			case 2:
-				aParticle.spriteID = 96u;
+				aParticle.spriteID = sprite.particle_flameSmokeC;
 				break;
 			default:
-				aParticle.spriteID = 97u;
+				aParticle.spriteID = sprite.particle_flameSmokeD;
 				break;
 			}
 			return aParticle;
@@ -115,12 +115,12 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticleAdditive(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
 				// The origin (32, 32) is the centre of a 64x64 sprite.
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color * particle.alpha, particle.angle, new Vector2(32f, 32f), particle.scale * num, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color * particle.alpha, particle.angle, new Vector2(32f, 32f), particle.scale * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{

@@ -35,25 +35,25 @@ namespace TelteRen.Particles
 			aParticle.position = position;
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			// A random fixed rotation makes repeated flashes look different from one another.
-			aParticle.angle = 6.28318548f * (float)instance.random.NextDouble();
+			aParticle.angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
 			aParticle.scaleTotal = sizeTotal * ASpriteBatch.scale;
 			// Values 0..4 from Next(0, 5) select one of four sprites, and the default case covers
 			// two of them.
 			switch (instance.random.Next(0, 5))
 			{
 			case 0:
-				aParticle.spriteID = 98u;
+				aParticle.spriteID = sprite.particle_flashA;
 				break;
 			case 1:
-				aParticle.spriteID = 99u;
+				aParticle.spriteID = sprite.particle_flashB;
 				break;
 			case 2:
-				aParticle.spriteID = 100u;
+				aParticle.spriteID = sprite.particle_flashC;
 				break;
 			default:
-				aParticle.spriteID = 101u;
+				aParticle.spriteID = sprite.particle_flashD;
 				break;
 			}
 			return aParticle;
@@ -75,27 +75,27 @@ namespace TelteRen.Particles
 			float scaleTotal = particle.scaleTotal;
 			// Triangle curve: transition 0.25 gives 0.5, 0.5 gives 1, 0.75 gives 0.5, and 1 gives
 			// 0.
-			float num = particle.transition * 2f;
-			if (num > 1f)
+			float curve = particle.transition * 2f;
+			if (curve > 1f)
 			{
-				num = 1f - (num - 1f);
+				curve = 1f - (curve - 1f);
 			}
 			// Alpha is never set here, so brightness comes only from the scale and from additive
 			// blending.
-			particle.scale = num * scaleTotal;
+			particle.scale = curve * scaleTotal;
 		}
 
 		public override void onDrawParticleAdditive(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
 				// The coloured layer is drawn first and the white layers at 0.5 and 0.8 scale are
 				// drawn on top of it, giving a bright centre.
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color, particle.angle, new Vector2(32f, 32f), particle.scale * num, SpriteEffects.None, 0f);
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, Color.White, particle.angle, new Vector2(32f, 32f), particle.scale * 0.5f * num, SpriteEffects.None, 0f);
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, Color.White, particle.angle, new Vector2(32f, 32f), particle.scale * 0.8f * num, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color, particle.angle, new Vector2(32f, 32f), particle.scale * screenScale, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, Color.White, particle.angle, new Vector2(32f, 32f), particle.scale * 0.5f * screenScale, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, Color.White, particle.angle, new Vector2(32f, 32f), particle.scale * 0.8f * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{

@@ -35,22 +35,22 @@ namespace TelteRen.Particles
 			aParticle.position = position;
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
-			aParticle.spriteID = 108u;
+			aParticle.speed = 1f / lifeTime;
+			aParticle.spriteID = sprite.particle_sparks;
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 1f;
 			aParticle.alphaDiv = 0.3f;
-			float num = 6.28318548f * (float)instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin((double)num), (float)Math.Cos((double)num));
+			float angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
 			// A (sin, cos) vector is already unit length, so Normalize changes almost nothing
 			// here.
-			vector.Normalize();
+			direction.Normalize();
 			// The spark travels 100 units every moveTime ms.
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
+			aParticle.moveSpeed = direction * 100f / moveTime;
 			// Atan2 of the heading plus pi turns the sprite to point against its direction of
 			// travel.
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			// lParam 0 sends this spark to onDrawParticleAdditive only.
 			aParticle.lParam = 0;
 			return aParticle;
@@ -67,17 +67,17 @@ namespace TelteRen.Particles
 			aParticle.position = position;
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
-			aParticle.spriteID = 109u;
+			aParticle.speed = 1f / lifeTime;
+			aParticle.spriteID = sprite.particle_sparks_normal;
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 1f;
 			aParticle.alphaDiv = 0.3f;
-			float num = 6.28318548f * (float)instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin((double)num), (float)Math.Cos((double)num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			float angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			aParticle.lParam = 1;
 			return aParticle;
 		}
@@ -110,16 +110,16 @@ namespace TelteRen.Particles
 			{
 				return;
 			}
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
 				// The origin is the centre of a 64x16 sprite, so the sprite rotates about its
 				// middle.
-				Vector2 vector2 = new Vector2(64f, 16f) / 2f;
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color * particle.alpha, particle.angle, vector2, particle.scale * num, SpriteEffects.None, 0f);
+				Vector2 origin = new Vector2(64f, 16f) / 2f;
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color * particle.alpha, particle.angle, origin, particle.scale * screenScale, SpriteEffects.None, 0f);
 				// A white copy at 0.4 scale over the coloured one gives the spark a hot core.
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, Color.White * particle.alpha, particle.angle, vector2, particle.scale * 0.4f * num, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, Color.White * particle.alpha, particle.angle, origin, particle.scale * 0.4f * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{
@@ -135,12 +135,12 @@ namespace TelteRen.Particles
 			{
 				return;
 			}
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
-				Vector2 vector2 = new Vector2(64f, 16f) / 2f;
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color * particle.alpha, particle.angle, vector2, particle.scale * num, SpriteEffects.None, 0f);
+				Vector2 origin = new Vector2(64f, 16f) / 2f;
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color * particle.alpha, particle.angle, origin, particle.scale * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{

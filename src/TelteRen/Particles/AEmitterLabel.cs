@@ -29,7 +29,7 @@ namespace TelteRen.Particles
 			result.transition = 0f;
 			// Because removal happens at transition 3, the label lives for 3 * lifeTime ms in
 			// total.
-			result.speed = 1f / (float)lifeTime;
+			result.speed = 1f / lifeTime;
 			result.moveSpeed = moveSpeed;
 			result.scale = 0f;
 			result.scaleTotal = scale * ASpriteBatch.scale;
@@ -52,12 +52,12 @@ namespace TelteRen.Particles
 				particle.transition = 3f;
 				base.removeParticle(particle);
 			}
-			float num = (float)particle.transition;
+			float transition = particle.transition;
 			// Scale grows over the first lifeTime period, then stays at scaleTotal.
-			particle.scale = MathHelper.Clamp(num, 0f, 1f) * particle.scaleTotal;
+			particle.scale = MathHelper.Clamp(transition, 0f, 1f) * particle.scaleTotal;
 			// Alpha is 1 until transition reaches 2, then falls to 0 at 3; at transition 2.5 it is
 			// 0.5.
-			particle.alpha = 1f - MathHelper.Clamp(num - 2f, 0f, 1f);
+			particle.alpha = 1f - MathHelper.Clamp(transition - 2f, 0f, 1f);
 			if (particle.moveSpeed != Vector2.Zero)
 			{
 				particle.position += particle.moveSpeed * this.m_totalMSecond;
@@ -66,14 +66,14 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticle(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
 				// The measured size is halved and subtracted from the position so the text is
 				// centred on the particle.
-				Vector2 vector2 = AFonts.measureDigit(particle.frames, particle.scale * num);
-				AFonts.renderDigit(spriteBatch, particle.frames, vector - vector2 / 2f, particle.color * particle.alpha, particle.scale * num);
+				Vector2 size = AFonts.measureDigit(particle.frames, particle.scale * screenScale);
+				AFonts.renderDigit(spriteBatch, particle.frames, screenPosition - size / 2f, particle.color * particle.alpha, particle.scale * screenScale);
 			}
 			else
 			{

@@ -53,19 +53,19 @@ namespace TelteRen.Particles
 			aParticle.angle = 0f;
 			aParticle.angleSpeed = 0f;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 2u;
+			aParticle.spriteID = particle_star_fav_empty_addiv;
 			aParticle.scale = 2f * ASpriteBatch.scale;
 			// All burst factories send the particle 100 units per moveTime ms in a random
 			// direction, with the sprite turned to face against its travel.
-			double num = 6.2831854820251465 * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -78,17 +78,17 @@ namespace TelteRen.Particles
 			aParticle.angle = 0f;
 			aParticle.angleSpeed = 0f;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 3u;
+			aParticle.spriteID = particle_star_addiv;
 			aParticle.scale = 1f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -100,20 +100,20 @@ namespace TelteRen.Particles
 			aParticle.angle = 0f;
 			// Next(3) - 1 is -1, 0 or 1, so a third of particles do not spin; the rest turn half a
 			// circle every moveTime ms.
-			aParticle.angleSpeed = (float)((double)6.2831854820251465 / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 11u;
+			aParticle.spriteID = particle_star;
 			aParticle.scale = 1.2f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -123,20 +123,20 @@ namespace TelteRen.Particles
 			AParticle aParticle = this.newParticle();
 			aParticle.position = position;
 			aParticle.angle = 0f;
-			aParticle.angleSpeed = (float)((double)6.2831854820251465 / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			aParticle.color = Color.White;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 16u;
+			aParticle.spriteID = particle_chocolate;
 			aParticle.scale = 1f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -146,21 +146,21 @@ namespace TelteRen.Particles
 			AParticle aParticle = this.newParticle();
 			aParticle.position = position;
 			aParticle.angle = 0f;
-			aParticle.angleSpeed = (float)((double)6.2831854820251465 / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			// Candy uses additive cell 0 and is always red.
 			aParticle.color = Color.Red;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 0u;
+			aParticle.spriteID = particle_heart_addiv;
 			aParticle.scale = 1.5f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -170,20 +170,20 @@ namespace TelteRen.Particles
 			AParticle aParticle = this.newParticle();
 			aParticle.position = position;
 			aParticle.angle = 0f;
-			aParticle.angleSpeed = (float)((double)6.2831854820251465 / 2.0 / (double)moveTime) * (float)(instance.random.Next(3) - 1);
+			aParticle.angleSpeed = (float)(MathHelper.TwoPi / 2.0 / moveTime) * (instance.random.Next(3) - 1);
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.alpha = 0f;
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
-			aParticle.spriteID = 8u;
+			aParticle.spriteID = particle_heart;
 			aParticle.scale = 1.3f * ASpriteBatch.scale;
-			double num = 6.2831854820251465 * instance.random.NextDouble();
-			Vector2 vector = new Vector2((float)Math.Sin(num), (float)Math.Cos(num));
-			vector.Normalize();
-			aParticle.moveSpeed = vector * 100f / (float)moveTime;
-			aParticle.angle = (float)(Math.Atan2((double)vector.Y, (double)vector.X) + 3.1415926535897931);
+			double angle = MathHelper.TwoPi * instance.random.NextDouble();
+			Vector2 direction = new Vector2((float)Math.Sin(angle), (float)Math.Cos(angle));
+			direction.Normalize();
+			aParticle.moveSpeed = direction * 100f / moveTime;
+			aParticle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			return aParticle;
 		}
 
@@ -202,10 +202,10 @@ namespace TelteRen.Particles
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.moveSpeed = moveSpeed;
 			aParticle.scale = scale * ASpriteBatch.scale;
-			aParticle.spriteID = 5u;
+			aParticle.spriteID = particle_round_addiv;
 			return aParticle;
 		}
 
@@ -220,7 +220,7 @@ namespace TelteRen.Particles
 			aParticle.alphaTotal = 0.8f;
 			aParticle.alphaDiv = 0.7f;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			aParticle.moveSpeed = moveSpeed;
 			// Deceleration takes away the initial velocity over 300 ms; after that, moveSpeed
 			// keeps changing past zero.
@@ -231,7 +231,7 @@ namespace TelteRen.Particles
 			// scaleTotal.
 			aParticle.scale = 1.5f * ASpriteBatch.scale;
 			aParticle.scaleTotal = scale * ASpriteBatch.scale;
-			aParticle.spriteID = 5u;
+			aParticle.spriteID = particle_round_addiv;
 			return aParticle;
 		}
 
@@ -283,9 +283,9 @@ namespace TelteRen.Particles
 				// the wrap.
 				if (angleSpeed < 0f && particle.angle < 0f)
 				{
-					particle.angle = 6.28318548f;
+					particle.angle = MathHelper.TwoPi;
 				}
-				else if (angleSpeed > 0f && (double)particle.angle > 6.283185307179586)
+				else if (angleSpeed > 0f && particle.angle > 2 * Math.PI)
 				{
 					particle.angle = 0f;
 				}
@@ -294,17 +294,17 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticle(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			int num2 = (int)particle.spriteID;
-			if (num2 >= 8L)
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			int cell = (int)particle.spriteID;
+			if (cell >= particle_addiv)
 			{
-				if (camera.getParticleScreen(ref vector, ref num))
+				if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 				{
 					// The source rectangle picks cell spriteID in a single horizontal row of 32x32
 					// cells.
-					Rectangle value = new Rectangle(num2 * 32, 0, 32, 32);
-					spriteBatch.Draw(spriteBatch.getSprite(110u), vector, value, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * num, SpriteEffects.None, 0f);
+					Rectangle sourceRect = new Rectangle(cell * 32, 0, 32, 32);
+					spriteBatch.Draw(spriteBatch.getSprite(sprite.particles), screenPosition, sourceRect, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * screenScale, SpriteEffects.None, 0f);
 				}
 				else
 				{
@@ -315,15 +315,15 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticleAdditive(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			int num2 = (int)particle.spriteID;
-			if (num2 < 8L)
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			int cell = (int)particle.spriteID;
+			if (cell < particle_addiv)
 			{
-				if (camera.getParticleScreen(ref vector, ref num))
+				if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 				{
-					Rectangle value = new Rectangle(num2 * 32, 0, 32, 32);
-					spriteBatch.Draw(spriteBatch.getSprite(110u), vector, value, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * num, SpriteEffects.None, 0f);
+					Rectangle sourceRect = new Rectangle(cell * 32, 0, 32, 32);
+					spriteBatch.Draw(spriteBatch.getSprite(sprite.particles), screenPosition, sourceRect, particle.color * particle.alpha, particle.angle, new Vector2(16f, 16f), particle.scale * screenScale, SpriteEffects.None, 0f);
 				}
 				else
 				{

@@ -31,10 +31,10 @@ namespace TelteRen.Particles
 			aParticle.position = position;
 			aParticle.color = color;
 			aParticle.transition = 0f;
-			aParticle.speed = 1f / (float)lifeTime;
+			aParticle.speed = 1f / lifeTime;
 			// A random rotation hides repetition in the ring texture.
-			aParticle.angle = 6.28318548f * (float)instance.random.NextDouble();
-			aParticle.spriteID = 104u;
+			aParticle.angle = MathHelper.TwoPi * (float)instance.random.NextDouble();
+			aParticle.spriteID = sprite.particle_shockwave;
 			aParticle.scale = 1f * ASpriteBatch.scale;
 			aParticle.scaleTotal = 15f * ASpriteBatch.scale;
 			// The origin is the centre of a 64x64 sprite, so the ring grows around its position.
@@ -75,11 +75,11 @@ namespace TelteRen.Particles
 
 		public override void onDrawParticleAdditive(ASpriteBatch spriteBatch, ICamera camera, AParticle particle)
 		{
-			Vector2 vector = particle.position;
-			float num = 1f;
-			if (camera.getParticleScreen(ref vector, ref num))
+			Vector2 screenPosition = particle.position;
+			float screenScale = 1f;
+			if (camera.getParticleScreen(ref screenPosition, ref screenScale))
 			{
-				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), vector, null, particle.color * particle.alpha, particle.angle, particle.positionCenter, particle.scale * num, SpriteEffects.None, 0f);
+				spriteBatch.Draw(spriteBatch.getSprite(particle.spriteID), screenPosition, null, particle.color * particle.alpha, particle.angle, particle.positionCenter, particle.scale * screenScale, SpriteEffects.None, 0f);
 			}
 			else
 			{

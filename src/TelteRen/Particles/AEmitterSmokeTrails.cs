@@ -52,7 +52,7 @@ namespace TelteRen.Particles
 			direction.Normalize();
 			// The streak covers 100 world units over moveTime ms. For example, a moveTime of 1000
 			// gives 0.1 units per ms.
-			particle.moveSpeed = direction * 100 / (float)moveTime;
+			particle.moveSpeed = direction * 100 / moveTime;
 			// The sprite is rotated half a turn from its direction of travel.
 			particle.angle = (float)(Math.Atan2(direction.Y, direction.X) + Math.PI);
 			// The start point is pushed 0 to 49 units along the direction, because the upper bound
@@ -64,9 +64,9 @@ namespace TelteRen.Particles
 			int iSprite = helper.random.Next(0, 4);
 			switch (iSprite)
 			{
-				case 0: particle.spriteID = 105; break;
-				case 1: particle.spriteID = 106; break;
-				default: particle.spriteID = 107; break;
+				case 0: particle.spriteID = sprite.particle_smokeTrailsA; break;
+				case 1: particle.spriteID = sprite.particle_smokeTrailsB; break;
+				default: particle.spriteID = sprite.particle_smokeTrailsC; break;
 			}
 			return particle;
 		}

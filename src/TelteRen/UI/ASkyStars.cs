@@ -23,7 +23,7 @@ namespace TelteRen.UI
 		public ASkyStars(uint spriteID, int width, int height)
 		{
 			this.mSpriteID = spriteID;
-			this.mSize = new Vector2((float)width, (float)height);
+			this.mSize = new Vector2(width, height);
 			this.mLength = this.mSize.Length();
 			this.makeDirect();
 		}
@@ -40,7 +40,7 @@ namespace TelteRen.UI
 			}
 			// Speed is per millisecond, so movement stays the same across frame rates.
 			this.mPosition += this.mDirect * (float)spriteBatch.gameTime.TotalMilliseconds;
-			if (this.mDirect.X > 0f && this.mPosition.X > (float)ASpriteBatch.viewPort.X + this.mLength)
+			if (this.mDirect.X > 0f && this.mPosition.X > ASpriteBatch.viewPort.X + this.mLength)
 			{
 				this.makeDirect();
 				return;
@@ -50,7 +50,7 @@ namespace TelteRen.UI
 				this.makeDirect();
 				return;
 			}
-			if (this.mDirect.Y > 0f && this.mPosition.Y > (float)ASpriteBatch.viewPort.Y + this.mLength)
+			if (this.mDirect.Y > 0f && this.mPosition.Y > ASpriteBatch.viewPort.Y + this.mLength)
 			{
 				this.makeDirect();
 				return;
@@ -69,64 +69,64 @@ namespace TelteRen.UI
 		private void makeDirect()
 		{
 			AHelper instance = ASingleton<AHelper>.instance;
-			float num = (float)this.mLength * -2f;
-			float num2 = (float)this.mLength * -2f;
-			float num3 = 0f;
-			float num4 = 0f;
+			float x = this.mLength * -2f;
+			float y = this.mLength * -2f;
+			float directX = 0f;
+			float directY = 0f;
 			switch (instance.random.Next(0, 3))
 			{
 			case 0:
-				num3 = 0f;
+				directX = 0f;
 				break;
 			case 1:
 				// Speed is size divided by 200..499, e.g. size 1000 gives 2 to 5 pixels per
 				// millisecond.
-				num3 = (float)ASpriteBatch.size / (float)instance.random.Next(200, 500);
+				directX = (float)ASpriteBatch.size / instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			case 2:
-				num3 = -(float)ASpriteBatch.size / (float)instance.random.Next(200, 500);
+				directX = -(float)ASpriteBatch.size / instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			}
 			switch (instance.random.Next(0, 3))
 			{
 			case 0:
-				num4 = 0f;
+				directY = 0f;
 				break;
 			case 1:
-				num4 = (float)ASpriteBatch.size / (float)instance.random.Next(200, 500);
+				directY = (float)ASpriteBatch.size / instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			case 2:
-				num4 = -(float)ASpriteBatch.size / (float)instance.random.Next(200, 500);
+				directY = -(float)ASpriteBatch.size / instance.random.Next(mMinSpeed, mMaxSpeed);
 				break;
 			}
-			if (num3 > 0f)
+			if (directX > 0f)
 			{
-				num = -this.mLength;
+				x = -this.mLength;
 			}
-			if (num3 < 0f)
+			if (directX < 0f)
 			{
-				num = (float)ASpriteBatch.viewPort.X + this.mLength;
+				x = ASpriteBatch.viewPort.X + this.mLength;
 			}
-			if (num3 == 0f)
+			if (directX == 0f)
 			{
-				num = (float)instance.random.Next(0, ASpriteBatch.viewPort.X);
+				x = instance.random.Next(0, ASpriteBatch.viewPort.X);
 			}
-			if (num4 > 0f)
+			if (directY > 0f)
 			{
-				num2 = -this.mLength;
+				y = -this.mLength;
 			}
-			if (num4 < 0f)
+			if (directY < 0f)
 			{
-				num2 = (float)ASpriteBatch.viewPort.Y + this.mLength;
+				y = ASpriteBatch.viewPort.Y + this.mLength;
 			}
-			if (num4 == 0f)
+			if (directY == 0f)
 			{
-				num2 = (float)instance.random.Next(0, ASpriteBatch.viewPort.Y);
+				y = instance.random.Next(0, ASpriteBatch.viewPort.Y);
 			}
-			this.mDirect = new Vector2(num3, num4);
-			this.mPosition = new Vector2(num, num2);
+			this.mDirect = new Vector2(directX, directY);
+			this.mPosition = new Vector2(x, y);
 			// Rotates the sprite to face its direction of travel.
-			this.mAngle = (float)Math.Atan2((double)num4, (double)num3);
+			this.mAngle = (float)Math.Atan2(directY, directX);
 		}
 	}
 }

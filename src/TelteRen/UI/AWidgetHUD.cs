@@ -55,17 +55,17 @@ namespace TelteRen.UI
 			this.addWidget(this.mPanelCoins);
 			this.mPanelStars = new AWidgetPanelStars(this);
 			this.addWidget(this.mPanelStars);
-			this.mButtonUndo = new AButtonIcon(this, 55u);
+			this.mButtonUndo = new AButtonIcon(this, sprite.gui_icon_stepundo);
 			this.mButtonUndo.scale = 0.8f;
 			this.mButtonUndo.signal_click += new AControlButton.eventClick(this.onClickUndo);
 			this.addWidget(this.mButtonUndo);
 			this.mMenu = new ADockMenu(this);
 			this.mMenu.customDraw = true;
-			this.mLootStepUndo = this.addPopupMenu(Resources.strings.GUI_popupMenu_stepUndo, 55u, new ADockMenu.eventClick(this.onMenuStepUndo));
-			this.mLootStone = this.addPopupMenu(Resources.strings.GUI_popupMenu_stone, 56u, new ADockMenu.eventClick(this.onMenuStone));
-			this.mLootSeeds = this.addPopupMenu(Resources.strings.GUI_popupMenu_seeds, 52u, new ADockMenu.eventClick(this.onMenuSeeds));
-			this.mLootFindMove = this.addPopupMenu(Resources.strings.GUI_popupMenu_findMove, 35u, new ADockMenu.eventClick(this.onMenuFindMove));
-			this.mStore = this.mMenu.addAction(Resources.strings.GUI_popupMenu_store, 57u, new ADockMenu.eventClick(this.onMenuStore));
+			this.mLootStepUndo = this.addPopupMenu(Resources.strings.GUI_popupMenu_stepUndo, sprite.gui_icon_stepundo, new ADockMenu.eventClick(this.onMenuStepUndo));
+			this.mLootStone = this.addPopupMenu(Resources.strings.GUI_popupMenu_stone, sprite.gui_icon_stone, new ADockMenu.eventClick(this.onMenuStone));
+			this.mLootSeeds = this.addPopupMenu(Resources.strings.GUI_popupMenu_seeds, sprite.gui_icon_seeds, new ADockMenu.eventClick(this.onMenuSeeds));
+			this.mLootFindMove = this.addPopupMenu(Resources.strings.GUI_popupMenu_findMove, sprite.gui_icon_findmove, new ADockMenu.eventClick(this.onMenuFindMove));
+			this.mStore = this.mMenu.addAction(Resources.strings.GUI_popupMenu_store, sprite.gui_icon_store, new ADockMenu.eventClick(this.onMenuStore));
 			this.addWidget(this.mMenu);
 			this.resize();
 		}
@@ -136,33 +136,32 @@ namespace TelteRen.UI
 				}
 				// Cleared even for none so an action is never replayed on the next update.
 				this.mState = AWidgetHUD.EAction.none;
-				bool flag = scenario.isStepUndo();
+				bool buttonUndoVisible = scenario.isStepUndo();
 				// With the dock menu hidden the standalone undo button is shown, so undo stays
 				// reachable.
 				if (!this.mMenu.visible)
 				{
-					flag = true;
+					buttonUndoVisible = true;
 				}
-				this.mButtonUndo.visible = flag;
+				this.mButtonUndo.visible = buttonUndoVisible;
 				this.mButtonUndo.enabled = scenario.isStepUndoEnabled();
 				// Undo appears either as the button or as the menu entry, never both.
-				this.mLootStepUndo.visiblePopup = !flag;
+				this.mLootStepUndo.visiblePopup = !buttonUndoVisible;
 				this.mLootFindMove.visiblePopup = scenario.isFindMove();
 				this.mLootStone.visiblePopup = scenario.isStone();
 				this.mLootSeeds.visiblePopup = scenario.isSeeds();
-				bool flag2 = scenario.isActive();
-				this.mLootStepUndo.enabled = flag2;
-				this.mLootStone.enabled = flag2;
-				this.mLootSeeds.enabled = flag2;
-				this.mLootFindMove.enabled = flag2;
+				bool active = scenario.isActive();
+				this.mLootStepUndo.enabled = active;
+				this.mLootStone.enabled = active;
+				this.mLootSeeds.enabled = active;
+				this.mLootFindMove.enabled = active;
 				this.mStore.visiblePopup = scenario.isStore();
 				this.mPanelCoins.visible = scenario.isCoins();
 				this.mPanelTime.visible = scenario.isTime();
 				this.mPanelStars.visible = scenario.isStars();
 				// The menu hides when none of its loot entries is shown; the store entry alone
 				// does not keep it visible.
-				bool visible = this.mLootStepUndo.visiblePopup || this.mLootFindMove.visiblePopup || this.mLootStone.visiblePopup || this.mLootSeeds.visiblePopup;
-				this.mMenu.visible = visible;
+				this.mMenu.visible = this.mLootStepUndo.visiblePopup || this.mLootFindMove.visiblePopup || this.mLootStone.visiblePopup || this.mLootSeeds.visiblePopup;
 			}
 			// Counts are updated even without a scenario.
 			this.mLootStepUndo.setCount(dataState.totalStepUndo);
